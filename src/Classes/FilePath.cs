@@ -548,9 +548,9 @@ namespace PilnujGwarancji.Classes
                         try
                         {
                             // The file must be fully written before this call, because the viewer
-                            // reads it from disk. On .NET Framework, Process.Start with a file
-                            // path goes through the shell and so honours file associations.
-                            System.Diagnostics.Process.Start(pathfileName);
+                            // reads it from disk. UseShellExecute sends the path through the
+                            // shell, so file associations are honoured.
+                            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(pathfileName) { UseShellExecute = true });
                         }
                         catch (Exception ex)
                         {

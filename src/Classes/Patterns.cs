@@ -73,10 +73,10 @@ namespace PilnujGwarancji.Classes
                         // page so the Polish letters in the fixed text and in user input can be
                         // drawn. Characters outside that code page cannot be shown with this font.
                         BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
-                        Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.BLACK);
+                        Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
                         // Despite its name, timesNormal is the bold variant, and it is used only
                         // for the heading.
-                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.BLACK);
+                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
 
                         doc.AddAuthor("PilnujGwarancji");
                         doc.AddCreator("Wygenerowano za pomocą programu PilnujGwarancji");
@@ -115,25 +115,25 @@ namespace PilnujGwarancji.Classes
                         // ToLongDateString follows the current thread culture, so the date matches
                         // the Polish wording only under a Polish culture. The same holds for the
                         // fault date and the place-and-date line.
-                        sectionMain.Add(purchaseDateGet.ToLongDateString());
-                        sectionMain.Add(" towar jest niezgodny z umową. Niezgodność polega na tym, że ");
-                        sectionMain.Add(incompatibilityWithAgreement.Trim());
+                        sectionMain.Add(new Chunk(purchaseDateGet.ToLongDateString()));
+                        sectionMain.Add(new Chunk(" towar jest niezgodny z umową. Niezgodność polega na tym, że "));
+                        sectionMain.Add(new Chunk(incompatibilityWithAgreement.Trim()));
                         // A full stop is added only when the description lacks one, so "ekran nie
                         // działa" and "ekran nie działa." both end in a single full stop. The
                         // check runs on the untrimmed text, so only a final character of '.'
                         // counts.
                         if (incompatibilityWithAgreement.EndsWith("."))
                         {
-                            sectionMain.Add(" Niezgodność została stwierdzona w dniu ");
+                            sectionMain.Add(new Chunk(" Niezgodność została stwierdzona w dniu "));
                         }
                         else
                         {
-                            sectionMain.Add(". Niezgodność została stwierdzona w dniu ");
+                            sectionMain.Add(new Chunk(". Niezgodność została stwierdzona w dniu "));
                         }
-                        sectionMain.Add(incompatibilityWithAgreementDate.ToLongDateString() + ".");
+                        sectionMain.Add(new Chunk(incompatibilityWithAgreementDate.ToLongDateString() + "."));
                         // This is the legal basis for the old-law letters. The NewLaw variants
                         // cite articles of the Civil Code instead.
-                        sectionMain.Add(" Z uwagi na powyższe żądam, na podstawie art. 8 ust. 1 w zw. z art. 4 ustawy z dnia 27 lipca 2002 r. o szczególnych warunkach sprzedaży konsumenckiej oraz o zmianie kodeksu cywilnego doprowadzenia towaru do stanu zgodnego z umową poprzez nieodpłatną naprawę towaru.");
+                        sectionMain.Add(new Chunk(" Z uwagi na powyższe żądam, na podstawie art. 8 ust. 1 w zw. z art. 4 ustawy z dnia 27 lipca 2002 r. o szczególnych warunkach sprzedaży konsumenckiej oraz o zmianie kodeksu cywilnego doprowadzenia towaru do stanu zgodnego z umową poprzez nieodpłatną naprawę towaru."));
                         sectionMain.Alignment = Element.ALIGN_JUSTIFIED;
                         doc.Add(sectionMain);
 
@@ -233,8 +233,8 @@ namespace PilnujGwarancji.Classes
                         doc.Open();
 
                         BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
-                        Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.BLACK);
-                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.BLACK);
+                        Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
+                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
 
                         doc.AddAuthor("PilnujGwarancji");
                         doc.AddCreator("Wygenerowano za pomocą programu PilnujGwarancji");
@@ -268,21 +268,21 @@ namespace PilnujGwarancji.Classes
                         purchaseDateGet = _equipment.PurchaseDate;
 
                         Paragraph sectionMain = new Paragraph("Niniejszym zawiadamiam, iż zakupiony przeze mnie w dniu ", times);
-                        sectionMain.Add(purchaseDateGet.ToLongDateString());
-                        sectionMain.Add(" towar jest wadliwy. Stwierdzona wada polega na tym, że ");
-                        sectionMain.Add(incompatibilityWithAgreement.Trim());
+                        sectionMain.Add(new Chunk(purchaseDateGet.ToLongDateString()));
+                        sectionMain.Add(new Chunk(" towar jest wadliwy. Stwierdzona wada polega na tym, że "));
+                        sectionMain.Add(new Chunk(incompatibilityWithAgreement.Trim()));
                         // Same full-stop rule as in ComplaintWithRepair, checked on the untrimmed
                         // text.
                         if (incompatibilityWithAgreement.EndsWith("."))
                         {
-                            sectionMain.Add(" Wada została stwierdzona w dniu ");
+                            sectionMain.Add(new Chunk(" Wada została stwierdzona w dniu "));
                         }
                         else
                         {
-                            sectionMain.Add(". Wada została stwierdzona w dniu ");
+                            sectionMain.Add(new Chunk(". Wada została stwierdzona w dniu "));
                         }
-                        sectionMain.Add(incompatibilityWithAgreementDate.ToLongDateString() + ".");
-                        sectionMain.Add(" Z uwagi na powyższe, na podstawie art. 561 § 1 kodeksu cywilnego, żądam usunięcia wad poprzez dokonanie naprawy towaru.");
+                        sectionMain.Add(new Chunk(incompatibilityWithAgreementDate.ToLongDateString() + "."));
+                        sectionMain.Add(new Chunk(" Z uwagi na powyższe, na podstawie art. 561 § 1 kodeksu cywilnego, żądam usunięcia wad poprzez dokonanie naprawy towaru."));
                         sectionMain.Alignment = Element.ALIGN_JUSTIFIED;
                         doc.Add(sectionMain);
 
@@ -358,8 +358,8 @@ namespace PilnujGwarancji.Classes
                         doc.Open();
 
                         BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
-                        Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.BLACK);
-                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.BLACK);
+                        Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
+                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
 
                         doc.AddAuthor("PilnujGwarancji");
                         doc.AddCreator("Wygenerowano za pomocą programu PilnujGwarancji");
@@ -394,19 +394,19 @@ namespace PilnujGwarancji.Classes
                         purchaseDateGet = _equipment.PurchaseDate;
 
                         Paragraph sectionMain = new Paragraph("Niniejszym zawiadamiam, iż zakupiony przeze mnie w dniu ", times);
-                        sectionMain.Add(purchaseDateGet.ToLongDateString());
-                        sectionMain.Add(" towar jest wadliwy. Stwierdzona wada polega na tym, że ");
-                        sectionMain.Add(incompatibilityWithAgreement.Trim());
+                        sectionMain.Add(new Chunk(purchaseDateGet.ToLongDateString()));
+                        sectionMain.Add(new Chunk(" towar jest wadliwy. Stwierdzona wada polega na tym, że "));
+                        sectionMain.Add(new Chunk(incompatibilityWithAgreement.Trim()));
                         if (incompatibilityWithAgreement.EndsWith("."))
                         {
-                            sectionMain.Add(" Wada została stwierdzona w dniu ");
+                            sectionMain.Add(new Chunk(" Wada została stwierdzona w dniu "));
                         }
                         else
                         {
-                            sectionMain.Add(". Wada została stwierdzona w dniu ");
+                            sectionMain.Add(new Chunk(". Wada została stwierdzona w dniu "));
                         }
-                        sectionMain.Add(incompatibilityWithAgreementDate.ToLongDateString() + ".");
-                        sectionMain.Add(" Z uwagi na powyższe, na podstawie art. 561 § 1 kodeksu cywilnego, żądam usunięcia wad poprzez dokonanie wymiany towaru na wolną od wad.");
+                        sectionMain.Add(new Chunk(incompatibilityWithAgreementDate.ToLongDateString() + "."));
+                        sectionMain.Add(new Chunk(" Z uwagi na powyższe, na podstawie art. 561 § 1 kodeksu cywilnego, żądam usunięcia wad poprzez dokonanie wymiany towaru na wolną od wad."));
                         sectionMain.Alignment = Element.ALIGN_JUSTIFIED;
                         doc.Add(sectionMain);
 
@@ -483,8 +483,8 @@ namespace PilnujGwarancji.Classes
                         doc.Open();
 
                         BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
-                        Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.BLACK);
-                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.BLACK);
+                        Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
+                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
 
                         doc.AddAuthor("PilnujGwarancji");
                         doc.AddCreator("Wygenerowano za pomocą programu PilnujGwarancji");
@@ -519,19 +519,19 @@ namespace PilnujGwarancji.Classes
                         purchaseDateGet = _equipment.PurchaseDate;
 
                         Paragraph sectionMain = new Paragraph("Niniejszym zawiadamiam, iż zakupiony przeze mnie w dniu ", times);
-                        sectionMain.Add(purchaseDateGet.ToLongDateString());
-                        sectionMain.Add(" towar jest niezgodny z umową. Niezgodność polega na tym, że ");
-                        sectionMain.Add(incompatibilityWithAgreement.Trim());
+                        sectionMain.Add(new Chunk(purchaseDateGet.ToLongDateString()));
+                        sectionMain.Add(new Chunk(" towar jest niezgodny z umową. Niezgodność polega na tym, że "));
+                        sectionMain.Add(new Chunk(incompatibilityWithAgreement.Trim()));
                         if (incompatibilityWithAgreement.EndsWith("."))
                         {
-                            sectionMain.Add(" Niezgodność została stwierdzona w dniu ");
+                            sectionMain.Add(new Chunk(" Niezgodność została stwierdzona w dniu "));
                         }
                         else
                         {
-                            sectionMain.Add(". Niezgodność została stwierdzona w dniu ");
+                            sectionMain.Add(new Chunk(". Niezgodność została stwierdzona w dniu "));
                         }
-                        sectionMain.Add(incompatibilityWithAgreementDate.ToLongDateString() + ".");
-                        sectionMain.Add(" Z uwagi na powyższe żądam, na podstawie art. 8 ust. 1 w zw. z art. 4 ustawy z dnia 27 lipca 2002 r. o szczególnych warunkach sprzedaży konsumenckiej oraz o zmianie kodeksu cywilnego doprowadzenia towaru do stanu zgodnego z umową poprzez wymianę towaru na nowy.");
+                        sectionMain.Add(new Chunk(incompatibilityWithAgreementDate.ToLongDateString() + "."));
+                        sectionMain.Add(new Chunk(" Z uwagi na powyższe żądam, na podstawie art. 8 ust. 1 w zw. z art. 4 ustawy z dnia 27 lipca 2002 r. o szczególnych warunkach sprzedaży konsumenckiej oraz o zmianie kodeksu cywilnego doprowadzenia towaru do stanu zgodnego z umową poprzez wymianę towaru na nowy."));
                         sectionMain.Alignment = Element.ALIGN_JUSTIFIED;
                         doc.Add(sectionMain);
 
@@ -610,8 +610,8 @@ namespace PilnujGwarancji.Classes
                         doc.Open();
 
                         BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
-                        Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.BLACK);
-                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.BLACK);
+                        Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
+                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
 
                         doc.AddAuthor("PilnujGwarancji");
                         doc.AddCreator("Wygenerowano za pomocą programu PilnujGwarancji");
@@ -646,40 +646,40 @@ namespace PilnujGwarancji.Classes
                         purchaseDateGet = _equipment.PurchaseDate;
 
                         Paragraph sectionMain = new Paragraph("Niniejszym zawiadamiam, iż zakupiony przeze mnie w dniu ", times);
-                        sectionMain.Add(purchaseDateGet.ToLongDateString());
-                        sectionMain.Add(" towar jest niezgodny z umową. Niezgodność polega na tym, że ");
-                        sectionMain.Add(incompatibilityWithAgreement.Trim());
+                        sectionMain.Add(new Chunk(purchaseDateGet.ToLongDateString()));
+                        sectionMain.Add(new Chunk(" towar jest niezgodny z umową. Niezgodność polega na tym, że "));
+                        sectionMain.Add(new Chunk(incompatibilityWithAgreement.Trim()));
                         if (incompatibilityWithAgreement.EndsWith("."))
                         {
-                            sectionMain.Add(" Niezgodność została stwierdzona w dniu ");
+                            sectionMain.Add(new Chunk(" Niezgodność została stwierdzona w dniu "));
                         }
                         else
                         {
-                            sectionMain.Add(". Niezgodność została stwierdzona w dniu ");
+                            sectionMain.Add(new Chunk(". Niezgodność została stwierdzona w dniu "));
                         }
-                        sectionMain.Add(incompatibilityWithAgreementDate.ToLongDateString() + ".");
-                        sectionMain.Add(" Charakter wskazanej niezgodności powoduje, że naprawa i wymiana towaru narażałyby mnie na znaczne niedogodności polegające na tym, że ");
-                        sectionMain.Add(inconveniences.Trim());
+                        sectionMain.Add(new Chunk(incompatibilityWithAgreementDate.ToLongDateString() + "."));
+                        sectionMain.Add(new Chunk(" Charakter wskazanej niezgodności powoduje, że naprawa i wymiana towaru narażałyby mnie na znaczne niedogodności polegające na tym, że "));
+                        sectionMain.Add(new Chunk(inconveniences.Trim()));
                         // Same full-stop rule as for the fault description, applied to the
                         // inconveniences text before the legal basis sentence.
                         if (inconveniences.EndsWith("."))
                         {
-                            sectionMain.Add(" Z uwagi na powyższe, na podstawie art. 8 ust. 4 w zw. z art. 4 ustawy z dnia 27 lipca 2002 r. o szczególnych warunkach sprzedaży konsumenckiej oraz o zmianie kodeksu cywilnego, żądam obniżenia ceny towaru o kwotę ");
+                            sectionMain.Add(new Chunk(" Z uwagi na powyższe, na podstawie art. 8 ust. 4 w zw. z art. 4 ustawy z dnia 27 lipca 2002 r. o szczególnych warunkach sprzedaży konsumenckiej oraz o zmianie kodeksu cywilnego, żądam obniżenia ceny towaru o kwotę "));
                         }
                         else
                         {
-                            sectionMain.Add(". Z uwagi na powyższe, na podstawie art. 8 ust. 4 w zw. z art. 4 ustawy z dnia 27 lipca 2002 r. o szczególnych warunkach sprzedaży konsumenckiej oraz o zmianie kodeksu cywilnego, żądam obniżenia ceny towaru o kwotę ");
+                            sectionMain.Add(new Chunk(". Z uwagi na powyższe, na podstawie art. 8 ust. 4 w zw. z art. 4 ustawy z dnia 27 lipca 2002 r. o szczególnych warunkach sprzedaży konsumenckiej oraz o zmianie kodeksu cywilnego, żądam obniżenia ceny towaru o kwotę "));
                         }
 
                         // Amount, words and account number go in as typed, apart from trimming.
                         // Nothing here checks that the figures and the words agree. " zł" is
                         // appended, so the amount is expected without a currency sign.
-                        sectionMain.Add(commodityPriceOn.Trim());
-                        sectionMain.Add(" zł (słownie: ");
-                        sectionMain.Add(inWords.Trim());
-                        sectionMain.Add(" ), która stanowi różnicę pomiędzy ceną towaru zgodnego z umową i ceną towaru, który charakteryzuje się wskazaną powyżej niezgodnością. Proszę o zwrot podanej kwoty na konto ");
-                        sectionMain.Add(accountNumber.Trim());
-                        sectionMain.Add(" w terminie 7 dni od dnia doręczenia niniejszego pisma.");
+                        sectionMain.Add(new Chunk(commodityPriceOn.Trim()));
+                        sectionMain.Add(new Chunk(" zł (słownie: "));
+                        sectionMain.Add(new Chunk(inWords.Trim()));
+                        sectionMain.Add(new Chunk(" ), która stanowi różnicę pomiędzy ceną towaru zgodnego z umową i ceną towaru, który charakteryzuje się wskazaną powyżej niezgodnością. Proszę o zwrot podanej kwoty na konto "));
+                        sectionMain.Add(new Chunk(accountNumber.Trim()));
+                        sectionMain.Add(new Chunk(" w terminie 7 dni od dnia doręczenia niniejszego pisma."));
                         sectionMain.Alignment = Element.ALIGN_JUSTIFIED;
                         doc.Add(sectionMain);
 
@@ -758,8 +758,8 @@ namespace PilnujGwarancji.Classes
                         doc.Open();
 
                         BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
-                        Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.BLACK);
-                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.BLACK);
+                        Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
+                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
 
                         doc.AddAuthor("PilnujGwarancji");
                         doc.AddCreator("Wygenerowano za pomocą programu PilnujGwarancji");
@@ -792,27 +792,27 @@ namespace PilnujGwarancji.Classes
                         purchaseDateGet = _equipment.PurchaseDate;
 
                         Paragraph sectionMain = new Paragraph("Niniejszym zawiadamiam, iż zakupiony przeze mnie w dniu ", times);
-                        sectionMain.Add(purchaseDateGet.ToLongDateString());
-                        sectionMain.Add(" towar jest wadliwy. Stwierdzona wada polega na tym, że ");
-                        sectionMain.Add(incompatibilityWithAgreement.Trim());
+                        sectionMain.Add(new Chunk(purchaseDateGet.ToLongDateString()));
+                        sectionMain.Add(new Chunk(" towar jest wadliwy. Stwierdzona wada polega na tym, że "));
+                        sectionMain.Add(new Chunk(incompatibilityWithAgreement.Trim()));
                         if (incompatibilityWithAgreement.EndsWith("."))
                         {
-                            sectionMain.Add(" Niezgodność została stwierdzona w dniu ");
+                            sectionMain.Add(new Chunk(" Niezgodność została stwierdzona w dniu "));
                         }
                         else
                         {
-                            sectionMain.Add(". Niezgodność została stwierdzona w dniu ");
+                            sectionMain.Add(new Chunk(". Niezgodność została stwierdzona w dniu "));
                         }
-                        sectionMain.Add(incompatibilityWithAgreementDate.ToLongDateString() + ".");
-                        sectionMain.Add(" Z uwagi na powyższe, na podstawie art. 560 § 1 kodeksu cywilnego, oświadczam, że obniżam cenę towaru o kwotę ");
+                        sectionMain.Add(new Chunk(incompatibilityWithAgreementDate.ToLongDateString() + "."));
+                        sectionMain.Add(new Chunk(" Z uwagi na powyższe, na podstawie art. 560 § 1 kodeksu cywilnego, oświadczam, że obniżam cenę towaru o kwotę "));
                         // Same rules for the amount, the words and the account number as in
                         // LoweringCommodityPrice.
-                        sectionMain.Add(commodityPriceOn.Trim());
-                        sectionMain.Add(" zł (słownie: ");
-                        sectionMain.Add(inWords.Trim());
-                        sectionMain.Add(" ), która stanowi różnicę pomiędzy ceną towaru zgodnego z umową i ceną towaru, który charakteryzuje się wskazaną powyżej wadliwością. Proszę o zwrot podanej kwoty na konto ");
-                        sectionMain.Add(accountNumber.Trim());
-                        sectionMain.Add(" w terminie 7 dni od dnia doręczenia niniejszego pisma.");
+                        sectionMain.Add(new Chunk(commodityPriceOn.Trim()));
+                        sectionMain.Add(new Chunk(" zł (słownie: "));
+                        sectionMain.Add(new Chunk(inWords.Trim()));
+                        sectionMain.Add(new Chunk(" ), która stanowi różnicę pomiędzy ceną towaru zgodnego z umową i ceną towaru, który charakteryzuje się wskazaną powyżej wadliwością. Proszę o zwrot podanej kwoty na konto "));
+                        sectionMain.Add(new Chunk(accountNumber.Trim()));
+                        sectionMain.Add(new Chunk(" w terminie 7 dni od dnia doręczenia niniejszego pisma."));
                         sectionMain.Alignment = Element.ALIGN_JUSTIFIED;
                         doc.Add(sectionMain);
 
@@ -927,12 +927,12 @@ namespace PilnujGwarancji.Classes
             _person.GetPerson(idPerson, ref firstName, ref surname, ref address, ref post, ref city, ref phone, ref email);
             // Font
             BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
-            Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.BLACK);
+            Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
             // Miejscowość i data
             Chunk glue = new Chunk(new VerticalPositionMark());
             Paragraph paragraphPersonCityAndDate = new Paragraph(firstName + " " + surname, times);
-            paragraphPersonCityAndDate.Add(new Chunk(glue));
-            paragraphPersonCityAndDate.Add(cityPatterns + ", " + dataPatterns.ToLongDateString());
+            paragraphPersonCityAndDate.Add(glue);
+            paragraphPersonCityAndDate.Add(new Chunk(cityPatterns + ", " + dataPatterns.ToLongDateString()));
             return paragraphPersonCityAndDate;
         }
         private Paragraph personDataParagraph(int idPerson)
@@ -950,10 +950,10 @@ namespace PilnujGwarancji.Classes
             _person.GetPerson(idPerson, ref firstName, ref surname, ref address, ref post, ref city, ref phone, ref email);
             //czcionki
             BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
-            Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.BLACK);
+            Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
             // Akapit z danymi kupującego
             Paragraph paragraphPersonAddress = new Paragraph(address + "\n", times);
-            paragraphPersonAddress.Add(post + " " + city + "\n");
+            paragraphPersonAddress.Add(new Chunk(post + " " + city + "\n"));
             // The phone line is printed only for a non-empty number. A number of exactly 9
             // characters is grouped in threes, e.g. "123456789" becomes "123 456 789". Any other
             // length, such as a number already holding spaces, is printed unchanged.
@@ -974,12 +974,12 @@ namespace PilnujGwarancji.Classes
                     }
                     phone = tmp;
                 }
-                paragraphPersonAddress.Add("nr tel: " + phone + "\n");
+                paragraphPersonAddress.Add(new Chunk("nr tel: " + phone + "\n"));
             }
             // The e-mail line is left out entirely when the address is null or empty.
             if (!string.IsNullOrEmpty(email))
             {
-                paragraphPersonAddress.Add("e-mail: " + email + "\n");
+                paragraphPersonAddress.Add(new Chunk("e-mail: " + email + "\n"));
             }
             return paragraphPersonAddress;
         }
@@ -993,31 +993,32 @@ namespace PilnujGwarancji.Classes
             _firm.GetFirm(idFirm, ref nameFirm, ref addressFirm, ref postFirm, ref cityFirm);
             // Font
             BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
-            Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.BLACK);
+            Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
             //sekcja dla adresata
             Paragraph paragraphFirmAddress = new Paragraph(nameFirm + "\n", times);
             // The seller block is right-aligned, in the place of the letter's addressee.
             paragraphFirmAddress.Alignment = iTextSharp.text.Element.ALIGN_RIGHT;
-            paragraphFirmAddress.Add(addressFirm + "\n");
-            paragraphFirmAddress.Add(postFirm + " " + cityFirm + "\n");
+            paragraphFirmAddress.Add(new Chunk(addressFirm + "\n"));
+            paragraphFirmAddress.Add(new Chunk(postFirm + " " + cityFirm + "\n"));
             return paragraphFirmAddress;
         }
         private Paragraph yoursFaithfullyParagraph()
         {
             // Font
             BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
-            Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.BLACK);
+            Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
             Paragraph yoursFaithfullyParagraph = new Paragraph("Z poważaniem, ", times);
             yoursFaithfullyParagraph.Alignment = iTextSharp.text.Element.ALIGN_RIGHT;
-            yoursFaithfullyParagraph.Add(Chunk.TABBING);
-            yoursFaithfullyParagraph.Add(Chunk.TABBING);
+            // Two tabs on the 36 pt grid, as two default tab stops after the text.
+            yoursFaithfullyParagraph.Add(new Chunk(new VerticalPositionMark(), 108));
+            yoursFaithfullyParagraph.Add(new Chunk(new VerticalPositionMark(), 144));
             return yoursFaithfullyParagraph;
         }
         private Paragraph addAttachmentsParagraph()
         {
             // Font
             BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
-            Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.BLACK);
+            Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
             Paragraph attachments = new Paragraph("W załączeniu:", times);
             return attachments;
         }
@@ -1025,7 +1026,7 @@ namespace PilnujGwarancji.Classes
         {
             // Font
             BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
-            Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.BLACK);
+            Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
             Paragraph attachments = new Paragraph("- kopia paragonu", times);
             return attachments;
         }
@@ -1033,7 +1034,7 @@ namespace PilnujGwarancji.Classes
         {
             // Font
             BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
-            Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.BLACK);
+            Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
             Paragraph attachments = new Paragraph("Kopia paragonu:", times);
             return attachments;
         }
@@ -1044,7 +1045,7 @@ namespace PilnujGwarancji.Classes
             Paragraph paragraph = new Paragraph();
             for (int i = 0; i < lines; i++)
             {
-                paragraph.Add("\n");
+                paragraph.Add(new Chunk("\n"));
             }
             return paragraph;
         }

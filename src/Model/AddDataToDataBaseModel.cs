@@ -180,7 +180,7 @@ namespace PilnujGwarancji.Model
 
                             reader.Close();
                         }
-                        dbcmd.Connection.Close();
+                        dbcmd.Connection?.Close();
                     }
                 }
             }

@@ -64,7 +64,7 @@ namespace PilnujGwarancji.Model
                                 name = readers["name"].ToString();
                             readers.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -143,7 +143,7 @@ namespace PilnujGwarancji.Model
                                 }
                                 readers.Close();
                             }
-                            command.Connection.Close();
+                            command.Connection?.Close();
                         }
                     }
                 }
@@ -301,7 +301,7 @@ namespace PilnujGwarancji.Model
                             }
                             reader.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
 
                     }
                 }
@@ -344,7 +344,7 @@ namespace PilnujGwarancji.Model
                                 name = readers["name"].ToString();
                             readers.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -741,7 +741,7 @@ namespace PilnujGwarancji.Model
                                 }
                                 readers.Close();
                             }
-                            command.Connection.Close();
+                            command.Connection?.Close();
                         }
                     }
                 }
@@ -1668,7 +1668,7 @@ namespace PilnujGwarancji.Model
                                 name = readers["name"].ToString();
                             readers.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -1726,7 +1726,7 @@ namespace PilnujGwarancji.Model
                                 }
                                 readers.Close();
                             }
-                            command.Connection.Close();
+                            command.Connection?.Close();
                         }
                     }
                 }
@@ -1862,7 +1862,7 @@ namespace PilnujGwarancji.Model
                                 name = readers["name"].ToString();
                             readers.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -1921,7 +1921,7 @@ namespace PilnujGwarancji.Model
                                 }
                                 readers.Close();
                             }
-                            command.Connection.Close();
+                            command.Connection?.Close();
                         }
                     }
                 }
@@ -2055,7 +2055,7 @@ namespace PilnujGwarancji.Model
                                 name = readers["name"].ToString();
                             readers.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -2114,7 +2114,7 @@ namespace PilnujGwarancji.Model
                                 }
                                 readers.Close();
                             }
-                            command.Connection.Close();
+                            command.Connection?.Close();
                         }
                     }
                 }
@@ -2246,7 +2246,7 @@ namespace PilnujGwarancji.Model
                                 name = readers["name"].ToString();
                             readers.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -2304,7 +2304,7 @@ namespace PilnujGwarancji.Model
                                 }
                                 readers.Close();
                             }
-                            command.Connection.Close();
+                            command.Connection?.Close();
                         }
                     }
                 }
@@ -2436,7 +2436,7 @@ namespace PilnujGwarancji.Model
                                 name = readers["name"].ToString();
                             readers.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -2580,7 +2580,7 @@ namespace PilnujGwarancji.Model
                                 }
                                 readers.Close();
                             }
-                            command.Connection.Close();
+                            command.Connection?.Close();
                         }
                     }
                 }
@@ -2741,7 +2741,7 @@ namespace PilnujGwarancji.Model
                                 name = readers["name"].ToString();
                             readers.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -2872,7 +2872,7 @@ namespace PilnujGwarancji.Model
                                 }
                                 readers.Close();
                             }
-                            command.Connection.Close();
+                            command.Connection?.Close();
                         }
                     }
                 }
@@ -3174,7 +3174,7 @@ namespace PilnujGwarancji.Model
                                 name = readers["name"].ToString();
                             readers.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -3257,7 +3257,7 @@ namespace PilnujGwarancji.Model
                                 }
                                 readers.Close();
                             }
-                            command.Connection.Close();
+                            command.Connection?.Close();
                         }
                     }
                 }
@@ -3449,7 +3449,7 @@ namespace PilnujGwarancji.Model
                                 name = readers["name"].ToString();
                             readers.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -3594,7 +3594,7 @@ namespace PilnujGwarancji.Model
                                 }
                                 readers.Close();
                             }
-                            command.Connection.Close();
+                            command.Connection?.Close();
                         }
                     }
                 }
@@ -3936,7 +3936,7 @@ namespace PilnujGwarancji.Model
                                 name = readers["name"].ToString();
                             readers.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -4030,7 +4030,7 @@ namespace PilnujGwarancji.Model
                                 }
                                 readers.Close();
                             }
-                            command.Connection.Close();
+                            command.Connection?.Close();
                         }
                     }
                 }
@@ -4246,7 +4246,7 @@ namespace PilnujGwarancji.Model
                                 name = readers["name"].ToString();
                             readers.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -4426,7 +4426,7 @@ namespace PilnujGwarancji.Model
                                 }
                                 readers.Close();
                             }
-                            command.Connection.Close();
+                            command.Connection?.Close();
                         }
                     }
                 }
@@ -4847,7 +4847,7 @@ namespace PilnujGwarancji.Model
                                 name = readers["name"].ToString();
                             readers.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -4904,7 +4904,7 @@ namespace PilnujGwarancji.Model
                                 }
                                 readers.Close();
                             }
-                            command.Connection.Close();
+                            command.Connection?.Close();
                         }
                     }
                 }

@@ -347,7 +347,7 @@ namespace PilnujGwarancji.Model
                             HighestID = Convert.ToInt32(dr["Id"].ToString());
                             dr.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return HighestID;
@@ -418,7 +418,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
 
@@ -431,7 +431,7 @@ namespace PilnujGwarancji.Model
                         command.Parameters.AddWithValue("@price", ParsePrice(Price));
                         command.Connection.Open();
                         command.ExecuteNonQuery();
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 OnDatabaseUpdated();
@@ -573,7 +573,7 @@ namespace PilnujGwarancji.Model
                             }
                             dr.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -920,7 +920,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return NamesOfRec;
@@ -952,7 +952,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return Receipt;
@@ -1048,7 +1048,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return name;
@@ -1085,7 +1085,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return it;
@@ -1126,7 +1126,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return it;
@@ -1160,7 +1160,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return it;
@@ -1193,7 +1193,7 @@ namespace PilnujGwarancji.Model
                             id = Convert.ToInt32(dr["IdInsurance"]);
                             dr.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return id;
@@ -1228,7 +1228,7 @@ namespace PilnujGwarancji.Model
                             insurance = true;
                             dr.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return insurance;
@@ -1555,7 +1555,7 @@ namespace PilnujGwarancji.Model
                             }
                             dr.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -1731,7 +1731,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return it;
@@ -1966,7 +1966,7 @@ namespace PilnujGwarancji.Model
                             id = Convert.ToInt32(dr["IdRepair"]);
                             dr.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return id;
@@ -2053,7 +2053,7 @@ namespace PilnujGwarancji.Model
                             }
                             dr.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return idRepair;
@@ -2124,7 +2124,7 @@ namespace PilnujGwarancji.Model
                             }
                             dr.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return name;
@@ -2294,7 +2294,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return idRepair;
@@ -2339,7 +2339,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return difference.Days;
@@ -2374,7 +2374,7 @@ namespace PilnujGwarancji.Model
                         }
                         dr.Close();
                     }
-                    command.Connection.Close();
+                    command.Connection?.Close();
                 }
             }
 
@@ -2431,7 +2431,7 @@ namespace PilnujGwarancji.Model
                                 }
                                 dr.Close();
                             }
-                            command.Connection.Close();
+                            command.Connection?.Close();
                         }
                     }
                     // Decides whether the insert includes the Documents column.
@@ -2488,7 +2488,7 @@ namespace PilnujGwarancji.Model
                                 {
                                     command.Connection.Open();
                                     command.ExecuteNonQuery();
-                                    command.Connection.Close();
+                                    command.Connection?.Close();
                                 }
                             }
 
@@ -2536,7 +2536,7 @@ namespace PilnujGwarancji.Model
                             }
                             dr.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 catch (Exception e)
@@ -2594,7 +2594,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return howManyTimes;
@@ -2629,7 +2629,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return howManyTimes;
@@ -2667,7 +2667,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return it;
@@ -3000,7 +3000,7 @@ namespace PilnujGwarancji.Model
                             highestId = Convert.ToInt32(dr["IdType"]);
                             dr.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 highestId++;
@@ -3052,7 +3052,7 @@ namespace PilnujGwarancji.Model
                             highestId = Convert.ToInt32(dr["IdTypeOfWarranty"]);
                             dr.Close();
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 highestId++;
@@ -3171,7 +3171,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -3207,7 +3207,7 @@ namespace PilnujGwarancji.Model
 
                                     dr.Close();
                                 }
-                                command.Connection.Close();
+                                command.Connection?.Close();
                             }
                         }
                     }
@@ -3302,7 +3302,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
             }
@@ -3335,7 +3335,7 @@ namespace PilnujGwarancji.Model
 
                                     dr.Close();
                                 }
-                                command.Connection.Close();
+                                command.Connection?.Close();
                             }
                         }
                     }
@@ -3432,7 +3432,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return it;
@@ -3472,7 +3472,7 @@ namespace PilnujGwarancji.Model
                             dr.Close();
 
                         }
-                        command.Connection.Close();
+                        command.Connection?.Close();
                     }
                 }
                 return it;

@@ -129,7 +129,7 @@ namespace PilnujGwarancji.Model
                         }
                         // The reader has already closed this connection, so this call has no
                         // effect.
-                        comAdd.Connection.Close();
+                        comAdd.Connection?.Close();
                     }
                 }
 

@@ -132,7 +132,7 @@ namespace PilnujGwarancji.Model
                         }
                         // The reader has already closed this connection under CloseConnection, so
                         // this call has no effect.
-                        comAdd.Connection.Close();
+                        comAdd.Connection?.Close();
                     }
                 }
 

@@ -55,7 +55,7 @@ namespace PilnujGwarancji.Model
                             id = Convert.ToInt32(sqlite_datareader["IdReceipt"].ToString());
                             sqlite_datareader.Close();
                         }
-                        comm.Connection.Close();
+                        comm.Connection?.Close();
                     }
                 }
                 return id;
@@ -100,7 +100,7 @@ namespace PilnujGwarancji.Model
                             }
                             sqlite_datareader.Close();
                         }
-                        comm.Connection.Close();
+                        comm.Connection?.Close();
                     }
                 }
                 return exists;
@@ -301,7 +301,7 @@ namespace PilnujGwarancji.Model
                             Name = sqlite_datareader["Name"].ToString();
                             sqlite_datareader.Close();
                         }
-                        comm.Connection.Close();
+                        comm.Connection?.Close();
                     }
                 }
                 return Name;
@@ -340,7 +340,7 @@ namespace PilnujGwarancji.Model
                             }
                             sqlite_datareader.Close();
                         }
-                        comm.Connection.Close();
+                        comm.Connection?.Close();
                     }
                 }
             }

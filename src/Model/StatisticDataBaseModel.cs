@@ -5,7 +5,6 @@ using PilnujGwarancji.ViewModels;
 using PilnujGwarancji.Classes;
 using System.Data.SQLite;
 using Caliburn.Micro;
-using PilnujGwarancji.Converters;
 using System.Windows;
 
 namespace PilnujGwarancji.Model
@@ -50,7 +49,7 @@ namespace PilnujGwarancji.Model
                             count = Convert.ToInt32(sqlite_datareader["Id"]);
                             sqlite_datareader.Close();
                         }
-                        comm.Connection.Close();
+                        comm.Connection?.Close();
                     }
                     return count;
                 }

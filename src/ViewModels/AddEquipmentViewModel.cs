@@ -26,7 +26,7 @@ namespace PilnujGwarancji.ViewModels
 /// <summary>
 /// wczytanie danych do comboBox'a
 /// </summary>
-        public void ButtonCancel_Loaded()
+        public virtual void ButtonCancel_Loaded()
         {
             //poprawniesc sortowania, bez tego, pewnego razu wybral pierwszy z brzegu parametr, mimo odpowiedniego wyboru przy updacie
             TypeSelectedChanged(0);
@@ -68,7 +68,7 @@ namespace PilnujGwarancji.ViewModels
         /// False until the first successful save; Closing uses it to choose between comparing with
         /// the defaults and comparing with the isSaved snapshot.
         /// </summary>
-        bool addNewItem = false;//wchodzimy w edycję
+        protected bool addNewItem = false;//wchodzimy w edycję
         /// <summary>
         /// A relative Data Source, resolved against the current directory. dataBaseModel and
         /// receiptDataBaseModel receive this string once in the constructor, while the person and
@@ -92,7 +92,7 @@ namespace PilnujGwarancji.ViewModels
         /// <summary>
         /// False until the first insert; after that, saves call Update for the same ID.
         /// </summary>
-        bool added = false;
+        protected bool added = false;
         string _nameReceipt;
         int _receiptInt;
         int _receiptThumbnailWidth = 0;
@@ -192,7 +192,7 @@ namespace PilnujGwarancji.ViewModels
 
         string _insuranceCoverage;//pokrycie ubezpieczenia
 
-        byte[] _insuranceDocuments; //dokumenty związane z ubezpieczeniem
+        protected byte[] _insuranceDocuments; //dokumenty związane z ubezpieczeniem
 
         bool addButtonVisible = true;//czy przycisk zapisz jest dostępny
         bool addNewRepairsButtonVisible = true;//czy przycisk Dodaj serwis jest dostępny
@@ -454,7 +454,7 @@ namespace PilnujGwarancji.ViewModels
         /// <summary>
         /// metoda zapisująca dane do porównania czy użytkownik nie wprowadził zmian w edytowanym polu
         /// </summary> 
-        private void isSaved()
+        protected void isSaved()
         {
             _ModelNotEdited = _Model;
             _insuranceNotEdited = _insurance;

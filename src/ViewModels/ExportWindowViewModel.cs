@@ -1341,7 +1341,7 @@ namespace PilnujGwarancji.ViewModels
                 // Hands the path to the shell, which opens it with the program associated with its
                 // extension. Any failure, such as a missing file or no association, is logged
                 // under code P042 and otherwise ignored; the user sees no message.
-                System.Diagnostics.Process.Start(PathFile);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(PathFile) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

@@ -71,10 +71,10 @@ namespace PilnujGwarancji.ViewModels
                         // The iso-8859-2 (Latin-2) encoding covers the Polish letters used in the
                         // labels and item data, such as "Dożywotnia".
                         BaseFont font = BaseFont.CreateFont(BaseFont.TIMES_ROMAN, "iso-8859-2", true);
-                        Font font1 = new Font(font, 10, Font.BOLD, BaseColor.BLUE);
-                        Font font2 = new Font(font, 10, Font.BOLD, BaseColor.BLUE);
-                        Font fontH1 = new Font(font, 11, Font.BOLD, BaseColor.RED);
-                        Font fontT = new Font(font, 9, Font.ITALIC, BaseColor.DARK_GRAY);
+                        Font font1 = new Font(font, 10, Font.BOLD, BaseColor.Blue);
+                        Font font2 = new Font(font, 10, Font.BOLD, BaseColor.Blue);
+                        Font fontH1 = new Font(font, 11, Font.BOLD, BaseColor.Red);
+                        Font fontT = new Font(font, 9, Font.ITALIC, BaseColor.DarkGray);
 
                         document.AddAuthor("PilnujGwarancji");
                         document.AddCreator("Wygenerowano za pomocą programu PilnujGwarancji");
@@ -238,7 +238,7 @@ namespace PilnujGwarancji.ViewModels
                         PdfContentByte cb1 = writer.DirectContent;
                         cb1.BeginText();
                         cb1.SetFontAndSize(font2.BaseFont, 9);
-                        cb1.SetColorFill(BaseColor.BLUE);
+                        cb1.SetColorFill(BaseColor.Blue);
                         cb1.SetTextMatrix(75, 25);
                         cb1.ShowText("za pomocą programu PilnujGwarancji");
                         cb1.EndText();
@@ -301,10 +301,10 @@ namespace PilnujGwarancji.ViewModels
                         ReceiptDataBaseModel receiptDataBase = new ReceiptDataBaseModel("Data Source=Data.db; Version=3;pooling=true;");
                         //definicja czcionek
                         BaseFont font = BaseFont.CreateFont(BaseFont.TIMES_ROMAN, "iso-8859-2", true);
-                        iTextSharp.text.Font basicFont = new Font(font, 10, Font.NORMAL, BaseColor.BLACK);
-                        iTextSharp.text.Font basicFont1 = new Font(font, 10, Font.BOLD, BaseColor.BLUE);
-                        iTextSharp.text.Font fontH1 = new Font(font, 12, Font.ITALIC, BaseColor.RED);
-                        iTextSharp.text.Font fontT = new Font(font, 9, Font.ITALIC, BaseColor.DARK_GRAY);
+                        iTextSharp.text.Font basicFont = new Font(font, 10, Font.NORMAL, BaseColor.Black);
+                        iTextSharp.text.Font basicFont1 = new Font(font, 10, Font.BOLD, BaseColor.Blue);
+                        iTextSharp.text.Font fontH1 = new Font(font, 12, Font.ITALIC, BaseColor.Red);
+                        iTextSharp.text.Font fontT = new Font(font, 9, Font.ITALIC, BaseColor.DarkGray);
                         //utworzenie dokumentu pdf
                         PdfWriter writer = PdfWriter.GetInstance(document, fileStream);
 
@@ -512,7 +512,7 @@ namespace PilnujGwarancji.ViewModels
                                 PdfContentByte cb1 = writer.DirectContent;
                                 cb1.BeginText();
                                 cb1.SetFontAndSize(basicFont1.BaseFont, 9);
-                                cb1.SetColorFill(BaseColor.BLUE);
+                                cb1.SetColorFill(BaseColor.Blue);
                                 cb1.SetTextMatrix(75, 25);
                                 cb1.ShowText("za pomocą programu PilnujGwarancji");
                                 cb1.EndText();
@@ -573,7 +573,7 @@ namespace PilnujGwarancji.ViewModels
         private static void addCell(PdfPTable table, string text, int rowspan)
         {
             BaseFont basFont = BaseFont.CreateFont(BaseFont.TIMES_ROMAN, BaseFont.CP1252, false);
-            Font font = new Font(basFont, 6, Font.NORMAL, BaseColor.BLACK);
+            Font font = new Font(basFont, 6, Font.NORMAL, BaseColor.Black);
             PdfPCell cell = new PdfPCell(new Phrase(text, font));
             cell.Rowspan = rowspan;
             cell.HorizontalAlignment = Element.ALIGN_CENTER;
@@ -843,7 +843,7 @@ namespace PilnujGwarancji.ViewModels
                 // Starting a file path opens it with the program associated with .pdf. Any
                 // failure, such as a missing file or no associated program, is only logged under
                 // P047.
-                Process.Start(PathFile);
+                Process.Start(new ProcessStartInfo(PathFile) { UseShellExecute = true });
             }
             catch (Exception e)
             {

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
-using PilnujGwarancji.Models;
 using MessageBox = System.Windows.MessageBox;
 
 namespace PilnujGwarancji.Views

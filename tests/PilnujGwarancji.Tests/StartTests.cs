@@ -1,0 +1,31 @@
+using PilnujGwarancji.Properties;
+using PilnujGwarancji.ViewModels;
+using Xunit;
+
+namespace PilnujGwarancji.Tests
+{
+    public class StartTests : TestFolder
+    {
+        [Fact]
+        public void StartCreatesDataBaseWithTablesAndLookupRowsAndReadsSettings()
+        {
+            Settings.Default.StatusView = true;
+            Settings.Default.Save();
+            try
+            {
+                PrimaryWindowViewModel primary = new PrimaryWindowViewModel();
+
+                Assert.Equal(13L, Scalar("SELECT count(*) FROM sqlite_master WHERE type='table'"));
+                Assert.Equal(12L, Scalar("SELECT count(*) FROM SL_Type"));
+                Assert.Equal(16L, Scalar("SELECT count(*) FROM SL_Status"));
+                Assert.Equal(0, primary.ItemsCount);
+                Assert.True(primary.StatusViewPanel);
+            }
+            finally
+            {
+                Settings.Default.StatusView = false;
+                Settings.Default.Save();
+            }
+        }
+    }
+}
