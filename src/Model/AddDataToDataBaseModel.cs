@@ -131,7 +131,7 @@ namespace PilnujGwarancji.Model
 
                     // Unlike the other lookup tables, interval ids start at 1; there is no row
                     // with id 0.
-                    string query = "INSERT INTO SL_Interval (Interval, IdInterval) VALUES ('Dni',1),('Tygodnie',2),('Miesiące',3),('Lata',4);";
+                    string query = "INSERT INTO SL_Interval (Interval, IdInverval) VALUES ('Dni',1),('Tygodnie',2),('Miesiące',3),('Lata',4);";
                     using (SQLiteCommand command = new SQLiteCommand(query, connection))
                     {
                         command.ExecuteNonQuery();

@@ -130,7 +130,7 @@ namespace PilnujGwarancji.Model
                                             // below declares. Changing a column's type means
                                             // changing both strings, or every start after a repair
                                             // will warn again.
-                                            if (readers["type"].ToString() != "VARCHAR (30)")
+                                            if (readers["type"].ToString() != "VARCHAR(30)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie PGVersion, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -204,7 +204,7 @@ namespace PilnujGwarancji.Model
                                 // SQLite keeps the "(30)" only as part of the declared type text
                                 // and does not cut longer strings. A value of 40 characters is
                                 // stored in full.
-                                string query = @"ALTER TABLE TB_Version ADD COLUMN PGVersion VARCHAR (30)";
+                                string query = @"ALTER TABLE TB_Version ADD COLUMN PGVersion VARCHAR(30)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -1700,9 +1700,8 @@ namespace PilnujGwarancji.Model
                                         name = readers["name"].ToString();
                                         if (name == "ColumnName")
                                         {
-                                            // The expected type is the bare word VARCHAR with no
-                                            // length. "VARCHAR (50)" would count as changed.
-                                            if (readers["type"].ToString() != "VARCHAR")
+                                            // The expected type is "VARCHAR (50)", as created.
+                                            if (readers["type"].ToString() != "VARCHAR (50)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie ColumnName, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -1713,7 +1712,7 @@ namespace PilnujGwarancji.Model
                                         }
                                         else if (name == "PLColumnName")
                                         {
-                                            if (readers["type"].ToString() != "VARCHAR")
+                                            if (readers["type"].ToString() != "VARCHAR (50)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie PLColumnName, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -1748,7 +1747,7 @@ namespace PilnujGwarancji.Model
                                 // NOT NULL in ADD COLUMN needs a non-null default in SQLite, and
                                 // none is given here. This statement's outcome is recorded under
                                 // the inner code.
-                                string query = @"ALTER TABLE SL_Filter ADD COLUMN ColumnName VARCHAR NOT NULL";
+                                string query = @"ALTER TABLE SL_Filter ADD COLUMN ColumnName VARCHAR (50) NOT NULL";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -1776,7 +1775,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE SL_Filter ADD COLUMN PLColumnName VARCHAR NOT NULL";
+                                string query = @"ALTER TABLE SL_Filter ADD COLUMN PLColumnName VARCHAR (50) NOT NULL";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -1810,7 +1809,7 @@ namespace PilnujGwarancji.Model
                         Connection.Open();
                         // Neither column has a key or a uniqueness rule, so duplicate rows are
                         // allowed.
-                        string query = @"CREATE TABLE SL_Filter (ColumnName VARCHAR NOT NULL, PLColumnName VARCHAR NOT NULL)";
+                        string query = @"CREATE TABLE SL_Filter (ColumnName VARCHAR (50) NOT NULL, PLColumnName VARCHAR (50) NOT NULL)";
                         try
                         {
                             using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -1832,7 +1831,7 @@ namespace PilnujGwarancji.Model
                     tryp.Save();
                 }
             }
-            // True only when the table was created now or both columns were found as VARCHAR.
+            // True only when the table was created now or both columns were found as VARCHAR (50).
             return Result;
         }
         /// <summary>
@@ -1908,7 +1907,7 @@ namespace PilnujGwarancji.Model
                                         }
                                         else if (name == "Status")
                                         {
-                                            if (readers["type"].ToString() != "VARCHAR (50)")
+                                            if (readers["type"].ToString() != "VARCHAR(50)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie Status, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -1970,7 +1969,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE SL_Status ADD COLUMN Status VARCHAR (50)";
+                                string query = @"ALTER TABLE SL_Status ADD COLUMN Status VARCHAR(50)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -2101,7 +2100,7 @@ namespace PilnujGwarancji.Model
                                         }
                                         else if (name == "Type")
                                         {
-                                            if (readers["type"].ToString() != "VARCHAR (50)")
+                                            if (readers["type"].ToString() != "VARCHAR(50)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie Type, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -2161,7 +2160,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE SL_Type ADD COLUMN Type VARCHAR (50)";
+                                string query = @"ALTER TABLE SL_Type ADD COLUMN Type VARCHAR(50)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -2291,7 +2290,7 @@ namespace PilnujGwarancji.Model
                                         }
                                         else if (name == "TypeOfWarranty")
                                         {
-                                            if (readers["type"].ToString() != "VARCHAR (50)")
+                                            if (readers["type"].ToString() != "VARCHAR(50)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie TypeOfWarranty, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -2351,7 +2350,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE SL_TypeOfWarranty ADD COLUMN TypeOfWarranty VARCHAR (50)";
+                                string query = @"ALTER TABLE SL_TypeOfWarranty ADD COLUMN TypeOfWarranty VARCHAR(50)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -2790,7 +2789,7 @@ namespace PilnujGwarancji.Model
                                         }
                                         else if (name == "Name")
                                         {
-                                            if (readers["type"].ToString() != "VARCHAR (100)")
+                                            if (readers["type"].ToString() != "VARCHAR(100)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie Name, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -2812,7 +2811,7 @@ namespace PilnujGwarancji.Model
                                         }
                                         else if (name == "Address")
                                         {
-                                            if (readers["type"].ToString() != "VARCHAR (100)")
+                                            if (readers["type"].ToString() != "VARCHAR(100)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie Address, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -2823,10 +2822,10 @@ namespace PilnujGwarancji.Model
                                         }
                                         else if (name == "PostalCode")
                                         {
-                                            // PostalCode is expected as "VARCHAR (6)". SQLite does
+                                            // PostalCode is expected as "VARCHAR(6)". SQLite does
                                             // not enforce the 6, so longer text is stored
                                             // unchanged.
-                                            if (readers["type"].ToString() != "VARCHAR (6)")
+                                            if (readers["type"].ToString() != "VARCHAR(6)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie PostalCode, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -2837,7 +2836,7 @@ namespace PilnujGwarancji.Model
                                         }
                                         else if (name == "City")
                                         {
-                                            if (readers["type"].ToString() != "VARCHAR (50)")
+                                            if (readers["type"].ToString() != "VARCHAR(50)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie City, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -2848,7 +2847,7 @@ namespace PilnujGwarancji.Model
                                         }
                                         else if (name == "Email")
                                         {
-                                            if (readers["type"].ToString() != "VARCHAR (30)")
+                                            if (readers["type"].ToString() != "VARCHAR(30)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie Email, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -2859,7 +2858,7 @@ namespace PilnujGwarancji.Model
                                         }
                                         else if (name == "PhoneNumber")
                                         {
-                                            if (readers["type"].ToString() != "VARCHAR (20)")
+                                            if (readers["type"].ToString() != "VARCHAR(20)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie PhoneNumber, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -2921,7 +2920,7 @@ namespace PilnujGwarancji.Model
                                 Connection.Open();
                                 // Name and the other text columns below are nullable, so rows that
                                 // already exist read NULL in them after the add.
-                                string query = @"ALTER TABLE TB_Person ADD COLUMN Name VARCHAR (100)";
+                                string query = @"ALTER TABLE TB_Person ADD COLUMN Name VARCHAR(100)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -2977,7 +2976,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Person ADD COLUMN Address VARCHAR (100)";
+                                string query = @"ALTER TABLE TB_Person ADD COLUMN Address VARCHAR(100)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -3005,7 +3004,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Person ADD COLUMN PostalCode VARCHAR (6)";
+                                string query = @"ALTER TABLE TB_Person ADD COLUMN PostalCode VARCHAR(6)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -3033,7 +3032,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Person ADD COLUMN City VARCHAR (50)";
+                                string query = @"ALTER TABLE TB_Person ADD COLUMN City VARCHAR(50)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -3061,7 +3060,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Person ADD COLUMN Email VARCHAR (30)";
+                                string query = @"ALTER TABLE TB_Person ADD COLUMN Email VARCHAR(30)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -3089,7 +3088,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Person ADD COLUMN PhoneNumber VARCHAR (20)";
+                                string query = @"ALTER TABLE TB_Person ADD COLUMN PhoneNumber VARCHAR(20)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -3982,7 +3981,7 @@ namespace PilnujGwarancji.Model
                                         }
                                         else if (name == "Name")
                                         {
-                                            if (readers["type"].ToString() != "VARCHAR (100)")
+                                            if (readers["type"].ToString() != "VARCHAR(100)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie Name, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -4006,7 +4005,7 @@ namespace PilnujGwarancji.Model
                                         {
                                             // Same expected text as TB_Person's PostalCode. Both
                                             // tables are checked independently.
-                                            if (readers["type"].ToString() != "VARCHAR (6)")
+                                            if (readers["type"].ToString() != "VARCHAR(6)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie PostalCode, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -4017,7 +4016,7 @@ namespace PilnujGwarancji.Model
                                         }
                                         else if (name == "City")
                                         {
-                                            if (readers["type"].ToString() != "VARCHAR (50)")
+                                            if (readers["type"].ToString() != "VARCHAR(50)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie City, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -4077,7 +4076,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Firm ADD COLUMN Name VARCHAR (100)";
+                                string query = @"ALTER TABLE TB_Firm ADD COLUMN Name VARCHAR(100)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -4133,7 +4132,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Firm ADD COLUMN PostalCode VARCHAR (6)";
+                                string query = @"ALTER TABLE TB_Firm ADD COLUMN PostalCode VARCHAR(6)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -4161,7 +4160,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Firm ADD COLUMN City VARCHAR (50)";
+                                string query = @"ALTER TABLE TB_Firm ADD COLUMN City VARCHAR(50)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -4195,7 +4194,7 @@ namespace PilnujGwarancji.Model
                         Connection.Open();
                         // IdFirm is NOT NULL but has no key, so uniqueness is left to the code
                         // that inserts rows.
-                        string query = @"CREATE TABLE TB_Firm (IdFirm INT NOT NULL, Name VARCHAR(100), Address VARCHAR(100), PostalCode VARCHAR(6),City VARCHAR(50))";
+                        string query = @"CREATE TABLE TB_Firm (IdFirm INT NOT NULL, Name VARCHAR(100), Address VARCHAR (100), PostalCode VARCHAR(6),City VARCHAR(50))";
                         try
                         {
                             using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -4321,7 +4320,7 @@ namespace PilnujGwarancji.Model
                                         }
                                         else if (name == "RangeOfMaintenance")
                                         {
-                                            if (readers["type"].ToString() != "VARCHAR (300)")
+                                            if (readers["type"].ToString() != "VARCHAR(300)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie RangeOfMaintenance, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -4413,7 +4412,7 @@ namespace PilnujGwarancji.Model
                                         }
                                         else if (name == "IntervalUnits")
                                         {
-                                            if (readers["type"].ToString() != "VARCHAR (50)")
+                                            if (readers["type"].ToString() != "VARCHAR(50)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie IntervalUnits, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -4531,7 +4530,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Maintenance ADD COLUMN RangeOfMaintenance VARCHAR (300)";
+                                string query = @"ALTER TABLE TB_Maintenance ADD COLUMN RangeOfMaintenance VARCHAR(300)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -4760,7 +4759,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Maintenance ADD COLUMN IntervalUnits VARCHAR (50)";
+                                string query = @"ALTER TABLE TB_Maintenance ADD COLUMN IntervalUnits VARCHAR(50)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -4890,8 +4889,8 @@ namespace PilnujGwarancji.Model
                                         }
                                         else if (name == "Interval")
                                         {
-                                            // Interval must be declared exactly "VARCHAR (50)".
-                                            if (readers["type"].ToString() != "VARCHAR (50)")
+                                            // Interval must be declared exactly "VARCHAR(50)".
+                                            if (readers["type"].ToString() != "VARCHAR(50)")
                                             {
                                                 ViewModels.MessageBoxViewModel MBWM = new ViewModels.MessageBoxViewModel("Zmieniony typ danych w kolumnie Interval, zmień go na poprawny.", "Problem z bazą danych", MessageBoxModel.Info);
                                                 Caliburn.Micro.WindowManager WM = new Caliburn.Micro.WindowManager();
@@ -4951,7 +4950,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE SL_Interval ADD COLUMN Interval VARCHAR (50)";
+                                string query = @"ALTER TABLE SL_Interval ADD COLUMN Interval VARCHAR(50)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))

@@ -378,11 +378,11 @@ namespace PilnujGwarancji.Model
 
                                     // The statement is built as SQL text. Numbers and dates are
                                     // spliced in directly, with each date in single quotes in the
-                                    // DateTime's default string form. Every free-text column goes
+                                    // yyyy-MM-dd form. Every free-text column goes
                                     // through a named parameter, so quotes inside names or
                                     // comments cannot end the statement early.
                                     insertNewDB += Convert.ToInt32(reader["Id"]) + ",@name,@model,@producer,'" +
-                                                   Convert.ToDateTime(reader["PurchaseDate"]) + "','" + Convert.ToDateTime(reader["StartWarrantyDate"]) + "'," +
+                                                   Convert.ToDateTime(reader["PurchaseDate"]).ToString("yyyy-MM-dd") + "','" + Convert.ToDateTime(reader["StartWarrantyDate"]).ToString("yyyy-MM-dd") + "'," +
                                                    Convert.ToInt32(reader["WarrantyPeriod"]) + "," + Convert.ToInt32(reader["WarrantyPeriodDay"]) + "," +
                                                    Convert.ToInt32(reader["WarrantyPeriodYear"]) + ",";
 
@@ -406,7 +406,7 @@ namespace PilnujGwarancji.Model
                                     }
                                     else
                                     {
-                                        insertNewDB += "'" + Convert.ToBoolean(reader["LifeTimeWarranty"]) + "','" + Convert.ToDateTime(reader["EndOfWarranty"]) +
+                                        insertNewDB += "'" + Convert.ToBoolean(reader["LifeTimeWarranty"]) + "','" + Convert.ToDateTime(reader["EndOfWarranty"]).ToString("yyyy-MM-dd") +
                                         "'," + Convert.ToInt32(reader["Type"]) + "," + reader["Price"].ToString().Replace(",", ".") + ",@serialNumber,@whatIsIncludedInWarranty,'" +
                                         Convert.ToBoolean(reader["ExtendedWarranty"]) + "'," + Convert.ToInt32(reader["TimeExtendedWarranty"]) + "," +
                                         Convert.ToInt32(reader["TypeOfWarranty"]) + ",@accessories,@comment,'" + Convert.ToBoolean(reader["Active"]) + "'," +
@@ -661,11 +661,11 @@ namespace PilnujGwarancji.Model
                                                                "EndOfInsurance, AdditionalInformation, InsuranceCoverage, Documents, PolicyNumber) " +
                                                                "values (";
 
-                                    // Both dates are quoted in the DateTime's default string form,
+                                    // Both dates are quoted in yyyy-MM-dd form,
                                     // and InsurancePeriod is written as an integer.
                                     var insert = insertNewDB + Convert.ToInt32(reader["Id"]) + ",@underwriter,'" +
-                                                 Convert.ToDateTime(reader["StartDateInsurance"]) +
-                                                 "'," + Convert.ToInt32(reader["InsurancePeriod"]) + ",'" + Convert.ToDateTime(reader["EndOfInsurance"]) +
+                                                 Convert.ToDateTime(reader["StartDateInsurance"]).ToString("yyyy-MM-dd") +
+                                                 "'," + Convert.ToInt32(reader["InsurancePeriod"]) + ",'" + Convert.ToDateTime(reader["EndOfInsurance"]).ToString("yyyy-MM-dd") +
                                                  "',@additionalInformation,@insuranceCoverage" +
                                                  ",@img,@policyNumber)";
 
@@ -689,8 +689,8 @@ namespace PilnujGwarancji.Model
                                                                "values (";
 
                                     var insert = insertNewDB + Convert.ToInt32(reader["Id"]) + ",@underwriter,'" +
-                                                 Convert.ToDateTime(reader["StartDateInsurance"]) +
-                                                 "'," + Convert.ToInt32(reader["InsurancePeriod"]) + ",'" + Convert.ToDateTime(reader["EndOfInsurance"]) +
+                                                 Convert.ToDateTime(reader["StartDateInsurance"]).ToString("yyyy-MM-dd") +
+                                                 "'," + Convert.ToInt32(reader["InsurancePeriod"]) + ",'" + Convert.ToDateTime(reader["EndOfInsurance"]).ToString("yyyy-MM-dd") +
                                                  "',@additionalInformation,@insuranceCoverage,@policyNumber)";
                                     using (var commandNewDB = new SQLiteCommand(insert, connNew))
                                     {
@@ -929,8 +929,8 @@ namespace PilnujGwarancji.Model
                                     var insert = insertNewDB + Convert.ToInt32(reader["Id"]) + "," + Convert.ToInt32(reader["IdRepair"]) +
                                                  ",@whyItWasUnderRepair" +
                                                  ",@name,@img,'" +
-                                                 Convert.ToDateTime(reader["DateDispatchToGuarantor"]) + "','" +
-                                                 Convert.ToDateTime(reader["DateOfRepairsByOwner"]) +
+                                                 Convert.ToDateTime(reader["DateDispatchToGuarantor"]).ToString("yyyy-MM-dd") + "','" +
+                                                 Convert.ToDateTime(reader["DateOfRepairsByOwner"]).ToString("yyyy-MM-dd") +
                                                  "','" + Convert.ToBoolean(reader["CalculateTimeWithoutAccessToObject"].ToString()) + "','" +
                                                  Convert.ToBoolean(reader["IsEquipmentComeBack"].ToString()) + "')";
 
@@ -953,8 +953,8 @@ namespace PilnujGwarancji.Model
                                         "IsEquipmentComeBack) values (";
 
                                     var insert = insertNewDB + Convert.ToInt32(reader["Id"]) + "," + Convert.ToInt32(reader["IdRepair"]) + ",@whyItWasUnderRepair" +
-                                                 ",@name,'" + Convert.ToDateTime(reader["DateDispatchToGuarantor"]) + "','" +
-                                                 Convert.ToDateTime(reader["DateOfRepairsByOwner"]) +
+                                                 ",@name,'" + Convert.ToDateTime(reader["DateDispatchToGuarantor"]).ToString("yyyy-MM-dd") + "','" +
+                                                 Convert.ToDateTime(reader["DateOfRepairsByOwner"]).ToString("yyyy-MM-dd") +
                                                  "','" + Convert.ToBoolean(reader["CalculateTimeWithoutAccessToObject"].ToString()) + "','" +
                                                  Convert.ToBoolean(reader["IsEquipmentComeBack"].ToString()) + "')";
 
@@ -1232,7 +1232,7 @@ namespace PilnujGwarancji.Model
                                 // that ends the whole copy at the outer catch.
                                 var insert = insertNewDB + Convert.ToInt32(reader["IdMaintenance"]) + "," + Convert.ToInt32(reader["IdEquipment"]) +
                                              ",@name,@rangeOfMaintenance" +
-                                             ",'" + Convert.ToDateTime(reader["StartMaintenance"]) + "','" +
+                                             ",'" + Convert.ToDateTime(reader["StartMaintenance"]).ToString("yyyy-MM-dd") + "','" +
                                              Convert.ToBoolean(reader["Periodically"]) +
                                              "','" + Convert.ToBoolean(reader["Read"]) + "','" + Convert.ToBoolean(reader["Remind"]) +
                                              "'," + Convert.ToInt32(reader["RemindEvery"]) +

@@ -393,7 +393,7 @@ namespace PilnujGwarancji.Model
                             }
                             else
                             {
-                                EndOfWarranty = dr["EndOfWarranty"].ToString();
+                                EndOfWarranty = Convert.ToDateTime(dr["EndOfWarranty"]).ToString("yyyy-MM-dd");
                             }
                             Type = Convert.ToInt32(dr["Type"]);
                             // The REAL column comes back as current-culture text; swapping the
@@ -423,7 +423,7 @@ namespace PilnujGwarancji.Model
                 }
 
 
-                string kwerenda = "insert into TB_EquipmentModel (Id, Name, Model, Producer, PurchaseDate, StartWarrantyDate, WarrantyPeriod, WarrantyPeriodDay, WarrantyPeriodYear, LifeTimeWarranty, EndOfWarranty, Type, Price, SerialNumber, WhatIsIncludedInWarranty, ExtendedWarranty, TimeExtendedWarranty, TypeOfWarranty, Accessories, Comment, Active, WhereIsReceipt, Receipt, Insurance, StatusOfEquipment, Person, Firm, WhetherIsWarrantyCard) values (" + HighestID + ",'" + Name.Trim().Replace("'", "ʻ") + "','" + Model.Trim().Replace("'", "ʻ") + "','" + Producer.Trim().Replace("'", "ʻ") + "','" + PurchaseDate + "','" + StartWarrantyDate + "'," + WarrantyPeriod + "," + WarrantyPeriodDay + "," + WarrantyPeriodYear + ",'" + LifeTimeWarranty + "','" + EndOfWarranty.Trim().Replace("'", "ʻ") + "'," + Type + ",@price,'" + SerialNumber.Trim().Replace("'", "ʻ") + "','" + WhatIsIncludedInWarranty.Trim().Replace("'", "ʻ") + "','" + ExtendedWarranty + "'," + TimeExtendedWarranty + "," + TypeOfWarranty + ",'" + Accessories.Trim().Replace("'", "ʻ") + "','" + Comment.Trim().Replace("'", "ʻ") + "','" + Active + "','" + WhereIsReceipt.Trim().Replace("'", "ʻ") + "'," + ReceiptInt + ",'" + Insurance + "'," + StatusOfEquipment + "," + Person + "," + Firm + ",'" + WhetherIsWarrantyCard +"')";
+                string kwerenda = "insert into TB_EquipmentModel (Id, Name, Model, Producer, PurchaseDate, StartWarrantyDate, WarrantyPeriod, WarrantyPeriodDay, WarrantyPeriodYear, LifeTimeWarranty, EndOfWarranty, Type, Price, SerialNumber, WhatIsIncludedInWarranty, ExtendedWarranty, TimeExtendedWarranty, TypeOfWarranty, Accessories, Comment, Active, WhereIsReceipt, Receipt, Insurance, StatusOfEquipment, Person, Firm, WhetherIsWarrantyCard) values (" + HighestID + ",'" + Name.Trim().Replace("'", "ʻ") + "','" + Model.Trim().Replace("'", "ʻ") + "','" + Producer.Trim().Replace("'", "ʻ") + "','" + PurchaseDate.ToString("yyyy-MM-dd") + "','" + StartWarrantyDate.ToString("yyyy-MM-dd") + "'," + WarrantyPeriod + "," + WarrantyPeriodDay + "," + WarrantyPeriodYear + ",'" + LifeTimeWarranty + "','" + EndOfWarranty.Trim().Replace("'", "ʻ") + "'," + Type + ",@price,'" + SerialNumber.Trim().Replace("'", "ʻ") + "','" + WhatIsIncludedInWarranty.Trim().Replace("'", "ʻ") + "','" + ExtendedWarranty + "'," + TimeExtendedWarranty + "," + TypeOfWarranty + ",'" + Accessories.Trim().Replace("'", "ʻ") + "','" + Comment.Trim().Replace("'", "ʻ") + "','" + Active + "','" + WhereIsReceipt.Trim().Replace("'", "ʻ") + "'," + ReceiptInt + ",'" + Insurance + "'," + StatusOfEquipment + "," + Person + "," + Firm + ",'" + WhetherIsWarrantyCard +"')";
                 using (SQLiteConnection con = new SQLiteConnection(Path))
                 {
                     using (SQLiteCommand command = new SQLiteCommand(kwerenda, con))
@@ -1071,7 +1071,7 @@ namespace PilnujGwarancji.Model
             {
                 using (SQLiteConnection con = new SQLiteConnection(Path))
                 {
-                    string kwerendaSQL = @"SELECT Id FROM TB_Insurance WHERE ('" + System.DateTime.Today + "' BETWEEN StartDateInsurance AND EndOfInsurance) AND Id =" + idEq;
+                    string kwerendaSQL = @"SELECT Id FROM TB_Insurance WHERE ('" + System.DateTime.Today.ToString("yyyy-MM-dd") + "' BETWEEN StartDateInsurance AND EndOfInsurance) AND Id =" + idEq;
                     using (SQLiteCommand command = new SQLiteCommand(kwerendaSQL, con))
                     {
                         command.Connection.Open();
@@ -1146,7 +1146,7 @@ namespace PilnujGwarancji.Model
             {
                 using (SQLiteConnection con = new SQLiteConnection(Path))
                 {
-                    string kwerendaSQL = @"select Id from TB_EquipmentModel WHERE ('" + System.DateTime.Today + "' BETWEEN StartWarrantyDate AND EndOfWarranty) AND Id =" + idEq;
+                    string kwerendaSQL = @"select Id from TB_EquipmentModel WHERE ('" + System.DateTime.Today.ToString("yyyy-MM-dd") + "' BETWEEN StartWarrantyDate AND EndOfWarranty) AND Id =" + idEq;
                     using (SQLiteCommand command = new SQLiteCommand(kwerendaSQL, con))
                     {
                         command.Connection.Open();
@@ -1592,7 +1592,7 @@ namespace PilnujGwarancji.Model
             }
             try
             {
-                if (Documents == null)
+                if (InsuranceDocuments == null)
                 {
                     try
                     {
@@ -1645,8 +1645,8 @@ namespace PilnujGwarancji.Model
                             + "'," + InsurancePeriod + ")";
                             using (SQLiteCommand command = new SQLiteCommand(kwerenda, con))
                             {
-                                command.Parameters.Add("@img", DbType.Binary, Documents.Length);
-                                command.Parameters["@img"].Value = Documents;
+                                command.Parameters.Add("@img", DbType.Binary, InsuranceDocuments.Length);
+                                command.Parameters["@img"].Value = InsuranceDocuments;
                                 command.ExecuteNonQuery();
                             }
                         }
@@ -1981,9 +1981,8 @@ namespace PilnujGwarancji.Model
 
         /// <summary>
         /// Loads the first repair with this name for the item into the buffer and returns its
-        /// IdRepair. With no match the first read throws and 0 is returned. Documents is assigned
-        /// only when the row has one, so a repair without documents leaves the earlier value in the
-        /// field.
+        /// IdRepair. With no match the first read throws and 0 is returned. Documents is null when
+        /// the row has none.
         /// </summary>
         public int GetRepairs(string name, int idEq)
         {
@@ -2003,6 +2002,7 @@ namespace PilnujGwarancji.Model
                             dr.Read();
                             idRepair = Convert.ToInt32(dr["IdRepair"].ToString());
                             WhyItWasUnderRepair = dr["WhyItWasUnderRepair"].ToString();
+                            Documents = null;
                             try
                             {
                                 if (!(dr["Documents"] == DBNull.Value))
@@ -2236,10 +2236,11 @@ namespace PilnujGwarancji.Model
         }
 
         /// <summary>
-        /// Same order as GetListOfRepairs.
+        /// Cleared first. Same order as GetListOfRepairs.
         /// </summary>
         public BindingList<int> GetListIdOfRepairs(int idEq)
         {
+            RepairsIdList.Clear();
             try
             {
                 using (SQLiteConnection con = new SQLiteConnection(Path))
@@ -2445,8 +2446,8 @@ namespace PilnujGwarancji.Model
                                         + "," + idRepairs
                                         + ",'" + whyItWasUnderRepair.Trim().Replace("'", "ʻ")
                                         + "','" + name.Trim().Replace("'", "ʻ")
-                                        + "',@img,'" + dateDispatchToGuarantor
-                                        + "','" + dateOfRepairsByOwner
+                                        + "',@img,'" + dateDispatchToGuarantor.ToString("yyyy-MM-dd")
+                                        + "','" + dateOfRepairsByOwner.ToString("yyyy-MM-dd")
                                         + "','" + calculateTimeWithoutAccessToObject
                                         + "','" + isEquipmentComeBack
                                         + "')";
@@ -2470,12 +2471,12 @@ namespace PilnujGwarancji.Model
                     else
                     {
                         string kwerenda = "";
-                        kwerenda = @"insert into TB_Repairs (Id, IdRepair, WhyItWasUnderRepair, Name, DateDispatchToGuarantor, DateOfRepairsByOwner, CalculateTimeWithoutAccessToObject, IsEquipmentComeBack) values (" + GetHighestID()
+                        kwerenda = @"insert into TB_Repairs (Id, IdRepair, WhyItWasUnderRepair, Name, DateDispatchToGuarantor, DateOfRepairsByOwner, CalculateTimeWithoutAccessToObject, IsEquipmentComeBack) values (" + newIdEq
                                    + "," + idRepairs
                                    + ",'" + whyItWasUnderRepair.Trim().Replace("'", "ʻ")
                                    + "','" + name.Trim().Replace("'", "ʻ")
-                                   + "','" + dateDispatchToGuarantor
-                                   + "','" + dateOfRepairsByOwner
+                                   + "','" + dateDispatchToGuarantor.ToString("yyyy-MM-dd")
+                                   + "','" + dateOfRepairsByOwner.ToString("yyyy-MM-dd")
                                    + "','" + calculateTimeWithoutAccessToObject
                                    + "','" + isEquipmentComeBack
                                    + "')";

@@ -145,6 +145,7 @@ namespace PilnujGwarancji.ViewModels
                 // refresh. Statuses are recomputed before the person and firm lists fill the
                 // pattern tab.
                 checkDBFileExists();
+                checkDataBase();
                 loadShowNotice();
 
                 loadViewPanel();

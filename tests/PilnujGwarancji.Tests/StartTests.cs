@@ -1,3 +1,4 @@
+using System.IO;
 using PilnujGwarancji.Properties;
 using PilnujGwarancji.ViewModels;
 using Xunit;
@@ -18,6 +19,10 @@ namespace PilnujGwarancji.Tests
                 Assert.Equal(13L, Scalar("SELECT count(*) FROM sqlite_master WHERE type='table'"));
                 Assert.Equal(12L, Scalar("SELECT count(*) FROM SL_Type"));
                 Assert.Equal(16L, Scalar("SELECT count(*) FROM SL_Status"));
+                Assert.Equal(4L, Scalar("SELECT count(*) FROM SL_Interval"));
+                // The database check ran on the new file and found nothing to report: a dialog
+                // cannot open here, and each failure is logged.
+                Assert.False(File.Exists("log.log"));
                 Assert.Equal(0, primary.ItemsCount);
                 Assert.True(primary.StatusViewPanel);
             }

@@ -23,7 +23,7 @@ namespace PilnujGwarancji.Tests
             Directory.SetCurrentDirectory(folder);
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Directory.SetCurrentDirectory(previous);
             SQLiteConnection.ClearAllPools();

@@ -1,0 +1,139 @@
+using System;
+using System.Globalization;
+using PilnujGwarancji.Model;
+using PilnujGwarancji.ViewModels;
+using Xunit;
+
+namespace PilnujGwarancji.Tests
+{
+    public class DataLayerTests : TestFolder
+    {
+        static readonly DateTime Recent = DateTime.Today.AddMonths(-1);
+        readonly CultureInfo culture = CultureInfo.CurrentCulture;
+
+        public DataLayerTests()
+        {
+            // The culture writes "13.12.2026 00:00:00" for a date, which SQLite's dates must not
+            // take.
+            CultureInfo.CurrentCulture = new CultureInfo("pl-PL");
+            CreateDataBase();
+        }
+
+        public override void Dispose()
+        {
+            CultureInfo.CurrentCulture = culture;
+            base.Dispose();
+        }
+
+        [Fact]
+        public void StartSetsStatusesFromWarrantyInsuranceAndOpenRepairs()
+        {
+            DataBaseModel data = new DataBaseModel(Db);
+            AddItem(1, "Laptop", Recent, 24);
+            AddItem(2, "Telefon", Recent, 24);
+            AddItem(3, "Rower", Recent, 24, insurance: true);
+            AddItem(4, "Radio", new DateTime(2015, 1, 1), 12);
+            data.AddNewInsurance(3, "PZU", "", null, Recent, DateTime.Today.AddMonths(11), "", "P-3", 12);
+            data.AddNewRepairs(1, 0, "", "ekran", null, DateTime.Today, DateTime.Today, true, false);
+
+            new PrimaryWindowViewModel();
+
+            Assert.Equal(3, Status(1));
+            Assert.Equal(1, Status(2));
+            Assert.Equal(8, Status(3));
+            Assert.Equal(4, Status(4));
+        }
+
+        [Fact]
+        public void BackupCopyReadsBackUnderACommaCulture()
+        {
+            AddItem(1, "Laptop", new DateTime(2024, 3, 10), 24, insurance: true);
+            DataBaseModel data = new DataBaseModel(Db);
+            data.AddNewInsurance(1, "PZU", "", null, new DateTime(2024, 3, 10), new DateTime(2025, 3, 9), "", "P-1", 12);
+            data.AddNewRepairs(1, 0, "", "ekran", null, new DateTime(2024, 5, 1), new DateTime(2024, 5, 8), true, true);
+
+            // The steps of MakeCopyDB, which asks for the file first.
+            string copy = "Data Source=Kopia.db; Version=3;pooling=true;";
+            CreateDataBaseModel copyDB = new CreateDataBaseModel(Db);
+            copyDB.CreateNewDBAndTable(copy, "Kopia.db", true);
+            copyDB.CreateCopyEquipment(copy);
+            copyDB.CreateCopyType(copy);
+            copyDB.CreateCopyTypeOfWarranty(copy);
+            copyDB.CreateCopyFilter(copy);
+            copyDB.CreateCopyInsurance(copy);
+            copyDB.CreateCopyReceipt(copy);
+            copyDB.CreateCopyRepairs(copy);
+            copyDB.CreateCopyStatus(copy);
+            copyDB.CreateCopyPerson(copy);
+            copyDB.CreateCopyVersion(copy);
+            copyDB.CreateCopyInterval(copy);
+            copyDB.CreateCopyFirm(copy);
+            copyDB.CreateCopyMaintenance(copy);
+            copyDB.CreateIndex(copy);
+
+            DataBaseModel copied = new DataBaseModel(copy);
+            copied.GetSelectedData(1);
+            Assert.Equal("Laptop", copied.Name);
+            Assert.Equal(new DateTime(2024, 3, 10), copied.PurchaseDate);
+            Assert.Equal(new DateTime(2026, 3, 9).ToShortDateString(), copied.EndOfWarranty);
+            copied.GetInsurance(1);
+            Assert.Equal(new DateTime(2024, 3, 10), copied.StartDateInsurance);
+            Assert.Equal(7, copied.GetDaysWithoutAccessToObject(copied.GetIdRepair(1)));
+        }
+
+        [Fact]
+        public void DuplicateCopiesTheItemItsRepairsAndItsInsuranceDocument()
+        {
+            byte[] policy = { 37, 80, 68, 70 };
+            AddItem(1, "Laptop", new DateTime(2024, 3, 10), 24, insurance: true);
+            DataBaseModel data = new DataBaseModel(Db);
+            data.AddNewInsurance(1, "PZU", "", policy, new DateTime(2024, 3, 10), new DateTime(2025, 3, 9), "", "P-1", 12);
+            data.AddNewRepairs(1, 0, "", "ekran", null, new DateTime(2024, 5, 1), new DateTime(2024, 5, 8), true, true);
+            PrimaryWindowViewModel primary = new PrimaryWindowViewModel();
+            primary.EquipmentModelsSelectionChanged(1, 0);
+
+            primary.ButtonDuplicateClick();
+
+            DataBaseModel copy = new DataBaseModel(Db);
+            copy.GetSelectedData(2);
+            Assert.Equal("Laptop", copy.Name);
+            Assert.Equal(new DateTime(2024, 3, 10), copy.PurchaseDate);
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM TB_Repairs WHERE Id = 2"));
+            Assert.Equal(new DateTime(2024, 5, 1), Convert.ToDateTime(Scalar("SELECT DateDispatchToGuarantor FROM TB_Repairs WHERE Id = 2")));
+            copy.GetInsurance(2);
+            Assert.Equal(policy, copy.InsuranceDocuments);
+        }
+
+        [Fact]
+        public void CheckRecreatesAMissingTable()
+        {
+            Scalar("DROP TABLE TB_Firm");
+
+            Assert.True(new CheckDataBaseModel(Db).CheckExistsTB_Firm());
+
+            Assert.Equal(0L, Scalar("SELECT count(*) FROM TB_Firm"));
+            Assert.True(new CheckDataBaseModel(Db).CheckExistsTB_Firm());
+        }
+
+        [Fact]
+        public void ChoosingARepairWithoutADocumentShowsNone()
+        {
+            DataBaseModel data = new DataBaseModel(Db);
+            data.AddNewRepairs(1, 0, "", "ekran", new byte[] { 1, 2 }, Recent, Recent, true, true);
+            data.AddNewRepairs(1, 1, "", "bateria", null, Recent, Recent, true, true);
+            AddEquipmentViewModel form = new AddEquipmentViewModel();
+            form.ID = 0;
+
+            form.SelectRepairsSelectedChanged("ekran");
+            Assert.True(form.ManagementDocumentsRepairsVisibility);
+            form.SelectRepairsSelectedChanged("bateria");
+
+            Assert.False(form.ManagementDocumentsRepairsVisibility);
+        }
+
+        static int Status(int id)
+        {
+            return Convert.ToInt32(Scalar("SELECT StatusOfEquipment FROM TB_EquipmentModel WHERE Id = " + id));
+        }
+    }
+}
