@@ -924,7 +924,7 @@ namespace PilnujGwarancji.Classes
             string phone = "";
             string email = "";
             PersonDataBaseModel _person = new PersonDataBaseModel(_DataBase);
-            _person.GetPerson(idPerson, ref firstName, ref surname, ref address, ref post, ref city, ref phone, ref email);
+            _person.GetPerson(idPerson, ref firstName, ref surname, ref address, ref post, ref city, ref email, ref phone);
             // Font
             BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
             Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
@@ -947,7 +947,7 @@ namespace PilnujGwarancji.Classes
             PersonDataBaseModel _person = new PersonDataBaseModel(_DataBase);
             // The person is read again here, separately from the name line above, with the same
             // idPerson.
-            _person.GetPerson(idPerson, ref firstName, ref surname, ref address, ref post, ref city, ref phone, ref email);
+            _person.GetPerson(idPerson, ref firstName, ref surname, ref address, ref post, ref city, ref email, ref phone);
             //czcionki
             BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
             Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);

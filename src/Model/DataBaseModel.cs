@@ -2201,11 +2201,12 @@ namespace PilnujGwarancji.Model
         }
 
         /// <summary>
-        /// Newest dispatch first, so this list does not line up by index with the name and Id
-        /// lists.
+        /// Cleared first. Newest dispatch first, so this list does not line up by index with the
+        /// name and Id lists.
         /// </summary>
         public BindingList<DateTime> GetListDateTimeOfRepairs(int idEq)
         {
+            RepairsDateTimeList.Clear();
             try
             {
                 using (SQLiteConnection con = new SQLiteConnection(Path))

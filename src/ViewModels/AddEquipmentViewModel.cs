@@ -1390,15 +1390,14 @@ namespace PilnujGwarancji.ViewModels
                     //szukamy zadeklarowanej wcześniej,najniższej daty serwisu
                     try
                     {
-                        // repairs[0] is treated as the earliest repair date, so the order of this
-                        // list matters. repairsMaxDate is only ever lowered here, never raised
-                        // back.
+                        // The list is newest first, so its last entry is the earliest repair
+                        // date. repairsMaxDate is only ever lowered here, never raised back.
                         BindingList<DateTime> repairs=dataBaseModel.GetListDateTimeOfRepairs(ID);
                         if(repairs.Count>0)
                         {
-                            if (repairs[0] < value)
+                            if (repairs[repairs.Count - 1] < value)
                             {
-                                repairsMaxDate = repairs[0];
+                                repairsMaxDate = repairs[repairs.Count - 1];
                             }
                         }
                         
@@ -1621,6 +1620,7 @@ namespace PilnujGwarancji.ViewModels
                     
                 }
                 NotifyOfPropertyChange(() => EndOfWarranty);
+                NotifyOfPropertyChange(() => EndOfWarrantyShow);
             }
         }
         public string EndOfWarrantyShow
@@ -2199,7 +2199,7 @@ namespace PilnujGwarancji.ViewModels
                     }
                     if(Insurance==true)
                     {
-                        dataBaseModel.AddNewInsurance(ID, Underwriter, InsuranceCoverage, _insuranceDocuments, StartDateInsurance, StartDateInsurance, AdditionalInformation, PolicyNumber, _insurancePeriodInt);
+                        dataBaseModel.AddNewInsurance(ID, Underwriter, InsuranceCoverage, _insuranceDocuments, StartDateInsurance, Convert.ToDateTime(EndOfInsurance), AdditionalInformation, PolicyNumber, _insurancePeriodInt);
                     } 
                     added = true;
 
@@ -2230,11 +2230,11 @@ namespace PilnujGwarancji.ViewModels
                         // editing, so it is either updated or inserted.
                         if (dataBaseModel.GetIdInsurance(ID) == true)
                         {
-                            dataBaseModel.UpdateInsurance(ID, Underwriter, InsuranceCoverage, _insuranceDocuments, StartDateInsurance, StartDateInsurance, AdditionalInformation, PolicyNumber, _insurancePeriodInt);
+                            dataBaseModel.UpdateInsurance(ID, Underwriter, InsuranceCoverage, _insuranceDocuments, StartDateInsurance, Convert.ToDateTime(EndOfInsurance), AdditionalInformation, PolicyNumber, _insurancePeriodInt);
                         }
                         else
                         {
-                            dataBaseModel.AddNewInsurance(ID, Underwriter, InsuranceCoverage, _insuranceDocuments, StartDateInsurance, StartDateInsurance, AdditionalInformation, PolicyNumber, _insurancePeriodInt);
+                            dataBaseModel.AddNewInsurance(ID, Underwriter, InsuranceCoverage, _insuranceDocuments, StartDateInsurance, Convert.ToDateTime(EndOfInsurance), AdditionalInformation, PolicyNumber, _insurancePeriodInt);
                         }
 
                     }
@@ -2584,7 +2584,7 @@ namespace PilnujGwarancji.ViewModels
         public void SaveDocumentsInsurance()
         {
             FilePath filePath = new FilePath();//klasa obsługująca zapis i odczyt plików
-            filePath.SaveImageToDisk(_insuranceDocuments);
+            filePath.SaveDocumentToDisk(_insuranceDocuments);
 
         }
         #endregion
@@ -3512,7 +3512,7 @@ namespace PilnujGwarancji.ViewModels
                     for (int i = 1; i < PersonListPatterns.Count; i++)
                     {
                         int _separator = value.IndexOf(".");
-                        if (Convert.ToInt32(PersonListPatterns[i].Substring(0, _separator)) == Convert.ToInt32(value.Substring(0, _separator)))
+                        if (Convert.ToInt32(PersonListPatterns[i].Substring(0, PersonListPatterns[i].IndexOf("."))) == Convert.ToInt32(value.Substring(0, _separator)))
                         {
                             IdPerson = Convert.ToInt32(value.Substring(0, _separator));
                             // Setting the index keeps the combo box on the matching entry.
@@ -3551,7 +3551,7 @@ namespace PilnujGwarancji.ViewModels
                     for (int i = 1; i < FirmListPatterns.Count; i++)
                     {
                         int _separator = value.IndexOf(".");
-                        if (Convert.ToInt32(FirmListPatterns[i].Substring(0, _separator)) == Convert.ToInt32(value.Substring(0, _separator)))
+                        if (Convert.ToInt32(FirmListPatterns[i].Substring(0, FirmListPatterns[i].IndexOf("."))) == Convert.ToInt32(value.Substring(0, _separator)))
                         {
                             IdFirm = Convert.ToInt32(value.Substring(0, _separator));
                             IdFirmSelectedIndex = i;

@@ -1768,7 +1768,7 @@ namespace PilnujGwarancji.ViewModels
             #endregion
             #region It is insured
             // The seven policy headers depend on ItIsInsured() from the database, not on which
-            // items are selected.
+            // items are selected; the rows write their seven fields under the same test.
             if (InsuranceCheckBox == true)
             {
                 DataBaseModel dataBaseModel1 = new DataBaseModel("Data Source=Data.db; Version=3;pooling=true;");
@@ -2407,7 +2407,7 @@ namespace PilnujGwarancji.ViewModels
                                 }
                                 // The policy values are read from dataBaseModel after
                                 // GetInsurance(item.Id), so keep that call first.
-                                if (InsuranceCheckBox == true)
+                                if (InsuranceCheckBox == true && dataBaseModel.ItIsInsured() == true)
                                 {
                                     dataBaseModel.GetInsurance(item.Id);
                                     // Seven fields are written for every row. For uninsured items
@@ -3194,14 +3194,14 @@ namespace PilnujGwarancji.ViewModels
                                     }
                                 }
                             }
-                            // When repairs follow and the item is not insured, count jumps seven
-                            // cells, the width of the policy block. This puts the repair cells
-                            // under the same letters as in insured rows.
-                            if(RepairsCheckBox == true && InsuranceCheckBox == true && dataBaseModel.ItWasServicing(item.Id) == true && item.Insurance == false)
+                            // When repairs follow, the header has the policy block and the item is
+                            // not insured, count jumps seven cells, the width of that block. This
+                            // puts the repair cells under the same letters as in insured rows.
+                            if(RepairsCheckBox == true && InsuranceCheckBox == true && itIsInsured && dataBaseModel.ItWasServicing(item.Id) == true && item.Insurance == false)
                             {
                                 count = count + 7;
                             }
-                            else if(RepairsCheckBox == true && InsuranceCheckBox == true && dataBaseModel.ItWasServicing(item.Id) == false && item.Insurance == false)
+                            else if(RepairsCheckBox == true && InsuranceCheckBox == true && itIsInsured && dataBaseModel.ItWasServicing(item.Id) == false && item.Insurance == false)
                             {
                                 count = count + 7;
                             }

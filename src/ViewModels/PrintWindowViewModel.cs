@@ -1163,7 +1163,7 @@ namespace PilnujGwarancji.ViewModels
         /// <summary>
         /// Zmienna do ścieżki zapisu pliku export
         /// </summary>
-        private string _pathFile;
+        private string _pathFile = "";
 
         /// <summary>
         /// Właściwość łącząca metody ścieżki zapisu
