@@ -7,7 +7,8 @@ using PilnujGwarancji.ViewModels;
 namespace PilnujGwarancji
 {
     /// <summary>
-    /// Applies the saved skin, shows the main window and ends the program when it closes.
+    /// Applies the saved skin, shows the main window and ends the program when it closes. Dialogs
+    /// shown before it, such as the database check's, do not end the program when they close.
     /// </summary>
     public partial class App : Application
     {

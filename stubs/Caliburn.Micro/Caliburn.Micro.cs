@@ -107,33 +107,40 @@ namespace Caliburn.Micro
     }
 
     /// <summary>
-    /// Binds a view's named elements to the view-model members of the same name: a property to the
-    /// element's main property (two-way where the user edits it and the property can be set), a
-    /// parameterless method to a button's or menu item's Click. An explicit binding is kept.
+    /// Binds the named elements of a view's logical tree to the view-model members of the same
+    /// name: a property to the element's main property (two-way where the user edits it and the
+    /// property can be set), a parameterless method to a button's or menu item's Click. An explicit
+    /// binding is kept.
     /// </summary>
     static class ViewModelBinder
     {
-        public static void Bind(object viewModel, Window view)
+        public static void Bind(object viewModel, DependencyObject element)
         {
-            Type type = viewModel.GetType();
-            foreach (KeyValuePair<string, object> named in (NameScope)NameScope.GetNameScope(view))
+            foreach (object child in LogicalTreeHelper.GetChildren(element))
             {
-                PropertyInfo property = type.GetProperty(named.Key);
-                if (property != null)
+                if (child is DependencyObject d)
+                    Bind(viewModel, d);
+            }
+            string name = (element as FrameworkElement)?.Name;
+            if (string.IsNullOrEmpty(name))
+                return;
+
+            Type type = viewModel.GetType();
+            PropertyInfo property = type.GetProperty(name);
+            if (property != null)
+            {
+                BindProperty(element, property);
+            }
+            else if (element is ButtonBase || element is MenuItem)
+            {
+                MethodInfo method = type.GetMethod(name, Type.EmptyTypes);
+                if (method != null)
                 {
-                    BindProperty(named.Value as DependencyObject, property);
-                }
-                else if (named.Value is ButtonBase || named.Value is MenuItem)
-                {
-                    MethodInfo method = type.GetMethod(named.Key, Type.EmptyTypes);
-                    if (method != null)
-                    {
-                        RoutedEventHandler click = (sender, e) => method.Invoke(viewModel, null);
-                        if (named.Value is MenuItem menuItem)
-                            menuItem.Click += click;
-                        else
-                            ((ButtonBase)named.Value).Click += click;
-                    }
+                    RoutedEventHandler click = (sender, e) => method.Invoke(viewModel, null);
+                    if (element is MenuItem menuItem)
+                        menuItem.Click += click;
+                    else
+                        ((ButtonBase)element).Click += click;
                 }
             }
         }
