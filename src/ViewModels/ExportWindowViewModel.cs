@@ -1983,6 +1983,8 @@ namespace PilnujGwarancji.ViewModels
             try
             {
                 DataBaseModel dataBaseModel = new DataBaseModel("Data Source=Data.db; Version=3;pooling=true;");
+                // The header's test for the seven policy columns, asked once for every row.
+                bool policyColumns = dataBaseModel.ItIsInsured();
                 // StreamWriter(path) creates the file or overwrites an existing one, and writes
                 // UTF-8 without a byte order mark.
                 using (System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(PathFile))
@@ -2407,7 +2409,7 @@ namespace PilnujGwarancji.ViewModels
                                 }
                                 // The policy values are read from dataBaseModel after
                                 // GetInsurance(item.Id), so keep that call first.
-                                if (InsuranceCheckBox == true && dataBaseModel.ItIsInsured() == true)
+                                if (InsuranceCheckBox == true && policyColumns == true)
                                 {
                                     dataBaseModel.GetInsurance(item.Id);
                                     // Seven fields are written for every row. For uninsured items
