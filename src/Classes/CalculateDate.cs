@@ -24,7 +24,7 @@ namespace PilnujGwarancji.Classes
                 return start.AddDays(-1);
             }
 
-            DataBaseModel dataBaseModel = new DataBaseModel("Data Source=Data.db; Version=3;pooling=true;");
+            DataBaseModel dataBaseModel = new DataBaseModel();
             int daysAtRepair = 0;
             foreach (int idRepair in dataBaseModel.GetListIdOfRepairs(id))
             {
