@@ -438,8 +438,23 @@ namespace PilnujGwarancji.Classes
                 {
                     try
                     {
+                        // Plik *.pdf, tested first: a scanned PDF holds the markers of its pictures.
+                        if (compare.Contains("%PDF-1"))
+                        {
+                            pathfileName += ".pdf";
+                            if (!File.Exists(pathfileName))
+                            {
+                                File.WriteAllBytes(pathfileName, document);
+                            }
+                            else
+                            {
+                                pathfileName = tempFileName + Path.GetRandomFileName();
+                                pathfileName += ".pdf";
+                                File.WriteAllBytes(pathfileName, document);
+                            }
+                        }
                         // Obrazek jpg.
-                        if (compare.Contains("dc:format=\"image/jpeg\""))
+                        else if (compare.Contains("dc:format=\"image/jpeg\""))
                         {
                             pathfileName += ".jpg";
                             // If the name is already taken, one fresh random name is drawn and
@@ -512,21 +527,6 @@ namespace PilnujGwarancji.Classes
                             {
                                 pathfileName = tempFileName + Path.GetRandomFileName();
                                 pathfileName += ".bmp";
-                                File.WriteAllBytes(pathfileName, document);
-                            }
-                        }
-                        // Plik *.pdf
-                        else if (compare.Contains("%PDF-1"))
-                        {
-                            pathfileName += ".pdf";
-                            if (!File.Exists(pathfileName))
-                            {
-                                File.WriteAllBytes(pathfileName, document);
-                            }
-                            else
-                            {
-                                pathfileName = tempFileName + Path.GetRandomFileName();
-                                pathfileName += ".pdf";
                                 File.WriteAllBytes(pathfileName, document);
                             }
                         }

@@ -459,14 +459,15 @@ namespace PilnujGwarancji.Model
                 {
                     con.Open();
                     // The count reader stays open while the second query runs on the same
-                    // connection; SQLite allows several readers on one connection.
-                    string kwerendaSQL = "select COUNT (Name) as count FROM TB_EquipmentModel  where EndOfWarranty=(SELECT  min(EndOfWarranty) FROM TB_EquipmentModel  where EndOfWarranty >= date())";
+                    // connection; SQLite allows several readers on one connection. date() of a
+                    // lifetime item's end text is null, so only dated warranties are compared.
+                    string kwerendaSQL = "select COUNT (Name) as count FROM TB_EquipmentModel  where EndOfWarranty=(SELECT  min(EndOfWarranty) FROM TB_EquipmentModel  where date(EndOfWarranty) >= date())";
                     using (SQLiteCommand command = new SQLiteCommand(kwerendaSQL, con))
                     {
                         using (SQLiteDataReader drc = command.ExecuteReader())
                         {
                             drc.Read();
-                            string kwerendaSQL2 = "SELECT Name, EndOfWarranty FROM TB_EquipmentModel  where EndOfWarranty=(SELECT  min(EndOfWarranty) FROM TB_EquipmentModel  where EndOfWarranty >= date())";
+                            string kwerendaSQL2 = "SELECT Name, EndOfWarranty FROM TB_EquipmentModel  where EndOfWarranty=(SELECT  min(EndOfWarranty) FROM TB_EquipmentModel  where date(EndOfWarranty) >= date())";
                             using (SQLiteCommand command1 = new SQLiteCommand(kwerendaSQL2, con))
                             {
                                 using (SQLiteDataReader dr = command1.ExecuteReader())
@@ -1498,8 +1499,8 @@ namespace PilnujGwarancji.Model
         }
 
         /// <summary>
-        /// When several policies exist, the last row read wins. InsuranceDocuments is assigned only
-        /// for a non-null value, so a policy without a document leaves whatever an earlier call
+        /// When several policies exist, the last row read wins. A policy without a document sets
+        /// InsuranceDocuments to null. With no policy the buffer keeps what an earlier call
         /// stored. Each conversion has its own try, so one unreadable value does not stop the rest.
         /// </summary>
         public void GetInsurance(int idEq)
@@ -1520,10 +1521,7 @@ namespace PilnujGwarancji.Model
                                 InsuranceCoverage = dr["InsuranceCoverage"].ToString();
                                 try
                                 {
-                                    if (!(dr["Documents"] == DBNull.Value))
-                                    {
-                                        InsuranceDocuments = (byte[])(dr["Documents"]);
-                                    }
+                                    InsuranceDocuments = dr["Documents"] == DBNull.Value ? null : (byte[])(dr["Documents"]);
                                 }
                                 catch (Exception e)
                                 {
@@ -3422,7 +3420,7 @@ namespace PilnujGwarancji.Model
                     string kwerendaSQL = @"SELECT IdType FROM SL_Type Where Type= @value";
                     using (SQLiteCommand command = new SQLiteCommand(kwerendaSQL, con))
                     {
-                        command.Parameters.AddWithValue("@value", value);
+                        command.Parameters.AddWithValue("@value", value.Trim().Replace("'", "ʻ"));
                         command.Connection.Open();
                         using (SQLiteDataReader dr = command.ExecuteReader(CommandBehavior.CloseConnection))
                         {
@@ -3462,7 +3460,7 @@ namespace PilnujGwarancji.Model
                     string kwerendaSQL = @"SELECT IdTypeOfWarranty FROM SL_TypeOfWarranty Where TypeOfWarranty= @value";
                     using (SQLiteCommand command = new SQLiteCommand(kwerendaSQL, con))
                     {
-                        command.Parameters.AddWithValue("@value", value);
+                        command.Parameters.AddWithValue("@value", value.Trim().Replace("'", "ʻ"));
                         command.Connection.Open();
                         using (SQLiteDataReader dr = command.ExecuteReader(CommandBehavior.CloseConnection))
                         {

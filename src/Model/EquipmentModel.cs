@@ -58,6 +58,7 @@ namespace PilnujGwarancji.Model
             set
             {
                 _isSelected = value;
+                NotifyOfPropertyChange(() => IsSelected);
             }
         }
 

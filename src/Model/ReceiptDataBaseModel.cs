@@ -453,12 +453,14 @@ namespace PilnujGwarancji.Model
                     using (SQLiteConnection conn = new SQLiteConnection(Path))
                     {
                         conn.Open();
-                        string cmd = "UPDATE TB_Receipt SET Name = @name, Receipt = @img WHERE IdReceipt = " + Id + ";";
+                        string cmd = "UPDATE TB_Receipt SET Name = @name, Receipt = @img, ReceiptThumbnail = @smallImg WHERE IdReceipt = " + Id + ";";
                         using (SQLiteCommand comm = new SQLiteCommand(cmd, conn))
                         {
                             comm.Parameters.AddWithValue("@name", name.Trim().Replace("'", "ʻ"));
                             comm.Parameters.Add("@img", DbType.Binary, receipt.Length);
                             comm.Parameters["@img"].Value = receipt;
+                            // The thumbnail follows the image, made as AddReceiptViewModel makes it.
+                            comm.Parameters.AddWithValue("@smallImg", new ChangeImageSize().ChangeImage(receipt, 400));
                             comm.ExecuteNonQuery();
                         }
                         conn.Close();

@@ -93,7 +93,7 @@ namespace PilnujGwarancji.ViewModels
         /// False until the first insert; after that, saves call Update for the same ID.
         /// </summary>
         protected bool added = false;
-        string _nameReceipt;
+        string _nameReceipt = "";
         int _receiptInt;
         int _receiptThumbnailWidth = 0;
         int _receiptThumbnailHeight = 0;

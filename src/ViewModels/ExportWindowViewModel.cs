@@ -460,8 +460,7 @@ namespace PilnujGwarancji.ViewModels
                     }
                 }
                 NotifyOfPropertyChange(() => ExportMessage);
-                // Notified so bindings on the list read the items again after their IsSelected
-                // values changed.
+                // Each item announces its own IsSelected, so the ticks follow the box.
                 NotifyOfPropertyChange(() => EquipmentListView);
                 NotifyOfPropertyChange(() => AllEquipmentCheckBox);
             }

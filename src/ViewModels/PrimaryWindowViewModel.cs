@@ -77,10 +77,10 @@ namespace PilnujGwarancji.ViewModels
         DateTime _IncompatibilityWithAgreementDate = DateTime.Today;
 
         /// <summary>
-        /// Purchases after this date use the new-law letter templates, and purchases before it use
-        /// the older ones.
+        /// Purchases from this date on use the new-law letter templates, and purchases before it
+        /// use the older ones.
         /// </summary>
-        DateTime newLaw = DateTime.Parse("2015-12-25");
+        DateTime newLaw = DateTime.Parse("2014-12-25");
         DateTime _IncompatibilityWithAgreementLoweringCommodityPriceDate = DateTime.Today;
         string _IncompatibilityWithAgreementLoweringCommodityPrice = "";
         string _CommodityPriceOn = "";
@@ -307,9 +307,10 @@ namespace PilnujGwarancji.ViewModels
         /// <summary>
         /// Recomputes each item's status code. A repair in progress takes precedence and gives 3.
         /// Otherwise, for active or archived items, being under warranty gives 8 or 9 when insured
-        /// now, 14 or 15 when insurance exists but is not in force, and 1 or 2 with no insurance.
-        /// Out of warranty gives 10 or 11, 12 or 13, and 4 or 5 the same way. A write happens only
-        /// when the stored code differs, so unchanged items cost no update.
+        /// now, 14 or 15 when insurance exists but is not in force, and 1 or 2 with no insurance;
+        /// a lifetime warranty is always under warranty, whatever its stored end. Out of warranty
+        /// gives 10 or 11, 12 or 13, and 4 or 5 the same way. A write happens only when the stored
+        /// code differs, so unchanged items cost no update.
         /// </summary>
         void updateStatus()
         {
@@ -342,7 +343,7 @@ namespace PilnujGwarancji.ViewModels
                 {
                     if (data.Active)
                     { // przedmiot jest aktywy
-                        if (data.ItIsUnderWarranty(id))
+                        if (data.LifeTimeWarranty || data.ItIsUnderWarranty(id))
                         { // przedmiot jest w gwarancji
                             if (data.Insurance)
                             { // i ma ubezpieczenie
@@ -392,7 +393,7 @@ namespace PilnujGwarancji.ViewModels
                     }
                     else
                     { //przedmiot jest archiwalny
-                        if (data.ItIsUnderWarranty(id))
+                        if (data.LifeTimeWarranty || data.ItIsUnderWarranty(id))
                         {
                             if (data.Insurance)
                             {
@@ -1237,10 +1238,12 @@ namespace PilnujGwarancji.ViewModels
         public void ButtonDuplicateClick()
         {
             // Duplicate returns the new item's id, and the repair and insurance copies are
-            // attached to it.
+            // attached to it. Duplicate leaves the original's Insurance flag in data, and only an
+            // insured item has a policy to copy.
             int cloneEq = data.Duplicate(_Id);
             data.DuplicateRepairs(_Id, cloneEq);
-            data.DuplicateInsurance(_Id, cloneEq);
+            if (data.Insurance)
+                data.DuplicateInsurance(_Id, cloneEq);
         }
 
         public void ButtonDeleteClick()
@@ -2052,10 +2055,9 @@ namespace PilnujGwarancji.ViewModels
             // The old-law or new-law split below depends on the PurchaseDate loaded here.
             data.GetSelectedData(_SelectedIdEquipment);
 
-            // A purchase strictly later than newLaw gets the new-law templates. One on or before
-            // that date gets the older ones. Only the older price-reduction letter takes
-            // Inconveniences.
-            if (data.PurchaseDate > newLaw)
+            // A purchase on or after newLaw gets the new-law templates. One before that date gets
+            // the older ones. Only the older price-reduction letter takes Inconveniences.
+            if (data.PurchaseDate >= newLaw)
             {
                 if (_SelectedPatterns == "Reklamacja - naprawa towaru")
                 {
@@ -2114,7 +2116,7 @@ namespace PilnujGwarancji.ViewModels
                 // && binds tighter than ||, so the trailing Inconveniences.Length > 0 belongs only
                 // to the old-law price-reduction branch. Repair, exchange and new-law price
                 // reduction never look at Inconveniences. A purchase dated exactly on newLaw
-                // passes neither price-reduction branch, so the button stays off for it.
+                // takes the new-law branch, as in GeneratePattern.
                 if (!string.IsNullOrEmpty(_SelectedPatterns) &&
                 _SelectedIdEquipment != 0 &&
                 _CityPatterns != "" &&
@@ -2122,7 +2124,7 @@ namespace PilnujGwarancji.ViewModels
                 _IdPerson != 0 &&
                 ((((_SelectedPatterns == "Reklamacja - naprawa towaru") || (_SelectedPatterns == "Reklamacja - wymiana towaru")) &&
                 (IncompatibilityWithAgreement.Length > 0 && IncompatibilityWithAgreementVisibility == true)) ||
-                ((data.PurchaseDate > newLaw) && _SelectedPatterns == "Reklamacja\\Oświadczenie - obniżenie ceny towaru" &&
+                ((data.PurchaseDate >= newLaw) && _SelectedPatterns == "Reklamacja\\Oświadczenie - obniżenie ceny towaru" &&
                 IncompatibilityWithAgreementLoweringCommodityPrice.Length > 0 && CommodityPriceOn.Length > 0 && InWords.Length > 0 &&
                 AccountNumber.Length > 0) ||
                 ((data.PurchaseDate < newLaw) && _SelectedPatterns == "Reklamacja\\Oświadczenie - obniżenie ceny towaru" &&

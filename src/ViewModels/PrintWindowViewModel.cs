@@ -1140,8 +1140,7 @@ namespace PilnujGwarancji.ViewModels
                     else EquipmentListView[i].IsSelected = false;
                 }
                 NotifyOfPropertyChange(() => ExportMessage);
-                // The collection itself is announced as changed so the list view re-reads its
-                // items.
+                // Each item announces its own IsSelected, so the ticks follow the box.
                 NotifyOfPropertyChange(() => EquipmentListView);
                 NotifyOfPropertyChange(() => AllEquipmentCheckBox);
             }

@@ -203,9 +203,12 @@ namespace PilnujGwarancji.ViewModels
         {
             get
             {
-                // This is derived from the two counts above and re-runs both queries. For example,
-                // 10 items, 3 repaired groups and 2 in status 3 give 5.
-                return equipmentModel.Count - ObjectHaveBeenUnderRepair - ObjectsWhichAreRepair;
+                // Items with no repair at all, whether ended or in progress.
+                var query = from equipment in equipmentModel
+                            where !repairsModel.Any(repairs => repairs.Id == equipment.Id)
+                            select equipment.Id;
+
+                return query.Count();
             }
             set { NotifyOfPropertyChange(() => ObjectHaveNotBeenUnderRepair); }
         }

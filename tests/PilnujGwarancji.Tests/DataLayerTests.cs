@@ -105,6 +105,46 @@ namespace PilnujGwarancji.Tests
         }
 
         [Fact]
+        public void LifetimeCopyStaysUnderWarrantyAndIsNeverTheNearestEnd()
+        {
+            AddItem(1, "Radio", new DateTime(2015, 1, 1), 12);
+            // As the form saves a lifetime item.
+            new DataBaseModel(Db).AddNew(2, "Zegarek", "M1", "P1", Recent, Recent, 0, 0, 0, true, "Dożywotnia gwarancja", 1, "100", "SN", "",
+                false, 0, 0, "", "", true, "", 0, false, 1, 0, 0, false);
+            PrimaryWindowViewModel primary = new PrimaryWindowViewModel();
+            primary.EquipmentModelsSelectionChanged(2, 1);
+            primary.ButtonDuplicateClick();
+
+            primary = new PrimaryWindowViewModel();
+
+            Assert.Equal(1, Status(2));
+            Assert.Equal(1, Status(3));
+            Assert.Equal("Brak obiektów w bazie, którym niedługo skończy się gwarancja.", primary.Notice);
+        }
+
+        [Fact]
+        public void DuplicateCopiesOnlyTheOriginalsPolicies()
+        {
+            DataBaseModel data = new DataBaseModel(Db);
+            AddItem(1, "Laptop", Recent, 24, insurance: true);
+            AddItem(2, "Rower", Recent, 24, insurance: true);
+            AddItem(3, "Radio", Recent, 24);
+            data.AddNewInsurance(1, "PZU", "", new byte[] { 37, 80, 68, 70 }, Recent, Recent.AddMonths(12), "", "P-1", 12);
+            data.AddNewInsurance(2, "PZU", "", null, Recent, Recent.AddMonths(12), "", "P-2", 12);
+            PrimaryWindowViewModel primary = new PrimaryWindowViewModel();
+
+            foreach (int id in new[] { 1, 2, 3 })
+            {
+                primary.EquipmentModelsSelectionChanged(id, id - 1);
+                primary.ButtonDuplicateClick();
+            }
+
+            Assert.Equal(4L, Scalar("SELECT count(*) FROM TB_Insurance"));
+            Assert.Equal("P-2", Scalar("SELECT PolicyNumber FROM TB_Insurance WHERE Id = 5"));
+            Assert.Equal(DBNull.Value, Scalar("SELECT Documents FROM TB_Insurance WHERE Id = 5"));
+        }
+
+        [Fact]
         public void CheckRecreatesAMissingTable()
         {
             Scalar("DROP TABLE TB_Firm");

@@ -70,6 +70,19 @@ namespace PilnujGwarancji.Tests
         }
 
         [Fact]
+        public void AllItemsBoxAnnouncesEachItemsTick()
+        {
+            ExportWindowViewModel export = new ExportWindowViewModel();
+            bool announced = false;
+            export.EquipmentListView[1].PropertyChanged += (sender, e) => announced |= e.PropertyName == "IsSelected";
+
+            export.AllEquipmentCheckBox = false;
+
+            Assert.True(announced);
+            Assert.False(export.EquipmentListView[1].IsSelected);
+        }
+
+        [Fact]
         public void PrintWizardAsksForASaveLocationFirst()
         {
             PrintWindowViewModel print = new PrintWindowViewModel();

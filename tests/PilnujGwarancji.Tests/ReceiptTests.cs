@@ -1,0 +1,73 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using PilnujGwarancji.Classes;
+using PilnujGwarancji.Model;
+using PilnujGwarancji.ViewModels;
+using Xunit;
+
+namespace PilnujGwarancji.Tests
+{
+    /// <summary>
+    /// The file dialogs cannot open here, so each test makes the calls that follow them.
+    /// </summary>
+    public class ReceiptTests : TestFolder
+    {
+        public ReceiptTests()
+        {
+            CreateDataBase();
+        }
+
+        [Fact]
+        public void FormStoresAReceiptChosenBeforeItsNameIsTyped()
+        {
+            AddEquipmentViewModel form = new AddEquipmentViewModel();
+            byte[] image = Image(800, 600);
+
+            int id = new ReceiptDataBaseModel(Db).AddReceipt(form.NameReceipt, image, new ChangeImageSize().ChangeImage(image, 400));
+
+            Assert.Equal(1, id);
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM TB_Receipt"));
+        }
+
+        [Fact]
+        public void ReceiptsAreRenamedReplacedAndDeletedUnlessUsed()
+        {
+            ReceiptDataBaseModel receipts = new ReceiptDataBaseModel(Db);
+            byte[] image = Image(800, 600);
+            receipts.AddReceipt("Paragon", image, new ChangeImageSize().ChangeImage(image, 400));
+            receipts.AddReceipt("Faktura", image, new ChangeImageSize().ChangeImage(image, 400));
+            new DataBaseModel(Db).AddNew(1, "Laptop", "", "", System.DateTime.Today, System.DateTime.Today, 24, 0, 0, false,
+                System.DateTime.Today.AddMonths(24).AddDays(-1).ToShortDateString(), 1, "100", "", "", false, 0, 0, "", "", true, "", 2, false, 1, 0, 0, false);
+
+            EditNameWindowViewModel rename = new EditNameWindowViewModel(1);
+            rename.NameReceipt = "Paragon Lidl";
+            // Each window's close, and the message that keeps a used receipt, need the desktop
+            // runtime, which is not loaded here.
+            Assert.Throws<FileNotFoundException>(() => rename.AddReceiptButtonClick());
+            Assert.Equal("Paragon Lidl", Scalar("SELECT Name FROM TB_Receipt WHERE IdReceipt = 1"));
+            receipts.UpdateReceipt(2, "Faktura", Image(300, 600));
+            ReceiptWindowViewModel window = new ReceiptWindowViewModel();
+            window.ReceiptListButton();
+            window.DeleteButtonClick(1, null);
+
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM TB_Receipt"));
+            using (Bitmap thumbnail = new Bitmap(new MemoryStream((byte[])Scalar("SELECT ReceiptThumbnail FROM TB_Receipt WHERE IdReceipt = 2"))))
+            {
+                Assert.Equal(200, thumbnail.Width);
+            }
+            Assert.Throws<FileNotFoundException>(() => window.DeleteButtonClick(2, null));
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM TB_Receipt"));
+        }
+
+        static byte[] Image(int width, int height)
+        {
+            using (Bitmap bitmap = new Bitmap(width, height))
+            using (MemoryStream stream = new MemoryStream())
+            {
+                bitmap.Save(stream, ImageFormat.Png);
+                return stream.ToArray();
+            }
+        }
+    }
+}
