@@ -45,40 +45,35 @@ namespace PilnujGwarancji.Tests
         }
 
         [Fact]
-        public void BackupCopyReadsBackUnderACommaCulture()
+        public void BackupRestoresWhatItHeldUnderACommaCulture()
         {
             AddItem(1, "Laptop", new DateTime(2024, 3, 10), 24, insurance: true);
             DataBaseModel data = new DataBaseModel(Db);
             data.AddNewInsurance(1, "PZU", "", null, new DateTime(2024, 3, 10), new DateTime(2025, 3, 9), "", "P-1", 12);
             data.AddNewRepairs(1, 0, "", "ekran", null, new DateTime(2024, 5, 1), new DateTime(2024, 5, 8), true, true);
 
-            // The steps of MakeCopyDB, which asks for the file first.
+            // The steps of MakeCopyDB and of OpenDB, after the dialogs that ask for the file.
             string copy = "Data Source=Kopia.db; Version=3;pooling=true;";
             CreateDataBaseModel copyDB = new CreateDataBaseModel(Db);
             copyDB.CreateNewDBAndTable(copy, "Kopia.db", true);
-            copyDB.CreateCopyEquipment(copy);
-            copyDB.CreateCopyType(copy);
-            copyDB.CreateCopyTypeOfWarranty(copy);
-            copyDB.CreateCopyFilter(copy);
-            copyDB.CreateCopyInsurance(copy);
-            copyDB.CreateCopyReceipt(copy);
-            copyDB.CreateCopyRepairs(copy);
-            copyDB.CreateCopyStatus(copy);
-            copyDB.CreateCopyPerson(copy);
-            copyDB.CreateCopyVersion(copy);
-            copyDB.CreateCopyInterval(copy);
-            copyDB.CreateCopyFirm(copy);
-            copyDB.CreateCopyMaintenance(copy);
-            copyDB.CreateIndex(copy);
+            CopyTables(copyDB, copy);
+            AddItem(2, "Radio", Recent, 12);
+            CreateDataBaseModel restore = new CreateDataBaseModel(copy);
+            restore.ClearAll(Db);
+            restore.CreateNewDBAndTable(Db, "Kopia.db", false);
+            CopyTables(restore, Db);
 
-            DataBaseModel copied = new DataBaseModel(copy);
-            copied.GetSelectedData(1);
-            Assert.Equal("Laptop", copied.Name);
-            Assert.Equal(new DateTime(2024, 3, 10), copied.PurchaseDate);
-            Assert.Equal(new DateTime(2026, 3, 9).ToShortDateString(), copied.EndOfWarranty);
-            copied.GetInsurance(1);
-            Assert.Equal(new DateTime(2024, 3, 10), copied.StartDateInsurance);
-            Assert.Equal(7, copied.GetDaysWithoutAccessToObject(copied.GetIdRepair(1)));
+            DataBaseModel restored = new DataBaseModel(Db);
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM TB_EquipmentModel"));
+            restored.GetSelectedData(1);
+            Assert.Equal("Laptop", restored.Name);
+            Assert.Equal(new DateTime(2024, 3, 10), restored.PurchaseDate);
+            Assert.Equal(new DateTime(2026, 3, 9).ToShortDateString(), restored.EndOfWarranty);
+            restored.GetInsurance(1);
+            Assert.Equal(new DateTime(2024, 3, 10), restored.StartDateInsurance);
+            Assert.Equal(7, restored.GetDaysWithoutAccessToObject(restored.GetIdRepair(1)));
+            Assert.Equal(12L, Scalar("SELECT count(*) FROM SL_Type"));
+            Assert.False(System.IO.File.Exists("log.log"));
         }
 
         [Fact]
@@ -169,6 +164,24 @@ namespace PilnujGwarancji.Tests
             form.SelectRepairsSelectedChanged("bateria");
 
             Assert.False(form.ManagementDocumentsRepairsVisibility);
+        }
+
+        static void CopyTables(CreateDataBaseModel model, string target)
+        {
+            model.CreateCopyEquipment(target);
+            model.CreateCopyType(target);
+            model.CreateCopyTypeOfWarranty(target);
+            model.CreateCopyFilter(target);
+            model.CreateCopyInsurance(target);
+            model.CreateCopyReceipt(target);
+            model.CreateCopyRepairs(target);
+            model.CreateCopyStatus(target);
+            model.CreateCopyPerson(target);
+            model.CreateCopyVersion(target);
+            model.CreateCopyInterval(target);
+            model.CreateCopyFirm(target);
+            model.CreateCopyMaintenance(target);
+            model.CreateIndex(target);
         }
 
         static int Status(int id)
