@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using PilnujGwarancji.Classes;
 using Xunit;
@@ -14,15 +13,7 @@ namespace PilnujGwarancji.Tests
         [Fact]
         public void ThumbnailFitsTheSizeAndKeepsProportions()
         {
-            byte[] image;
-            using (Bitmap bitmap = new Bitmap(800, 600))
-            using (MemoryStream stream = new MemoryStream())
-            {
-                bitmap.Save(stream, ImageFormat.Png);
-                image = stream.ToArray();
-            }
-
-            byte[] thumbnail = new ChangeImageSize().ChangeImage(image, 400);
+            byte[] thumbnail = new ChangeImageSize().ChangeImage(Image(800, 600), 400);
 
             using (Bitmap read = new Bitmap(new MemoryStream(thumbnail)))
             {

@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using PilnujGwarancji.Classes;
 using PilnujGwarancji.Model;
@@ -37,8 +36,7 @@ namespace PilnujGwarancji.Tests
             byte[] image = Image(800, 600);
             receipts.AddReceipt("Paragon", image, new ChangeImageSize().ChangeImage(image, 400));
             receipts.AddReceipt("Faktura", image, new ChangeImageSize().ChangeImage(image, 400));
-            new DataBaseModel(Db).AddNew(1, "Laptop", "", "", System.DateTime.Today, System.DateTime.Today, 24, 0, 0, false,
-                System.DateTime.Today.AddMonths(24).AddDays(-1).ToShortDateString(), 1, "100", "", "", false, 0, 0, "", "", true, "", 2, false, 1, 0, 0, false);
+            AddItem(1, "Laptop", System.DateTime.Today, 24, receipt: 2);
 
             EditNameWindowViewModel rename = new EditNameWindowViewModel(1);
             rename.NameReceipt = "Paragon Lidl";
@@ -58,16 +56,6 @@ namespace PilnujGwarancji.Tests
             }
             Assert.Throws<FileNotFoundException>(() => window.DeleteButtonClick(2, null));
             Assert.Equal(1L, Scalar("SELECT count(*) FROM TB_Receipt"));
-        }
-
-        static byte[] Image(int width, int height)
-        {
-            using (Bitmap bitmap = new Bitmap(width, height))
-            using (MemoryStream stream = new MemoryStream())
-            {
-                bitmap.Save(stream, ImageFormat.Png);
-                return stream.ToArray();
-            }
         }
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Data.SQLite;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using PilnujGwarancji.Model;
 using Xunit;
@@ -46,11 +48,24 @@ namespace PilnujGwarancji.Tests
         /// <summary>
         /// An active item of the given type with a warranty of the given months from purchase.
         /// </summary>
-        protected static void AddItem(int id, string name, DateTime purchase, int months, bool insurance = false, int type = 1)
+        protected static void AddItem(int id, string name, DateTime purchase, int months, bool insurance = false, int type = 1, int receipt = 0)
         {
             new DataBaseModel(Db).AddNew(id, name, "M1", "P1", purchase, purchase, months, 0, 0, false,
                 purchase.AddMonths(months).AddDays(-1).ToShortDateString(), type, "100", "SN", "", false, 0, 0,
-                "", "", true, "", 0, insurance, 0, 0, 0, false);
+                "", "", true, "", receipt, insurance, 0, 0, 0, false);
+        }
+
+        /// <summary>
+        /// A blank PNG of the given size.
+        /// </summary>
+        protected static byte[] Image(int width, int height)
+        {
+            using (Bitmap bitmap = new Bitmap(width, height))
+            using (MemoryStream stream = new MemoryStream())
+            {
+                bitmap.Save(stream, ImageFormat.Png);
+                return stream.ToArray();
+            }
         }
 
         protected static object Scalar(string sql)
