@@ -11,8 +11,8 @@ namespace PilnujGwarancji.Classes
 {
     /// <summary>
     /// Wraps the file dialogs and the byte handling of receipt images and PDF documents. The file
-    /// type is never taken from the extension, only from marker text found in the content. WPF
-    /// dialogs shown here are modal, so these methods must run on the UI thread.
+    /// type is never taken from the extension, only from the content's signature or marker text.
+    /// WPF dialogs shown here are modal, so these methods must run on the UI thread.
     /// </summary>
     class FilePath
     {
@@ -42,6 +42,14 @@ namespace PilnujGwarancji.Classes
         /// </summary>
         /// <value>Ustawienie nazwy pliku.</value>
         public string NameFileImage { get; private set; }
+
+        /// <summary>
+        /// Sprawdza, czy zawartość zaczyna się od sygnatury danego formatu.
+        /// </summary>
+        public static bool HasSignature(byte[] content, params byte[] signature)
+        {
+            return content.Take(signature.Length).SequenceEqual(signature);
+        }
 
         /// <summary>
         /// Wczytywanie ścieżki do pliku bazy danych programu PilnujGwarancji.
@@ -139,10 +147,8 @@ namespace PilnujGwarancji.Classes
                     // Konwersja do odczytanie kilku pierwszych bajtów.
                     compare = Encoding.UTF8.GetString(imageByte);
 
-                    // The whole array is decoded, not only its first bytes, and each test searches
-                    // all of it. The first marker found anywhere decides the type, so the order of
-                    // the checks sets priority: the dc:format metadata tag wins over a later PNG
-                    // or GIF text that happens to occur inside JPEG data.
+                    // The dc:format metadata tag is searched in the whole array; PNG, GIF, JPEG
+                    // and BMP are told by the signature their first bytes carry.
                     if (compare.Contains("dc:format=\"image/jpeg\""))
                     {
                         SaveFileDialog saveJpg = new SaveFileDialog();
@@ -163,7 +169,7 @@ namespace PilnujGwarancji.Classes
                             }
                         }
                     }
-                    else if (compare.Contains("PNG"))
+                    else if (HasSignature(imageByte, 0x89, 0x50, 0x4E, 0x47))
                     {
                         SaveFileDialog saveJpg = new SaveFileDialog();
                         saveJpg.DefaultExt = ".png";
@@ -181,7 +187,7 @@ namespace PilnujGwarancji.Classes
                             }
                         }
                     }
-                    else if (compare.Contains("GIF"))
+                    else if (HasSignature(imageByte, 0x47, 0x49, 0x46))
                     {
                         SaveFileDialog saveJpg = new SaveFileDialog();
                         saveJpg.DefaultExt = ".gif";
@@ -199,11 +205,9 @@ namespace PilnujGwarancji.Classes
                             }
                         }
                     }
-                    else if (compare.Contains("JFIF"))
+                    else if (HasSignature(imageByte, 0xFF, 0xD8, 0xFF))
                     {
-                        // JFIF is tested after PNG and GIF, so a JPEG without the dc:format tag
-                        // reaches this branch only if neither of those strings occurs in its
-                        // bytes.
+                        // A JPEG without the dc:format tag, JFIF or Exif alike.
                         SaveFileDialog saveJpg = new SaveFileDialog();
                         saveJpg.DefaultExt = ".jpg";
                         saveJpg.Filter = "JPG Files (*.jpg)|*.jpg";
@@ -220,10 +224,10 @@ namespace PilnujGwarancji.Classes
                             }
                         }
                     }
-                    else if (compare.Contains("BM6"))
+                    else if (HasSignature(imageByte, 0x42, 0x4D))
                     {
-                        // Only the text BM6 is accepted for bitmaps; content that matches nothing
-                        // falls through to the message below.
+                        // A bitmap starts with BM; content that matches nothing falls through to
+                        // the message below.
                         SaveFileDialog saveJpg = new SaveFileDialog();
                         saveJpg.DefaultExt = ".bmp";
                         saveJpg.Filter = "BMP Files (*.bmp)|*.bmp";
@@ -304,7 +308,7 @@ namespace PilnujGwarancji.Classes
                             }
                         }
                     }
-                    else if (compare.Contains("PNG"))
+                    else if (HasSignature(document, 0x89, 0x50, 0x4E, 0x47))
                     {
                         SaveFileDialog saveJpg = new SaveFileDialog();
                         saveJpg.DefaultExt = ".png";
@@ -322,7 +326,7 @@ namespace PilnujGwarancji.Classes
                             }
                         }
                     }
-                    else if (compare.Contains("GIF"))
+                    else if (HasSignature(document, 0x47, 0x49, 0x46))
                     {
                         SaveFileDialog saveJpg = new SaveFileDialog();
                         saveJpg.DefaultExt = ".gif";
@@ -340,7 +344,7 @@ namespace PilnujGwarancji.Classes
                             }
                         }
                     }
-                    else if (compare.Contains("JFIF"))
+                    else if (HasSignature(document, 0xFF, 0xD8, 0xFF))
                     {
                         SaveFileDialog saveJpg = new SaveFileDialog();
                         saveJpg.DefaultExt = ".jpg";
@@ -358,7 +362,7 @@ namespace PilnujGwarancji.Classes
                             }
                         }
                     }
-                    else if (compare.Contains("BM6"))
+                    else if (HasSignature(document, 0x42, 0x4D))
                     {
                         SaveFileDialog saveJpg = new SaveFileDialog();
                         saveJpg.DefaultExt = ".bmp";
@@ -471,7 +475,7 @@ namespace PilnujGwarancji.Classes
                             }
                         }
                         // Obrazek png.
-                        else if (compare.Contains("PNG"))
+                        else if (HasSignature(document, 0x89, 0x50, 0x4E, 0x47))
                         {
                             pathfileName += ".png";
                             if (!File.Exists(pathfileName))
@@ -486,7 +490,7 @@ namespace PilnujGwarancji.Classes
                             }
                         }
                         // Obrazek gif.
-                        else if (compare.Contains("GIF"))
+                        else if (HasSignature(document, 0x47, 0x49, 0x46))
                         {
                             pathfileName += ".gif";
                             if (!File.Exists(pathfileName))
@@ -501,7 +505,7 @@ namespace PilnujGwarancji.Classes
                             }
                         }
                         // Obrazek jpg.
-                        else if (compare.Contains("JFIF"))
+                        else if (HasSignature(document, 0xFF, 0xD8, 0xFF))
                         {
                             pathfileName += ".jpg";
                             if (!File.Exists(pathfileName))
@@ -516,7 +520,7 @@ namespace PilnujGwarancji.Classes
                             }
                         }
                         // Obrazek bitmapa.
-                        else if (compare.Contains("BM6"))
+                        else if (HasSignature(document, 0x42, 0x4D))
                         {
                             pathfileName += ".bmp";
                             if (!File.Exists(pathfileName))
@@ -615,28 +619,28 @@ namespace PilnujGwarancji.Classes
                                 return byteImage;
                             }
                             // Png
-                            else if (Encoding.UTF8.GetString(File.ReadAllBytes(openFileDialog.FileName)).Contains("PNG"))
+                            else if (HasSignature(File.ReadAllBytes(openFileDialog.FileName), 0x89, 0x50, 0x4E, 0x47))
                             {
                                 byteImage = File.ReadAllBytes(openFileDialog.FileName);
 
                                 return byteImage;
                             }
                             // Gif
-                            else if (Encoding.UTF8.GetString(File.ReadAllBytes(openFileDialog.FileName)).Contains("GIF"))
+                            else if (HasSignature(File.ReadAllBytes(openFileDialog.FileName), 0x47, 0x49, 0x46))
                             {
                                 byteImage = File.ReadAllBytes(openFileDialog.FileName);
 
                                 return byteImage;
                             }
                             // Jpg
-                            else if (Encoding.UTF8.GetString(File.ReadAllBytes(openFileDialog.FileName)).Contains("JFIF"))
+                            else if (HasSignature(File.ReadAllBytes(openFileDialog.FileName), 0xFF, 0xD8, 0xFF))
                             {
                                 byteImage = File.ReadAllBytes(openFileDialog.FileName);
 
                                 return byteImage;
                             }
                             // Bmp
-                            else if (Encoding.UTF8.GetString(File.ReadAllBytes(openFileDialog.FileName)).Contains("BM6"))
+                            else if (HasSignature(File.ReadAllBytes(openFileDialog.FileName), 0x42, 0x4D))
                             {
                                 byteImage = File.ReadAllBytes(openFileDialog.FileName);
 
@@ -753,28 +757,28 @@ namespace PilnujGwarancji.Classes
                                     return byteImage;
                                 }
                                 // Png
-                                else if (Encoding.UTF8.GetString(File.ReadAllBytes(openFileDialog.FileName)).Contains("PNG"))
+                                else if (HasSignature(File.ReadAllBytes(openFileDialog.FileName), 0x89, 0x50, 0x4E, 0x47))
                                 {
                                     byteImage = File.ReadAllBytes(openFileDialog.FileName);
 
                                     return byteImage;
                                 }
                                 // Gif
-                                else if (Encoding.UTF8.GetString(File.ReadAllBytes(openFileDialog.FileName)).Contains("GIF"))
+                                else if (HasSignature(File.ReadAllBytes(openFileDialog.FileName), 0x47, 0x49, 0x46))
                                 {
                                     byteImage = File.ReadAllBytes(openFileDialog.FileName);
 
                                     return byteImage;
                                 }
                                 // Jpg
-                                else if (Encoding.UTF8.GetString(File.ReadAllBytes(openFileDialog.FileName)).Contains("JFIF"))
+                                else if (HasSignature(File.ReadAllBytes(openFileDialog.FileName), 0xFF, 0xD8, 0xFF))
                                 {
                                     byteImage = File.ReadAllBytes(openFileDialog.FileName);
 
                                     return byteImage;
                                 }
                                 // Bmp
-                                else if (Encoding.UTF8.GetString(File.ReadAllBytes(openFileDialog.FileName)).Contains("BM6"))
+                                else if (HasSignature(File.ReadAllBytes(openFileDialog.FileName), 0x42, 0x4D))
                                 {
                                     byteImage = File.ReadAllBytes(openFileDialog.FileName);
 
@@ -913,28 +917,28 @@ namespace PilnujGwarancji.Classes
                                     return byteImage;
                                 }
                                 // Png
-                                else if (Encoding.UTF8.GetString(File.ReadAllBytes(openFileDialog.FileName)).Contains("PNG"))
+                                else if (HasSignature(File.ReadAllBytes(openFileDialog.FileName), 0x89, 0x50, 0x4E, 0x47))
                                 {
                                     byteImage = File.ReadAllBytes(openFileDialog.FileName);
                                     NameFileImage = "...\\" + System.IO.Path.GetFileName(openFileDialog.FileName);
                                     return byteImage;
                                 }
                                 // Gif
-                                else if (Encoding.UTF8.GetString(File.ReadAllBytes(openFileDialog.FileName)).Contains("GIF"))
+                                else if (HasSignature(File.ReadAllBytes(openFileDialog.FileName), 0x47, 0x49, 0x46))
                                 {
                                     byteImage = File.ReadAllBytes(openFileDialog.FileName);
                                     NameFileImage = "...\\" + System.IO.Path.GetFileName(openFileDialog.FileName);
                                     return byteImage;
                                 }
                                 // Jpg
-                                else if (Encoding.UTF8.GetString(File.ReadAllBytes(openFileDialog.FileName)).Contains("JFIF"))
+                                else if (HasSignature(File.ReadAllBytes(openFileDialog.FileName), 0xFF, 0xD8, 0xFF))
                                 {
                                     byteImage = File.ReadAllBytes(openFileDialog.FileName);
                                     NameFileImage = "...\\" + System.IO.Path.GetFileName(openFileDialog.FileName);
                                     return byteImage;
                                 }
                                 // Bmp
-                                else if (Encoding.UTF8.GetString(File.ReadAllBytes(openFileDialog.FileName)).Contains("BM6"))
+                                else if (HasSignature(File.ReadAllBytes(openFileDialog.FileName), 0x42, 0x4D))
                                 {
                                     byteImage = File.ReadAllBytes(openFileDialog.FileName);
                                     NameFileImage = "...\\" + System.IO.Path.GetFileName(openFileDialog.FileName);

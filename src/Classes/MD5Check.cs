@@ -21,10 +21,9 @@ namespace PilnujGwarancji.Classes
             {
                 FileInfo fileInfo = new FileInfo("data.sum");
 
-                // The file is opened for appending and written without a line break. Repeated
-                // calls therefore join sums on one line, and LoadMD5, which reads the first line,
-                // returns them all together.
-                using (StreamWriter writer = new StreamWriter("data.sum", true))
+                // The file is overwritten, so it holds only the latest sum, which LoadMD5 reads
+                // back as its first line.
+                using (StreamWriter writer = new StreamWriter("data.sum", false))
                 {
                     writer.Write(sum);
                 }
@@ -49,9 +48,8 @@ namespace PilnujGwarancji.Classes
                 {
                     using (var stream = File.OpenRead(filename))
                     {
-                        // The 16-byte hash becomes text through the system code page, not as hex.
-                        // A stored sum matches only when it is read with the same code page.
-                        return Encoding.Default.GetString(md5.ComputeHash(stream));
+                        // The 16-byte hash becomes hex text, which survives the text file.
+                        return BitConverter.ToString(md5.ComputeHash(stream));
                     }
                 }
             }
@@ -73,7 +71,7 @@ namespace PilnujGwarancji.Classes
             string headerString = "";
 
             // Sprawdzi czy plik istnieje.
-            FileInfo fileInfo = new FileInfo("data.sum");
+            FileInfo fileInfo = new FileInfo(filename);
             if (fileInfo.Exists)
             {
                 try

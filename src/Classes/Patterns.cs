@@ -119,10 +119,9 @@ namespace PilnujGwarancji.Classes
                         sectionMain.Add(new Chunk(" towar jest niezgodny z umową. Niezgodność polega na tym, że "));
                         sectionMain.Add(new Chunk(incompatibilityWithAgreement.Trim()));
                         // A full stop is added only when the description lacks one, so "ekran nie
-                        // działa" and "ekran nie działa." both end in a single full stop. The
-                        // check runs on the untrimmed text, so only a final character of '.'
-                        // counts.
-                        if (incompatibilityWithAgreement.EndsWith("."))
+                        // działa" and "ekran nie działa. " both end in a single full stop. The
+                        // check runs on the trimmed text that is printed.
+                        if (incompatibilityWithAgreement.Trim().EndsWith("."))
                         {
                             sectionMain.Add(new Chunk(" Niezgodność została stwierdzona w dniu "));
                         }
@@ -271,9 +270,9 @@ namespace PilnujGwarancji.Classes
                         sectionMain.Add(new Chunk(purchaseDateGet.ToLongDateString()));
                         sectionMain.Add(new Chunk(" towar jest wadliwy. Stwierdzona wada polega na tym, że "));
                         sectionMain.Add(new Chunk(incompatibilityWithAgreement.Trim()));
-                        // Same full-stop rule as in ComplaintWithRepair, checked on the untrimmed
+                        // Same full-stop rule as in ComplaintWithRepair, checked on the trimmed
                         // text.
-                        if (incompatibilityWithAgreement.EndsWith("."))
+                        if (incompatibilityWithAgreement.Trim().EndsWith("."))
                         {
                             sectionMain.Add(new Chunk(" Wada została stwierdzona w dniu "));
                         }
@@ -397,7 +396,7 @@ namespace PilnujGwarancji.Classes
                         sectionMain.Add(new Chunk(purchaseDateGet.ToLongDateString()));
                         sectionMain.Add(new Chunk(" towar jest wadliwy. Stwierdzona wada polega na tym, że "));
                         sectionMain.Add(new Chunk(incompatibilityWithAgreement.Trim()));
-                        if (incompatibilityWithAgreement.EndsWith("."))
+                        if (incompatibilityWithAgreement.Trim().EndsWith("."))
                         {
                             sectionMain.Add(new Chunk(" Wada została stwierdzona w dniu "));
                         }
@@ -522,7 +521,7 @@ namespace PilnujGwarancji.Classes
                         sectionMain.Add(new Chunk(purchaseDateGet.ToLongDateString()));
                         sectionMain.Add(new Chunk(" towar jest niezgodny z umową. Niezgodność polega na tym, że "));
                         sectionMain.Add(new Chunk(incompatibilityWithAgreement.Trim()));
-                        if (incompatibilityWithAgreement.EndsWith("."))
+                        if (incompatibilityWithAgreement.Trim().EndsWith("."))
                         {
                             sectionMain.Add(new Chunk(" Niezgodność została stwierdzona w dniu "));
                         }
@@ -649,7 +648,7 @@ namespace PilnujGwarancji.Classes
                         sectionMain.Add(new Chunk(purchaseDateGet.ToLongDateString()));
                         sectionMain.Add(new Chunk(" towar jest niezgodny z umową. Niezgodność polega na tym, że "));
                         sectionMain.Add(new Chunk(incompatibilityWithAgreement.Trim()));
-                        if (incompatibilityWithAgreement.EndsWith("."))
+                        if (incompatibilityWithAgreement.Trim().EndsWith("."))
                         {
                             sectionMain.Add(new Chunk(" Niezgodność została stwierdzona w dniu "));
                         }
@@ -662,7 +661,7 @@ namespace PilnujGwarancji.Classes
                         sectionMain.Add(new Chunk(inconveniences.Trim()));
                         // Same full-stop rule as for the fault description, applied to the
                         // inconveniences text before the legal basis sentence.
-                        if (inconveniences.EndsWith("."))
+                        if (inconveniences.Trim().EndsWith("."))
                         {
                             sectionMain.Add(new Chunk(" Z uwagi na powyższe, na podstawie art. 8 ust. 4 w zw. z art. 4 ustawy z dnia 27 lipca 2002 r. o szczególnych warunkach sprzedaży konsumenckiej oraz o zmianie kodeksu cywilnego, żądam obniżenia ceny towaru o kwotę "));
                         }
@@ -795,13 +794,13 @@ namespace PilnujGwarancji.Classes
                         sectionMain.Add(new Chunk(purchaseDateGet.ToLongDateString()));
                         sectionMain.Add(new Chunk(" towar jest wadliwy. Stwierdzona wada polega na tym, że "));
                         sectionMain.Add(new Chunk(incompatibilityWithAgreement.Trim()));
-                        if (incompatibilityWithAgreement.EndsWith("."))
+                        if (incompatibilityWithAgreement.Trim().EndsWith("."))
                         {
-                            sectionMain.Add(new Chunk(" Niezgodność została stwierdzona w dniu "));
+                            sectionMain.Add(new Chunk(" Wada została stwierdzona w dniu "));
                         }
                         else
                         {
-                            sectionMain.Add(new Chunk(". Niezgodność została stwierdzona w dniu "));
+                            sectionMain.Add(new Chunk(". Wada została stwierdzona w dniu "));
                         }
                         sectionMain.Add(new Chunk(incompatibilityWithAgreementDate.ToLongDateString() + "."));
                         sectionMain.Add(new Chunk(" Z uwagi na powyższe, na podstawie art. 560 § 1 kodeksu cywilnego, oświadczam, że obniżam cenę towaru o kwotę "));

@@ -2018,10 +2018,9 @@ namespace PilnujGwarancji.ViewModels
                             tryProblems.Save();
                         }
                        // The name is used exactly as entered; characters not allowed in file names
-                       // make the write throw, which the outer catch reports. The receipt bytes
-                       // are decoded as UTF-8 text and searched for format markers: the first
-                       // match in the order below sets the extension, and data matching none of
-                       // them is not written.
+                       // make the write throw, which the outer catch reports. The receipt's
+                       // dc:format tag or its first bytes' signature set the extension, and data
+                       // matching none of them is not written.
                        nazwa=NameEquipment;
 
                        
@@ -2040,7 +2039,7 @@ namespace PilnujGwarancji.ViewModels
                             }
 
                         }
-                        else if (Encoding.UTF8.GetString(Receipt).Contains("PNG"))
+                        else if (FilePath.HasSignature(Receipt, 0x89, 0x50, 0x4E, 0x47))
                         {
                             if (File.Exists("Paragony\\" + nazwa + ".png") == false)
                             {
@@ -2053,7 +2052,7 @@ namespace PilnujGwarancji.ViewModels
                             }
                         }
 
-                        else if (Encoding.UTF8.GetString(Receipt).Contains("GIF"))
+                        else if (FilePath.HasSignature(Receipt, 0x47, 0x49, 0x46))
                         {
                             if (File.Exists("Paragony\\" + nazwa + ".gif") == false)
                             {
@@ -2065,7 +2064,7 @@ namespace PilnujGwarancji.ViewModels
                                 System.IO.File.WriteAllBytes("Paragony\\" + nazwa + ".gif", Receipt);
                             }
                         }
-                        else if (Encoding.UTF8.GetString(Receipt).Contains("JFIF"))
+                        else if (FilePath.HasSignature(Receipt, 0xFF, 0xD8, 0xFF))
                         {
                             if (File.Exists("Paragony\\" + nazwa + ".jpg") == false)
                             {
@@ -2077,7 +2076,7 @@ namespace PilnujGwarancji.ViewModels
                                 System.IO.File.WriteAllBytes("Paragony\\" + nazwa + ".jpg", Receipt);
                             }
                         }
-                        else if (Encoding.UTF8.GetString(Receipt).Contains("BM6"))
+                        else if (FilePath.HasSignature(Receipt, 0x42, 0x4D))
                         {
                             if (File.Exists("Paragony\\" + nazwa + ".bmp") == false)
                             {

@@ -1,4 +1,5 @@
 using System.IO;
+using PilnujGwarancji.Classes;
 using PilnujGwarancji.Properties;
 using PilnujGwarancji.ViewModels;
 using Xunit;
@@ -31,6 +32,22 @@ namespace PilnujGwarancji.Tests
                 Settings.Default.StatusView = false;
                 Settings.Default.Save();
             }
+        }
+
+        [Fact]
+        public void TheSumSavedForARecreatedDataBaseIsTheOneReadBack()
+        {
+            MD5Check md5 = new MD5Check();
+            File.WriteAllText("Data.db", "Data 1");
+            md5.SaveDBMD5SUM(md5.DBCheckMD5());
+            // The new file's MD5 holds a line-break byte.
+            File.WriteAllText("Data.db", "Data 10");
+
+            md5.SaveDBMD5SUM(md5.DBCheckMD5());
+
+            Assert.Equal(md5.DBCheckMD5(), md5.LoadMD5());
+            File.Move("data.sum", "kopia.sum");
+            Assert.Equal(md5.DBCheckMD5(), md5.LoadMD5("kopia.sum"));
         }
     }
 }
