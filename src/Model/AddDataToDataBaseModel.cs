@@ -78,10 +78,8 @@ namespace PilnujGwarancji.Model
                 {
                     connection.Open();
 
-                    // Sixteen statuses with ids 0 to 15. The 12/13 pair differ in their text by
-                    // more than the suffix, so a lookup by exact text must use the string as
-                    // written here.
-                    string query = "INSERT INTO SL_Status (Status, IdStatus) VALUES ('Nie dotyczy',0),('Gwarancja obowiązuje - aktywny',1),('Gwarancja obowiązuje - wyłączony',2),('W naprawie',3),('Po gwarancji - aktywny',4),('Po gwarancji - wyłączony',5),('Gwarancja na część - aktywny',6),('Gwarancja na część - wyłączony',7),('Na gwarancji oraz ubezpieczony - aktywny',8),('Na gwarancji oraz ubezpieczony - wyłączony',9),('Czynne ubezpieczenie obiektu po gwarancji - aktywny',10),('Czynne ubezpieczenie obiektu po gwarancji - wyłączony',11),('Upłynął czas trwania gwarancji i ubezpieczenia - aktywny',12),('Upłynął czas trwania gwarancji i ubezpieczenia  - wyłączony',13),('Czynna gwarancja obiektu bez ubezpieczenia - aktywny',14),('Czynna gwarancja obiektu bez ubezpieczenia - wyłączony',15);";
+                    // Sixteen statuses with ids 0 to 15.
+                    string query = "INSERT INTO SL_Status (Status, IdStatus) VALUES ('Nie dotyczy',0),('Gwarancja obowiązuje - aktywny',1),('Gwarancja obowiązuje - wyłączony',2),('W naprawie',3),('Po gwarancji - aktywny',4),('Po gwarancji - wyłączony',5),('Gwarancja na część - aktywny',6),('Gwarancja na część - wyłączony',7),('Na gwarancji oraz ubezpieczony - aktywny',8),('Na gwarancji oraz ubezpieczony - wyłączony',9),('Czynne ubezpieczenie obiektu po gwarancji - aktywny',10),('Czynne ubezpieczenie obiektu po gwarancji - wyłączony',11),('Upłynął czas trwania gwarancji i ubezpieczenia - aktywny',12),('Upłynął czas trwania gwarancji i ubezpieczenia - wyłączony',13),('Czynna gwarancja obiektu bez ubezpieczenia - aktywny',14),('Czynna gwarancja obiektu bez ubezpieczenia - wyłączony',15);";
                     using (SQLiteCommand command = new SQLiteCommand(query, connection))
                     {
                         command.ExecuteNonQuery();

@@ -796,7 +796,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_EquipmentModel ADD COLUMN Name VARCHAR (50) NOT NULL";
+                                string query = @"ALTER TABLE TB_EquipmentModel ADD COLUMN Name VARCHAR (50) NOT NULL DEFAULT ('')";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -885,7 +885,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_EquipmentModel ADD COLUMN PurchaseDate DATE NOT NULL";
+                                string query = @"ALTER TABLE TB_EquipmentModel ADD COLUMN PurchaseDate DATE NOT NULL DEFAULT ('')";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -914,7 +914,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_EquipmentModel ADD COLUMN StartWarrantyDate DATE NOT NULL";
+                                string query = @"ALTER TABLE TB_EquipmentModel ADD COLUMN StartWarrantyDate DATE NOT NULL DEFAULT ('')";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -1067,7 +1067,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_EquipmentModel ADD COLUMN EndOfWarranty DATE NOT NULL";
+                                string query = @"ALTER TABLE TB_EquipmentModel ADD COLUMN EndOfWarranty DATE NOT NULL DEFAULT ('')";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -1096,7 +1096,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_EquipmentModel ADD COLUMN Type INT NOT NULL";
+                                string query = @"ALTER TABLE TB_EquipmentModel ADD COLUMN Type INT NOT NULL DEFAULT (0)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -1275,7 +1275,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_EquipmentModel ADD COLUMN TypeOfWarranty INT NOT NULL";
+                                string query = @"ALTER TABLE TB_EquipmentModel ADD COLUMN TypeOfWarranty INT NOT NULL DEFAULT (0)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -1744,10 +1744,10 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                // NOT NULL in ADD COLUMN needs a non-null default in SQLite, and
-                                // none is given here. This statement's outcome is recorded under
-                                // the inner code.
-                                string query = @"ALTER TABLE SL_Filter ADD COLUMN ColumnName VARCHAR (50) NOT NULL";
+                                // NOT NULL in ADD COLUMN needs a non-null default in SQLite, so
+                                // existing rows get an empty name. This statement's outcome is
+                                // recorded under the inner code.
+                                string query = @"ALTER TABLE SL_Filter ADD COLUMN ColumnName VARCHAR (50) NOT NULL DEFAULT ('')";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -1775,7 +1775,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE SL_Filter ADD COLUMN PLColumnName VARCHAR (50) NOT NULL";
+                                string query = @"ALTER TABLE SL_Filter ADD COLUMN PLColumnName VARCHAR (50) NOT NULL DEFAULT ('')";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -1941,7 +1941,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE SL_Status ADD COLUMN IdStatus INT NOT NULL";
+                                string query = @"ALTER TABLE SL_Status ADD COLUMN IdStatus INT NOT NULL DEFAULT (0)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -2598,7 +2598,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Insurance ADD COLUMN Id INT NOT NULL";
+                                string query = @"ALTER TABLE TB_Insurance ADD COLUMN Id INT NOT NULL DEFAULT (0)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -2654,7 +2654,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Insurance ADD COLUMN StartDateInsurance DATE NOT NULL";
+                                string query = @"ALTER TABLE TB_Insurance ADD COLUMN StartDateInsurance DATE NOT NULL DEFAULT ('')";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -2672,6 +2672,174 @@ namespace PilnujGwarancji.Model
                         catch (Exception exp)
                         {
                             TryProblems tryp = new TryProblems(exp, "B103");
+                            tryp.Save();
+                        }
+                    }
+                    if (!InsurancePeriod)
+                    {
+                        try
+                        {
+                            using (SQLiteConnection Connection = new SQLiteConnection(Path))
+                            {
+                                Connection.Open();
+                                string query = @"ALTER TABLE TB_Insurance ADD COLUMN InsurancePeriod NUMERC (3) NOT NULL DEFAULT (0)";
+                                try
+                                {
+                                    using (SQLiteCommand command = new SQLiteCommand(query, Connection))
+                                    {
+                                        command.ExecuteNonQuery();
+                                    }
+                                }
+                                catch (Exception exp)
+                                {
+                                    TryProblems tryp = new TryProblems(exp, "B438");
+                                    tryp.Save();
+                                }
+                            }
+                        }
+                        catch (Exception exp)
+                        {
+                            TryProblems tryp = new TryProblems(exp, "B439");
+                            tryp.Save();
+                        }
+                    }
+                    if (!EndOfInsurance)
+                    {
+                        try
+                        {
+                            using (SQLiteConnection Connection = new SQLiteConnection(Path))
+                            {
+                                Connection.Open();
+                                string query = @"ALTER TABLE TB_Insurance ADD COLUMN EndOfInsurance DATE NOT NULL DEFAULT ('')";
+                                try
+                                {
+                                    using (SQLiteCommand command = new SQLiteCommand(query, Connection))
+                                    {
+                                        command.ExecuteNonQuery();
+                                    }
+                                }
+                                catch (Exception exp)
+                                {
+                                    TryProblems tryp = new TryProblems(exp, "B440");
+                                    tryp.Save();
+                                }
+                            }
+                        }
+                        catch (Exception exp)
+                        {
+                            TryProblems tryp = new TryProblems(exp, "B441");
+                            tryp.Save();
+                        }
+                    }
+                    if (!AdditionalInformation)
+                    {
+                        try
+                        {
+                            using (SQLiteConnection Connection = new SQLiteConnection(Path))
+                            {
+                                Connection.Open();
+                                string query = @"ALTER TABLE TB_Insurance ADD COLUMN AdditionalInformation VARCHAR (200)";
+                                try
+                                {
+                                    using (SQLiteCommand command = new SQLiteCommand(query, Connection))
+                                    {
+                                        command.ExecuteNonQuery();
+                                    }
+                                }
+                                catch (Exception exp)
+                                {
+                                    TryProblems tryp = new TryProblems(exp, "B442");
+                                    tryp.Save();
+                                }
+                            }
+                        }
+                        catch (Exception exp)
+                        {
+                            TryProblems tryp = new TryProblems(exp, "B443");
+                            tryp.Save();
+                        }
+                    }
+                    if (!InsuranceCoverage)
+                    {
+                        try
+                        {
+                            using (SQLiteConnection Connection = new SQLiteConnection(Path))
+                            {
+                                Connection.Open();
+                                string query = @"ALTER TABLE TB_Insurance ADD COLUMN InsuranceCoverage VARCHAR (300)";
+                                try
+                                {
+                                    using (SQLiteCommand command = new SQLiteCommand(query, Connection))
+                                    {
+                                        command.ExecuteNonQuery();
+                                    }
+                                }
+                                catch (Exception exp)
+                                {
+                                    TryProblems tryp = new TryProblems(exp, "B444");
+                                    tryp.Save();
+                                }
+                            }
+                        }
+                        catch (Exception exp)
+                        {
+                            TryProblems tryp = new TryProblems(exp, "B445");
+                            tryp.Save();
+                        }
+                    }
+                    if (!Documents)
+                    {
+                        try
+                        {
+                            using (SQLiteConnection Connection = new SQLiteConnection(Path))
+                            {
+                                Connection.Open();
+                                string query = @"ALTER TABLE TB_Insurance ADD COLUMN Documents BLOB";
+                                try
+                                {
+                                    using (SQLiteCommand command = new SQLiteCommand(query, Connection))
+                                    {
+                                        command.ExecuteNonQuery();
+                                    }
+                                }
+                                catch (Exception exp)
+                                {
+                                    TryProblems tryp = new TryProblems(exp, "B446");
+                                    tryp.Save();
+                                }
+                            }
+                        }
+                        catch (Exception exp)
+                        {
+                            TryProblems tryp = new TryProblems(exp, "B447");
+                            tryp.Save();
+                        }
+                    }
+                    if (!PolicyNumber)
+                    {
+                        try
+                        {
+                            using (SQLiteConnection Connection = new SQLiteConnection(Path))
+                            {
+                                Connection.Open();
+                                string query = @"ALTER TABLE TB_Insurance ADD COLUMN PolicyNumber VARCHAR (50)";
+                                try
+                                {
+                                    using (SQLiteCommand command = new SQLiteCommand(query, Connection))
+                                    {
+                                        command.ExecuteNonQuery();
+                                    }
+                                }
+                                catch (Exception exp)
+                                {
+                                    TryProblems tryp = new TryProblems(exp, "B448");
+                                    tryp.Save();
+                                }
+                            }
+                        }
+                        catch (Exception exp)
+                        {
+                            TryProblems tryp = new TryProblems(exp, "B449");
                             tryp.Save();
                         }
                     }
@@ -2890,7 +3058,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Person ADD COLUMN IdPerson INT NOT NULL";
+                                string query = @"ALTER TABLE TB_Person ADD COLUMN IdPerson INT NOT NULL DEFAULT (0)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -3303,7 +3471,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Receipt ADD COLUMN Name VARCHAR (20) NOT NULL";
+                                string query = @"ALTER TABLE TB_Receipt ADD COLUMN Name VARCHAR (20) NOT NULL DEFAULT ('')";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -3331,7 +3499,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Receipt ADD COLUMN Receipt BLOB NOT NULL";
+                                string query = @"ALTER TABLE TB_Receipt ADD COLUMN Receipt BLOB NOT NULL DEFAULT (x'')";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -3614,7 +3782,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Repairs ADD COLUMN Id INT NOT NULL";
+                                string query = @"ALTER TABLE TB_Repairs ADD COLUMN Id INT NOT NULL DEFAULT (0)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -4048,7 +4216,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Firm ADD COLUMN IdFirm INT NOT NULL";
+                                string query = @"ALTER TABLE TB_Firm ADD COLUMN IdFirm INT NOT NULL DEFAULT (0)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -4446,7 +4614,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Maintenance ADD COLUMN IdMaintenance INT NOT NULL";
+                                string query = @"ALTER TABLE TB_Maintenance ADD COLUMN IdMaintenance INT NOT NULL DEFAULT (0)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -4474,7 +4642,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Maintenance ADD COLUMN IdEquipment INT NOT NULL";
+                                string query = @"ALTER TABLE TB_Maintenance ADD COLUMN IdEquipment INT NOT NULL DEFAULT (0)";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))
@@ -4558,7 +4726,7 @@ namespace PilnujGwarancji.Model
                             using (SQLiteConnection Connection = new SQLiteConnection(Path))
                             {
                                 Connection.Open();
-                                string query = @"ALTER TABLE TB_Maintenance ADD COLUMN StartMaintenance DATE NOT NULL";
+                                string query = @"ALTER TABLE TB_Maintenance ADD COLUMN StartMaintenance DATE NOT NULL DEFAULT ('')";
                                 try
                                 {
                                     using (SQLiteCommand command = new SQLiteCommand(query, Connection))

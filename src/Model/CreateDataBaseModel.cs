@@ -34,6 +34,14 @@ namespace PilnujGwarancji.Model
         }
 
         /// <summary>
+        /// A date column's value as yyyy-MM-dd text, or NULL when it holds none.
+        /// </summary>
+        static object IsoDate(object value)
+        {
+            return value == DBNull.Value ? value : Convert.ToDateTime(value).ToString("yyyy-MM-dd");
+        }
+
+        /// <summary>
         /// Creates every application table in the database reached by the connection string
         /// dataSource. filePath is used only when createFile is true, and it has to name the file
         /// that dataSource opens, or the tables are created somewhere else. CreateFile and Open are
@@ -349,7 +357,7 @@ namespace PilnujGwarancji.Model
                     {
                         // Source and target are open at the same time, and rows are streamed one
                         // at a time from the reader instead of being loaded first.
-                        var reader = command.ExecuteReader();
+                        using (var reader = command.ExecuteReader())
                         using (var connNew = new SQLiteConnection(pathNewDb))
                         {
                             connNew.Open();
@@ -362,7 +370,8 @@ namespace PilnujGwarancji.Model
                                 // logged as B183 and the loop moves on, so the copy keeps every
                                 // row that did succeed. Convert.ToInt32, ToBoolean and ToDateTime
                                 // throw on a NULL column, so a row holding NULL in any converted
-                                // column is dropped this way.
+                                // column is dropped this way; Price, Receipt, Person and Firm are
+                                // not converted.
                                 try
                                 {
                                     var insertNewDB =
@@ -393,25 +402,22 @@ namespace PilnujGwarancji.Model
                                     if (Convert.ToBoolean(reader["LifeTimeWarranty"]))
                                     {
                                         // Booleans become the quoted text 'True' or 'False', the
-                                        // same spelling the schema uses for its defaults. Price is
-                                        // written as its string with commas turned into dots, so a
-                                        // culture with a decimal comma still yields a SQL number.
-                                        // For example, 1299,99 becomes 1299.99.
+                                        // same spelling the schema uses for its defaults.
                                         insertNewDB += "'" + Convert.ToBoolean(reader["LifeTimeWarranty"]) +
-                                        "',''," + Convert.ToInt32(reader["Type"]) + "," + reader["Price"].ToString().Replace(",", ".") + ",@serialNumber,@whatIsIncludedInWarranty,'" +
+                                        "',''," + Convert.ToInt32(reader["Type"]) + ",@price,@serialNumber,@whatIsIncludedInWarranty,'" +
                                         Convert.ToBoolean(reader["ExtendedWarranty"]) + "'," + Convert.ToInt32(reader["TimeExtendedWarranty"]) + "," +
                                         Convert.ToInt32(reader["TypeOfWarranty"]) + ",@accessories,@comment,'" + Convert.ToBoolean(reader["Active"]) + "'," +
-                                        "@whereIsReceipt," + reader["Receipt"] + ",'" + Convert.ToBoolean(reader["Insurance"]) + "'," + Convert.ToInt32(reader["StatusOfEquipment"]) + "," +
-                                        Convert.ToInt32(reader["Person"]) + "," + Convert.ToInt32(reader["Firm"]) + ",'" + Convert.ToBoolean(reader["WhetherIsWarrantyCard"]) + "')";
+                                        "@whereIsReceipt,@receipt,'" + Convert.ToBoolean(reader["Insurance"]) + "'," + Convert.ToInt32(reader["StatusOfEquipment"]) + "," +
+                                        "@person,@firm,'" + Convert.ToBoolean(reader["WhetherIsWarrantyCard"]) + "')";
                                     }
                                     else
                                     {
                                         insertNewDB += "'" + Convert.ToBoolean(reader["LifeTimeWarranty"]) + "','" + Convert.ToDateTime(reader["EndOfWarranty"]).ToString("yyyy-MM-dd") +
-                                        "'," + Convert.ToInt32(reader["Type"]) + "," + reader["Price"].ToString().Replace(",", ".") + ",@serialNumber,@whatIsIncludedInWarranty,'" +
+                                        "'," + Convert.ToInt32(reader["Type"]) + ",@price,@serialNumber,@whatIsIncludedInWarranty,'" +
                                         Convert.ToBoolean(reader["ExtendedWarranty"]) + "'," + Convert.ToInt32(reader["TimeExtendedWarranty"]) + "," +
                                         Convert.ToInt32(reader["TypeOfWarranty"]) + ",@accessories,@comment,'" + Convert.ToBoolean(reader["Active"]) + "'," +
-                                        "@whereIsReceipt," + reader["Receipt"] + ",'" + Convert.ToBoolean(reader["Insurance"]) + "'," + Convert.ToInt32(reader["StatusOfEquipment"]) + "," +
-                                        Convert.ToInt32(reader["Person"]) + "," + Convert.ToInt32(reader["Firm"]) + ",'" + Convert.ToBoolean(reader["WhetherIsWarrantyCard"]) + "')";
+                                        "@whereIsReceipt,@receipt,'" + Convert.ToBoolean(reader["Insurance"]) + "'," + Convert.ToInt32(reader["StatusOfEquipment"]) + "," +
+                                        "@person,@firm,'" + Convert.ToBoolean(reader["WhetherIsWarrantyCard"]) + "')";
                                     }
 
 
@@ -428,6 +434,11 @@ namespace PilnujGwarancji.Model
                                         commandNewDB.Parameters.AddWithValue("@accessories", reader["Accessories"].ToString());
                                         commandNewDB.Parameters.AddWithValue("@comment", reader["Comment"].ToString());
                                         commandNewDB.Parameters.AddWithValue("@whereIsReceipt", reader["WhereIsReceipt"].ToString());
+                                        // These four keep their numbers, and a NULL stays NULL.
+                                        commandNewDB.Parameters.AddWithValue("@price", reader["Price"]);
+                                        commandNewDB.Parameters.AddWithValue("@receipt", reader["Receipt"]);
+                                        commandNewDB.Parameters.AddWithValue("@person", reader["Person"]);
+                                        commandNewDB.Parameters.AddWithValue("@firm", reader["Firm"]);
 
                                         commandNewDB.ExecuteNonQuery();
                                     }
@@ -476,7 +487,7 @@ namespace PilnujGwarancji.Model
 
                     using (var command = new SQLiteCommand(sql, conn))
                     {
-                        var reader = command.ExecuteReader();
+                        using (var reader = command.ExecuteReader())
                         using (var connNew = new SQLiteConnection(pathNewDb))
                         {
                             connNew.Open();
@@ -527,7 +538,7 @@ namespace PilnujGwarancji.Model
 
                     using (var command = new SQLiteCommand(sql, conn))
                     {
-                        var reader = command.ExecuteReader();
+                        using (var reader = command.ExecuteReader())
                         using (var connNew = new SQLiteConnection(pathNewDb))
                         {
                             connNew.Open();
@@ -580,7 +591,7 @@ namespace PilnujGwarancji.Model
 
                     using (var command = new SQLiteCommand(sql, conn))
                     {
-                        var reader = command.ExecuteReader();
+                        using (var reader = command.ExecuteReader())
                         using (var connNew = new SQLiteConnection(pathNewDb))
                         {
                             connNew.Open();
@@ -633,7 +644,7 @@ namespace PilnujGwarancji.Model
 
                     using (var command = new SQLiteCommand(sql, conn))
                     {
-                        var reader = command.ExecuteReader();
+                        using (var reader = command.ExecuteReader())
                         using (var connNew = new SQLiteConnection(pathNewDb))
                         {
                             connNew.Open();
@@ -736,7 +747,7 @@ namespace PilnujGwarancji.Model
 
                     using (var command = new SQLiteCommand(sql, conn))
                     {
-                        var reader = command.ExecuteReader();
+                        using (var reader = command.ExecuteReader())
                         using (var connNew = new SQLiteConnection(pathNewDb))
                         {
                             connNew.Open();
@@ -897,7 +908,7 @@ namespace PilnujGwarancji.Model
 
                     using (var command = new SQLiteCommand(sql, conn))
                     {
-                        var reader = command.ExecuteReader();
+                        using (var reader = command.ExecuteReader())
                         using (var connNew = new SQLiteConnection(pathNewDb))
                         {
                             connNew.Open();
@@ -922,22 +933,22 @@ namespace PilnujGwarancji.Model
                                                                "Documents, DateDispatchToGuarantor, DateOfRepairsByOwner, CalculateTimeWithoutAccessToObject, " +
                                                                "IsEquipmentComeBack) values (";
 
-                                    // Both dates pass through Convert.ToDateTime, so a NULL in
-                                    // either ends the copy through the outer catch. The two flags
-                                    // are read as text and parsed, so the stored text must be True
-                                    // or False, in any letter case.
+                                    // Both dates are written as yyyy-MM-dd, and a date not yet
+                                    // recorded stays NULL. The two flags are read as text and
+                                    // parsed, so the stored text must be True or False, in any
+                                    // letter case.
                                     var insert = insertNewDB + Convert.ToInt32(reader["Id"]) + "," + Convert.ToInt32(reader["IdRepair"]) +
                                                  ",@whyItWasUnderRepair" +
-                                                 ",@name,@img,'" +
-                                                 Convert.ToDateTime(reader["DateDispatchToGuarantor"]).ToString("yyyy-MM-dd") + "','" +
-                                                 Convert.ToDateTime(reader["DateOfRepairsByOwner"]).ToString("yyyy-MM-dd") +
-                                                 "','" + Convert.ToBoolean(reader["CalculateTimeWithoutAccessToObject"].ToString()) + "','" +
+                                                 ",@name,@img,@dateDispatchToGuarantor,@dateOfRepairsByOwner,'" +
+                                                 Convert.ToBoolean(reader["CalculateTimeWithoutAccessToObject"].ToString()) + "','" +
                                                  Convert.ToBoolean(reader["IsEquipmentComeBack"].ToString()) + "')";
 
                                     using (var commandNewDB = new SQLiteCommand(insert, connNew))
                                     {
                                         commandNewDB.Parameters.AddWithValue("@whyItWasUnderRepair", reader["WhyItWasUnderRepair"].ToString());
                                         commandNewDB.Parameters.AddWithValue("@name", reader["Name"].ToString());
+                                        commandNewDB.Parameters.AddWithValue("@dateDispatchToGuarantor", IsoDate(reader["DateDispatchToGuarantor"]));
+                                        commandNewDB.Parameters.AddWithValue("@dateOfRepairsByOwner", IsoDate(reader["DateOfRepairsByOwner"]));
                                         commandNewDB.Parameters.Add("@img", System.Data.DbType.Binary, Receipt.Length);
                                         commandNewDB.Parameters["@img"].Value = Receipt;
                                         commandNewDB.ExecuteNonQuery();
@@ -953,15 +964,16 @@ namespace PilnujGwarancji.Model
                                         "IsEquipmentComeBack) values (";
 
                                     var insert = insertNewDB + Convert.ToInt32(reader["Id"]) + "," + Convert.ToInt32(reader["IdRepair"]) + ",@whyItWasUnderRepair" +
-                                                 ",@name,'" + Convert.ToDateTime(reader["DateDispatchToGuarantor"]).ToString("yyyy-MM-dd") + "','" +
-                                                 Convert.ToDateTime(reader["DateOfRepairsByOwner"]).ToString("yyyy-MM-dd") +
-                                                 "','" + Convert.ToBoolean(reader["CalculateTimeWithoutAccessToObject"].ToString()) + "','" +
+                                                 ",@name,@dateDispatchToGuarantor,@dateOfRepairsByOwner,'" +
+                                                 Convert.ToBoolean(reader["CalculateTimeWithoutAccessToObject"].ToString()) + "','" +
                                                  Convert.ToBoolean(reader["IsEquipmentComeBack"].ToString()) + "')";
 
                                     using (var commandNewDB = new SQLiteCommand(insert, connNew))
                                     {
                                         commandNewDB.Parameters.AddWithValue("@whyItWasUnderRepair", reader["WhyItWasUnderRepair"].ToString());
                                         commandNewDB.Parameters.AddWithValue("@name", reader["Name"].ToString());
+                                        commandNewDB.Parameters.AddWithValue("@dateDispatchToGuarantor", IsoDate(reader["DateDispatchToGuarantor"]));
+                                        commandNewDB.Parameters.AddWithValue("@dateOfRepairsByOwner", IsoDate(reader["DateOfRepairsByOwner"]));
                                         commandNewDB.ExecuteNonQuery();
                                     }
                                 }
@@ -998,7 +1010,7 @@ namespace PilnujGwarancji.Model
 
                     using (var command = new SQLiteCommand(sql, conn))
                     {
-                        var reader = command.ExecuteReader();
+                        using (var reader = command.ExecuteReader())
                         using (var connNew = new SQLiteConnection(pathNewDb))
                         {
                             connNew.Open();
@@ -1052,7 +1064,7 @@ namespace PilnujGwarancji.Model
 
                     using (var command = new SQLiteCommand(sql, conn))
                     {
-                        var reader = command.ExecuteReader();
+                        using (var reader = command.ExecuteReader())
                         using (var connNew = new SQLiteConnection(pathNewDb))
                         {
                             connNew.Open();
@@ -1109,7 +1121,7 @@ namespace PilnujGwarancji.Model
 
                     using (var command = new SQLiteCommand(sql, conn))
                     {
-                        var reader = command.ExecuteReader();
+                        using (var reader = command.ExecuteReader())
                         using (var connNew = new SQLiteConnection(pathNewDb))
                         {
                             connNew.Open();
@@ -1160,7 +1172,7 @@ namespace PilnujGwarancji.Model
 
                     using (var command = new SQLiteCommand(sql, conn))
                     {
-                        var reader = command.ExecuteReader();
+                        using (var reader = command.ExecuteReader())
                         using (var connNew = new SQLiteConnection(pathNewDb))
                         {
                             connNew.Open();
@@ -1216,7 +1228,7 @@ namespace PilnujGwarancji.Model
 
                     using (var command = new SQLiteCommand(sql, conn))
                     {
-                        var reader = command.ExecuteReader();
+                        using (var reader = command.ExecuteReader())
                         using (var connNew = new SQLiteConnection(pathNewDb))
                         {
                             connNew.Open();
@@ -1227,17 +1239,14 @@ namespace PilnujGwarancji.Model
                                                            "EveryUnits, IntervalUnits) values (";
 
                                 // The three flags become quoted 'True' or 'False'. RemindEvery,
-                                // IdInterval and EveryUnits are converted to integers, so a NULL
-                                // in any of them makes Convert throw. With no try around each row,
-                                // that ends the whole copy at the outer catch.
+                                // IdInterval and EveryUnits are copied as they are, NULL
+                                // included.
                                 var insert = insertNewDB + Convert.ToInt32(reader["IdMaintenance"]) + "," + Convert.ToInt32(reader["IdEquipment"]) +
                                              ",@name,@rangeOfMaintenance" +
                                              ",'" + Convert.ToDateTime(reader["StartMaintenance"]).ToString("yyyy-MM-dd") + "','" +
                                              Convert.ToBoolean(reader["Periodically"]) +
                                              "','" + Convert.ToBoolean(reader["Read"]) + "','" + Convert.ToBoolean(reader["Remind"]) +
-                                             "'," + Convert.ToInt32(reader["RemindEvery"]) +
-                                             "," + Convert.ToInt32(reader["IdInterval"]) + "," +
-                                             Convert.ToInt32(reader["EveryUnits"]) + "," +
+                                             "',@remindEvery,@idInterval,@everyUnits," +
                                              "@intervalUnits)";
 
                                 using (var commandNewDB = new SQLiteCommand(insert, connNew))
@@ -1245,6 +1254,9 @@ namespace PilnujGwarancji.Model
                                     commandNewDB.Parameters.AddWithValue("@name", reader["Name"].ToString());
                                     commandNewDB.Parameters.AddWithValue("@rangeOfMaintenance", reader["RangeOfMaintenance"].ToString());
                                     commandNewDB.Parameters.AddWithValue("@intervalUnits", reader["IntervalUnits"].ToString());
+                                    commandNewDB.Parameters.AddWithValue("@remindEvery", reader["RemindEvery"]);
+                                    commandNewDB.Parameters.AddWithValue("@idInterval", reader["IdInterval"]);
+                                    commandNewDB.Parameters.AddWithValue("@everyUnits", reader["EveryUnits"]);
                                     commandNewDB.ExecuteNonQuery();
                                 }
                             }
@@ -1280,7 +1292,7 @@ namespace PilnujGwarancji.Model
 
                     using (var command = new SQLiteCommand(sql, conn))
                     {
-                        var reader = command.ExecuteReader();
+                        using (var reader = command.ExecuteReader())
                         using (var connNew = new SQLiteConnection(pathNewDb))
                         {
                             connNew.Open();

@@ -168,7 +168,7 @@ namespace PilnujGwarancji.Model
                         // 1 takes "dzień" and others take "dni". Zero parts are left out, so 2
                         // years, 3 months and 0 days read "2 lata 3 miesiące ". Lifetime items
                         // show 'Dożywotnia'.
-                        string kwerendaSQL = "SELECT Id, Name, Model, Producer, date(PurchaseDate) as PurchaseDate, date(StartWarrantyDate) as StartWarrantyDate, sl_t.Type, Price, SerialNumber, WhatIsIncludedInWarranty, ExtendedWarranty, TimeExtendedWarranty, sl_tfw.TypeOfWarranty, Accessories, Comment, Active, WhereIsReceipt, Receipt, Insurance, Status, case when LifeTimeWarranty = 'True'  then '∞' when EndOfWarranty = '0001-01-01'  then 'Brak gwarancji' when EndOfWarranty = '0001-01-01 00:00:00'  then 'Brak gwarancji' else date(EndOfWarranty) end EndOfWarranty, case  when LifeTimeWarranty = 'False' then case when WarrantyPeriodYear = 1 then WarrantyPeriodYear || ' rok ' when WarrantyPeriodYear % (10) = 2 OR WarrantyPeriodYear % (10) = 3 OR WarrantyPeriodYear % (10) = 4 then WarrantyPeriodYear || ' lata 'when WarrantyPeriodYear <> 0 then WarrantyPeriodYear || ' lat 'else ''end else 'Dożywotnia' end || case when LifeTimeWarranty = 'False' then case when WarrantyPeriod = 1 then  WarrantyPeriod || ' miesiąc 'when WarrantyPeriod >= 2 AND WarrantyPeriod < 5 then WarrantyPeriod || ' miesiące 'when WarrantyPeriod > 20 AND (WarrantyPeriod % (10) = 2 OR WarrantyPeriod % (10) = 3 OR WarrantyPeriod % (10) = 4) then WarrantyPeriod || ' miesiące 'when WarrantyPeriod <> 0 then WarrantyPeriod || ' miesięcy 'else '' end else '' end || case when LifeTimeWarranty = 'False' then case when WarrantyPeriodDay = 1 then  WarrantyPeriodDay  || ' dzień' when WarrantyPeriodDay <> 0 then  WarrantyPeriodDay  || ' dni' else '' end || case when EndOfWarranty = '0001-01-01' then 'Brak gwarancji' else'' end else '' end WarrantyPeriod from TB_EquipmentModel tb_em inner join SL_Type sl_t on sl_t.IdType = tb_em.Type inner join SL_TypeOfWarranty sl_tfw on sl_tfw.IdTypeOfWarranty = tb_em.TypeOfWarranty inner join SL_Status sl_stat on sl_stat.IdStatus = tb_em.StatusOfEquipment";
+                        string kwerendaSQL = "SELECT Id, Name, Model, Producer, date(PurchaseDate) as PurchaseDate, date(StartWarrantyDate) as StartWarrantyDate, sl_t.Type, Price, SerialNumber, WhatIsIncludedInWarranty, ExtendedWarranty, TimeExtendedWarranty, sl_tfw.TypeOfWarranty, Accessories, Comment, Active, WhereIsReceipt, Receipt, Insurance, Status, case when LifeTimeWarranty = 'True'  then '∞' when EndOfWarranty = '0001-01-01'  then 'Brak gwarancji' when EndOfWarranty = '0001-01-01 00:00:00'  then 'Brak gwarancji' else date(EndOfWarranty) end EndOfWarranty, case  when LifeTimeWarranty = 'False' then case when WarrantyPeriodYear = 1 then WarrantyPeriodYear || ' rok ' when (WarrantyPeriodYear < 5 OR WarrantyPeriodYear > 20) AND (WarrantyPeriodYear % (10) = 2 OR WarrantyPeriodYear % (10) = 3 OR WarrantyPeriodYear % (10) = 4) then WarrantyPeriodYear || ' lata 'when WarrantyPeriodYear <> 0 then WarrantyPeriodYear || ' lat 'else ''end else 'Dożywotnia' end || case when LifeTimeWarranty = 'False' then case when WarrantyPeriod = 1 then  WarrantyPeriod || ' miesiąc 'when WarrantyPeriod >= 2 AND WarrantyPeriod < 5 then WarrantyPeriod || ' miesiące 'when WarrantyPeriod > 20 AND (WarrantyPeriod % (10) = 2 OR WarrantyPeriod % (10) = 3 OR WarrantyPeriod % (10) = 4) then WarrantyPeriod || ' miesiące 'when WarrantyPeriod <> 0 then WarrantyPeriod || ' miesięcy 'else '' end else '' end || case when LifeTimeWarranty = 'False' then case when WarrantyPeriodDay = 1 then  WarrantyPeriodDay  || ' dzień' when WarrantyPeriodDay <> 0 then  WarrantyPeriodDay  || ' dni' else '' end || case when EndOfWarranty = '0001-01-01' then 'Brak gwarancji' else'' end else '' end WarrantyPeriod from TB_EquipmentModel tb_em inner join SL_Type sl_t on sl_t.IdType = tb_em.Type inner join SL_TypeOfWarranty sl_tfw on sl_tfw.IdTypeOfWarranty = tb_em.TypeOfWarranty inner join SL_Status sl_stat on sl_stat.IdStatus = tb_em.StatusOfEquipment";
                         using (SQLiteDataAdapter adapter = new SQLiteDataAdapter(kwerendaSQL, con))
                         {
                             DataSet obiektDataSet = new DataSet();
@@ -590,6 +590,7 @@ namespace PilnujGwarancji.Model
         //Lista wszystkich typów, których można użyć
         public BindingList<string> GetListOfTypeOfEquipment()
         {
+            TypeOfEquipmentList.Clear();
             try
             {
                 using (SQLiteConnection con = new SQLiteConnection(Path))
@@ -1243,10 +1244,11 @@ namespace PilnujGwarancji.Model
         }
 
         /// <summary>
-        /// Newest start date first. The returned list is the member buffer itself.
+        /// Cleared first. Newest start date first. The returned list is the member buffer itself.
         /// </summary>
         public BindingList<DateTime> GetListStartDateInsurance(int idEq)
         {
+            InsuranceStartDateList.Clear();
             try
             {
                 using (SQLiteConnection con = new SQLiteConnection(Path))
@@ -2720,6 +2722,7 @@ namespace PilnujGwarancji.Model
         /// </summary>
         public BindableCollection<EquipmentModel> EquipmentModelAllList()
         {
+            EquipmentModel.Clear();
             try
             {
                 using (SQLiteConnection con = new SQLiteConnection(Path))
@@ -2799,7 +2802,7 @@ namespace PilnujGwarancji.Model
                         // Same projection as ShowAllInPanel, so filtered and full grids have the
                         // same columns. column refers to names in this SELECT, including those
                         // taken from the joined dictionary tables.
-                        string kwerendaSQL = "SELECT Id, Name, Model, Producer, date(PurchaseDate) as PurchaseDate, date(StartWarrantyDate) as StartWarrantyDate, sl_t.Type, Price, SerialNumber, WhatIsIncludedInWarranty, ExtendedWarranty, TimeExtendedWarranty, sl_tfw.TypeOfWarranty, Accessories, Comment, Active, WhereIsReceipt, Receipt, Insurance, Status, case when LifeTimeWarranty = 'True'  then '∞' when EndOfWarranty = '0001-01-01'  then 'Brak gwarancji' when EndOfWarranty = '0001-01-01 00:00:00'  then 'Brak gwarancji' else date(EndOfWarranty) end EndOfWarranty, case  when LifeTimeWarranty = 'False' then case when WarrantyPeriodYear = 1 then WarrantyPeriodYear || ' rok ' when WarrantyPeriodYear % (10) = 2 OR WarrantyPeriodYear % (10) = 3 OR WarrantyPeriodYear % (10) = 4 then WarrantyPeriodYear || ' lata 'when WarrantyPeriodYear <> 0 then WarrantyPeriodYear || ' lat 'else ''end else 'Dożywotnia' end || case when LifeTimeWarranty = 'False' then case when WarrantyPeriod = 1 then  WarrantyPeriod || ' miesiąc 'when WarrantyPeriod >= 2 AND WarrantyPeriod < 5 then WarrantyPeriod || ' miesiące 'when WarrantyPeriod > 20 AND (WarrantyPeriod % (10) = 2 OR WarrantyPeriod % (10) = 3 OR WarrantyPeriod % (10) = 4) then WarrantyPeriod || ' miesiące 'when WarrantyPeriod <> 0 then WarrantyPeriod || ' miesięcy 'else '' end else '' end || case when LifeTimeWarranty = 'False' then case when WarrantyPeriodDay = 1 then  WarrantyPeriodDay  || ' dzień' when WarrantyPeriodDay <> 0 then  WarrantyPeriodDay  || ' dni' else '' end || case when EndOfWarranty = '0001-01-01' then 'Brak gwarancji' else'' end else '' end WarrantyPeriod from TB_EquipmentModel tb_em inner join SL_Type sl_t on sl_t.IdType = tb_em.Type inner join SL_TypeOfWarranty sl_tfw on sl_tfw.IdTypeOfWarranty = tb_em.TypeOfWarranty inner join SL_Status sl_stat on sl_stat.IdStatus = tb_em.StatusOfEquipment WHERE "
+                        string kwerendaSQL = "SELECT Id, Name, Model, Producer, date(PurchaseDate) as PurchaseDate, date(StartWarrantyDate) as StartWarrantyDate, sl_t.Type, Price, SerialNumber, WhatIsIncludedInWarranty, ExtendedWarranty, TimeExtendedWarranty, sl_tfw.TypeOfWarranty, Accessories, Comment, Active, WhereIsReceipt, Receipt, Insurance, Status, case when LifeTimeWarranty = 'True'  then '∞' when EndOfWarranty = '0001-01-01'  then 'Brak gwarancji' when EndOfWarranty = '0001-01-01 00:00:00'  then 'Brak gwarancji' else date(EndOfWarranty) end EndOfWarranty, case  when LifeTimeWarranty = 'False' then case when WarrantyPeriodYear = 1 then WarrantyPeriodYear || ' rok ' when (WarrantyPeriodYear < 5 OR WarrantyPeriodYear > 20) AND (WarrantyPeriodYear % (10) = 2 OR WarrantyPeriodYear % (10) = 3 OR WarrantyPeriodYear % (10) = 4) then WarrantyPeriodYear || ' lata 'when WarrantyPeriodYear <> 0 then WarrantyPeriodYear || ' lat 'else ''end else 'Dożywotnia' end || case when LifeTimeWarranty = 'False' then case when WarrantyPeriod = 1 then  WarrantyPeriod || ' miesiąc 'when WarrantyPeriod >= 2 AND WarrantyPeriod < 5 then WarrantyPeriod || ' miesiące 'when WarrantyPeriod > 20 AND (WarrantyPeriod % (10) = 2 OR WarrantyPeriod % (10) = 3 OR WarrantyPeriod % (10) = 4) then WarrantyPeriod || ' miesiące 'when WarrantyPeriod <> 0 then WarrantyPeriod || ' miesięcy 'else '' end else '' end || case when LifeTimeWarranty = 'False' then case when WarrantyPeriodDay = 1 then  WarrantyPeriodDay  || ' dzień' when WarrantyPeriodDay <> 0 then  WarrantyPeriodDay  || ' dni' else '' end || case when EndOfWarranty = '0001-01-01' then 'Brak gwarancji' else'' end else '' end WarrantyPeriod from TB_EquipmentModel tb_em inner join SL_Type sl_t on sl_t.IdType = tb_em.Type inner join SL_TypeOfWarranty sl_tfw on sl_tfw.IdTypeOfWarranty = tb_em.TypeOfWarranty inner join SL_Status sl_stat on sl_stat.IdStatus = tb_em.StatusOfEquipment WHERE "
                                                 + column + " LIKE @searchText";
                         using (SQLiteCommand check = new SQLiteCommand("SELECT COUNT(*) FROM SL_Filter WHERE ColumnName = @column", con))
                         {
@@ -2845,6 +2848,7 @@ namespace PilnujGwarancji.Model
         /// </summary>
         public BindingList<string> GetListOfFilter()
         {
+            FiltertList.Clear();
             try
             {
                 using (SQLiteConnection con = new SQLiteConnection(Path))

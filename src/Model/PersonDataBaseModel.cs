@@ -356,8 +356,9 @@ namespace PilnujGwarancji.Model
         /// <returns></returns>
         public BindingList<string> GetListOfPerson()
         {
-            // Entries are appended to the instance field, which is not cleared first. A second
-            // call on the same object returns the earlier names followed by the same names again.
+            // The instance field is cleared first and then filled, so each call lists every person
+            // once.
+            personList.Clear();
             try
             {
                 using (SQLiteConnection con = new SQLiteConnection(//ustawienie ścieżki do bazy danych
@@ -404,8 +405,7 @@ namespace PilnujGwarancji.Model
             {
                 TryProblems problem = new TryProblems(error, "B351");
                 problem.Save();
-                // null is returned only on error. An empty table gives whatever the field already
-                // holds.
+                // null is returned only on error. An empty table gives an empty list.
                 return null;
             }
 

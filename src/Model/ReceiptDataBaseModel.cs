@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Data.SQLite;
 using System.Data;
@@ -89,10 +90,10 @@ namespace PilnujGwarancji.Model
                             {
                                 if (sqlite_datareader["Receipt"] != DBNull.Value)
                                 {
-                                    // Receipts count as equal when both byte arrays decode to the
-                                    // same UTF-8 string. The loop keeps reading after a match, and
-                                    // later rows cannot reset exists to false.
-                                    if(Encoding.UTF8.GetString((byte[])sqlite_datareader["Receipt"]) == Encoding.UTF8.GetString(receiptBytes))
+                                    // Receipts count as equal when their bytes are equal. The loop
+                                    // keeps reading after a match, and later rows cannot reset
+                                    // exists to false.
+                                    if(((byte[])sqlite_datareader["Receipt"]).SequenceEqual(receiptBytes))
                                     {
                                         exists = true;
                                     }
@@ -153,9 +154,9 @@ namespace PilnujGwarancji.Model
                 MessageBoxViewModel messageBox = new MessageBoxViewModel("Błąd podczas dodawania paragonu!", "Problem z paragonem", MessageBoxModel.Info);
                 WindowManager manager = new WindowManager();
                 manager.ShowDialog(messageBox);
-                // The computed id is returned on failure as well, after the error is logged and
-                // shown to the user.
-                return id;
+                // 0, no receipt, is returned on failure, after the error is logged and shown to
+                // the user.
+                return 0;
             }
         }
         /// <summary>
@@ -179,7 +180,7 @@ namespace PilnujGwarancji.Model
                             {
                                 if (sqlite_datareader["Receipt"] != DBNull.Value)
                                 {
-                                    if ((Encoding.UTF8.GetString((Byte[])sqlite_datareader["Receipt"])) == Encoding.UTF8.GetString(Receipt))
+                                    if (((Byte[])sqlite_datareader["Receipt"]).SequenceEqual(Receipt))
                                     {
                                         id = Convert.ToInt32(sqlite_datareader["IdReceipt"]);
                                     }

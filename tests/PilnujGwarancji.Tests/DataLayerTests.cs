@@ -77,6 +77,30 @@ namespace PilnujGwarancji.Tests
         }
 
         [Fact]
+        public void BackupKeepsRowsWithEmptyColumns()
+        {
+            DataBaseModel data = new DataBaseModel(Db);
+            AddItem(1, "Laptop", new DateTime(2024, 3, 10), 24);
+            data.AddNew(2, "Rower", "M1", "P1", Recent, Recent, 12, 0, 0, false, Recent.AddMonths(12).ToShortDateString(), 1,
+                "1299,99", "SN", "", false, 0, 0, "", "", true, "", 0, false, 0, 0, 0, false);
+            data.AddNewRepairs(1, 0, "", "ekran", null, new DateTime(2024, 5, 1), new DateTime(2024, 5, 8), true, false);
+            data.AddNewRepairs(1, 1, "", "bateria", null, new DateTime(2024, 6, 1), new DateTime(2024, 6, 8), true, false);
+            Scalar("INSERT INTO TB_Maintenance (IdMaintenance, IdEquipment, Name, StartMaintenance, Periodically, Read) VALUES (1, 1, 'Przegląd', '2024-05-01', 'False', 'False')");
+            Scalar("UPDATE TB_EquipmentModel SET Receipt = NULL, Price = NULL, Person = NULL, Firm = NULL WHERE Id = 1");
+            Scalar("UPDATE TB_Repairs SET DateOfRepairsByOwner = NULL WHERE IdRepair = 0");
+
+            string copy = "Data Source=Kopia.db; Version=3;pooling=true;";
+            CreateDataBaseModel copyDB = new CreateDataBaseModel(Db);
+            copyDB.CreateNewDBAndTable(copy, "Kopia.db", true);
+            CopyTables(copyDB, copy);
+
+            Assert.Equal(2L, Scalar("SELECT count(*) FROM TB_EquipmentModel", copy));
+            Assert.Equal("real", Scalar("SELECT typeof(Price) FROM TB_EquipmentModel WHERE Id = 2", copy));
+            Assert.Equal(2L, Scalar("SELECT count(*) FROM TB_Repairs", copy));
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM TB_Maintenance", copy));
+        }
+
+        [Fact]
         public void DuplicateCopiesTheItemItsRepairsAndItsInsuranceDocument()
         {
             byte[] policy = { 37, 80, 68, 70 };
@@ -140,6 +164,21 @@ namespace PilnujGwarancji.Tests
         }
 
         [Fact]
+        public void ListsReadTwiceHoldEachRowOnce()
+        {
+            DataBaseModel data = new DataBaseModel(Db);
+            PersonDataBaseModel persons = new PersonDataBaseModel(Db);
+            AddItem(1, "Laptop", Recent, 24);
+            persons.AddNewPerson("Jan", "Kowalski", "", "", "", "", "");
+
+            data.EquipmentModelAllList();
+            persons.GetListOfPerson();
+
+            Assert.Single(data.EquipmentModelAllList());
+            Assert.Equal(new[] { "Jan Kowalski" }, persons.GetListOfPerson());
+        }
+
+        [Fact]
         public void CheckRecreatesAMissingTable()
         {
             Scalar("DROP TABLE TB_Firm");
@@ -148,6 +187,19 @@ namespace PilnujGwarancji.Tests
 
             Assert.Equal(0L, Scalar("SELECT count(*) FROM TB_Firm"));
             Assert.True(new CheckDataBaseModel(Db).CheckExistsTB_Firm());
+        }
+
+        [Fact]
+        public void CheckAddsTheMissingInsuranceColumns()
+        {
+            Scalar("DROP TABLE TB_Insurance");
+            Scalar("CREATE TABLE TB_Insurance (Underwriter VARCHAR (50))");
+            Scalar("INSERT INTO TB_Insurance VALUES ('PZU')");
+
+            new CheckDataBaseModel(Db).CheckExistsTB_Insurance();
+
+            Assert.True(new CheckDataBaseModel(Db).CheckExistsTB_Insurance());
+            Assert.Equal(9L, Scalar("SELECT count(*) FROM pragma_table_info('TB_Insurance')"));
         }
 
         [Fact]

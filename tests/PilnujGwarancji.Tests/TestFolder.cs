@@ -68,9 +68,9 @@ namespace PilnujGwarancji.Tests
             }
         }
 
-        protected static object Scalar(string sql)
+        protected static object Scalar(string sql, string db = Db)
         {
-            using (SQLiteConnection con = new SQLiteConnection(Db))
+            using (SQLiteConnection con = new SQLiteConnection(db))
             {
                 con.Open();
                 return new SQLiteCommand(sql, con).ExecuteScalar();
