@@ -1248,9 +1248,11 @@ namespace PilnujGwarancji.ViewModels
                     using (MemoryStream m = new MemoryStream())
                     {
                         m.Write(value, 0, value.Length);
-                        Bitmap img = new Bitmap(m);
-                        ReceiptThumbnailHeight = img.Height;
-                        ReceiptThumbnailWidth = img.Width;
+                        using (Bitmap img = new Bitmap(m))
+                        {
+                            ReceiptThumbnailHeight = img.Height;
+                            ReceiptThumbnailWidth = img.Width;
+                        }
                     }
 
                 }
@@ -2599,14 +2601,15 @@ namespace PilnujGwarancji.ViewModels
                 if (dataBaseModel.ItWasServicing(ID)==true)
                 {
                     list = dataBaseModel.GetListIdOfRepairs(ID);
-                    // Each repair overwrites the flag, so the last id in the list decides. The
-                    // warning property is notified here because it only mirrors the field this
-                    // getter sets.
+                    // A repair still under way hides the button and ends the loop; otherwise the
+                    // last repair sets it visible. The warning property is notified here because
+                    // it only mirrors the field this getter sets.
                     foreach (var item in list)
                     {
                         if (dataBaseModel.ItIsRepairNow(item))
                         {
                             addNewRepairsButtonVisible = false;
+                            break;
                         }
                         else
                         {

@@ -3436,9 +3436,11 @@ namespace PilnujGwarancji.ViewModels
         {
             // The end tab is selected and shown before the export runs; its text appears once
             // OkExport or FailExport is set. CSV is tried first if both types are true. With
-            // neither type chosen, nothing is exported and neither flag is set.
+            // neither type chosen, nothing is exported and both flags stay false.
             EndTabItemSelected = true;
             EndTabItemVisibility = true;
+            OkExport = false;
+            FailExport = false;
             if (CSVFile == true)
             {
                 if (exportToCSV() == true)

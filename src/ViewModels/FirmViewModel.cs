@@ -197,8 +197,8 @@ namespace PilnujGwarancji.ViewModels
                 if (validation.Validation(value))
                 {
                     _CityFirm = value;
-                    NotifyOfPropertyChange(() => CityFirm);
                 }
+                NotifyOfPropertyChange(() => CityFirm);
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Data;
+using System.Data.SQLite;
 using System.Reflection;
 using System.ComponentModel;
 using System.Collections.Generic;
@@ -141,11 +142,12 @@ namespace PilnujGwarancji.ViewModels
                 data.ChangedDataBase += Data_ChangedDataBase;
 
                 // checkDBFileExists must run first, since every later step queries Data.db. The
-                // filter type is set inside NeedToMakeWhenProgramStarts before the first list
-                // refresh. Statuses are recomputed before the person and firm lists fill the
-                // pattern tab.
+                // settings are upgraded before they are read. The filter type is set inside
+                // NeedToMakeWhenProgramStarts before the first list refresh. Statuses are
+                // recomputed before the person and firm lists fill the pattern tab.
                 checkDBFileExists();
                 checkDataBase();
+                checkLastVersion();
                 loadShowNotice();
 
                 loadViewPanel();
@@ -158,8 +160,6 @@ namespace PilnujGwarancji.ViewModels
                 refreshPersonList();
 
                 refreshFirmList();
-
-                checkLastVersion();
             }
         }
 
@@ -1084,6 +1084,15 @@ namespace PilnujGwarancji.ViewModels
                     {
                         string db = "Data Source =" + path + "; Version = 3;pooling=true;";
 
+
+                        // A file without the item table is no backup: the query throws, the catch
+                        // below reports it, and the working database is left as it is.
+                        using (SQLiteConnection copy = new SQLiteConnection(db))
+                        using (SQLiteCommand items = new SQLiteCommand("SELECT count(*) FROM TB_EquipmentModel", copy))
+                        {
+                            copy.Open();
+                            items.ExecuteScalar();
+                        }
 
                         // The model's own connection is the chosen file and DataBase is the
                         // target. The working database is cleared, recreated and filled table by

@@ -629,7 +629,9 @@ namespace PilnujGwarancji.ViewModels
             EndTabItemSelected = true;
             EndTabItemVisibility = true;
             // OnePerPage is checked first, so it wins if both layout flags are true. If neither is
-            // set, no file is written and neither OkExport nor FailExport changes.
+            // set, no file is written and OkExport and FailExport both stay false.
+            OkExport = false;
+            FailExport = false;
             if (OnePerPage)
             {
                 if (printOnePerPage())

@@ -96,7 +96,7 @@ namespace PilnujGwarancji.ViewModels
 
         public void SaveButtonClick()
         {
-            if (selectionChanged >= 0)
+            if (selectionChanged > 0)
             {
                 ReceiptDataBaseModel ReceiptModel = new ReceiptDataBaseModel(_DataBase);
                 FilePath filePath = new FilePath();
