@@ -288,9 +288,29 @@ namespace PilnujGwarancji.Classes
             {
                 try
                 {
-                    // Same marker order as SaveImageToDisk, with PDF tested last. Content matching
+                    // PDF is tested first, as in OpenDocumentFile, since a scanned PDF holds the
+                    // markers of its pictures; then the order of SaveImageToDisk. Content matching
                     // none of the markers shows no message and still returns true.
-                    if (compare.Contains("dc:format=\"image/jpeg\""))
+                    if (compare.Contains("%PDF-1"))
+                    {
+                        // A PDF is recognised only by the %PDF-1 header text.
+                        SaveFileDialog saveJpg = new SaveFileDialog();
+                        saveJpg.DefaultExt = ".pdf";
+                        saveJpg.Filter = "PDF Files (*.pdf)|*.pdf";
+
+                        var result = saveJpg.ShowDialog();
+                        if (result == true)
+                        {
+                            if (!File.Exists(saveJpg.FileName))
+                                File.WriteAllBytes(saveJpg.FileName, document);
+                            else
+                            {
+                                File.Delete(saveJpg.FileName);
+                                File.WriteAllBytes(saveJpg.FileName, document);
+                            }
+                        }
+                    }
+                    else if (compare.Contains("dc:format=\"image/jpeg\""))
                     {
                         SaveFileDialog saveJpg = new SaveFileDialog();
                         saveJpg.DefaultExt = ".jpg";
@@ -367,25 +387,6 @@ namespace PilnujGwarancji.Classes
                         SaveFileDialog saveJpg = new SaveFileDialog();
                         saveJpg.DefaultExt = ".bmp";
                         saveJpg.Filter = "BMP Files (*.bmp)|*.bmp";
-
-                        var result = saveJpg.ShowDialog();
-                        if (result == true)
-                        {
-                            if (!File.Exists(saveJpg.FileName))
-                                File.WriteAllBytes(saveJpg.FileName, document);
-                            else
-                            {
-                                File.Delete(saveJpg.FileName);
-                                File.WriteAllBytes(saveJpg.FileName, document);
-                            }
-                        }
-                    }
-                    else if (compare.Contains("%PDF-1"))
-                    {
-                        // A PDF is recognised only by the %PDF-1 header text.
-                        SaveFileDialog saveJpg = new SaveFileDialog();
-                        saveJpg.DefaultExt = ".pdf";
-                        saveJpg.Filter = "PDF Files (*.pdf)|*.pdf";
 
                         var result = saveJpg.ShowDialog();
                         if (result == true)

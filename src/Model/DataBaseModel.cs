@@ -2657,7 +2657,8 @@ namespace PilnujGwarancji.Model
                     string kwerendaSQL = @"SELECT IdRepair FROM TB_Repairs Where Name = @name AND Id = " + id;
                     using (SQLiteCommand command = new SQLiteCommand(kwerendaSQL, con))
                     {
-                        command.Parameters.AddWithValue("@name", name);
+                        // The name is looked up in the form AddNewRepairs stores.
+                        command.Parameters.AddWithValue("@name", name.Trim().Replace("'", "ʻ"));
                         command.Connection.Open();
                         using (SQLiteDataReader dr = command.ExecuteReader(CommandBehavior.CloseConnection))
                         {
@@ -3229,10 +3230,13 @@ namespace PilnujGwarancji.Model
                                 using (SQLiteConnection con = new SQLiteConnection(Path))
                                 {
 
-                                    string kwerendaSQL = @"DELETE FROM SL_Type WHERE Type = @value";
+                                    // The forms store a type as its place in the list, so later
+                                    // ids move down one, with the items that use them.
+                                    string kwerendaSQL = @"DELETE FROM SL_Type WHERE Type = @value; UPDATE SL_Type SET IdType = IdType - 1 WHERE IdType > @id; UPDATE TB_EquipmentModel SET Type = Type - 1 WHERE Type > @id";
                                     using (SQLiteCommand command = new SQLiteCommand(kwerendaSQL, con))
                                     {
                                         command.Parameters.AddWithValue("@value", value);
+                                        command.Parameters.AddWithValue("@id", id);
                                         command.Connection.Open();
                                         command.ExecuteNonQuery();
                                         con.Close();
@@ -3357,10 +3361,13 @@ namespace PilnujGwarancji.Model
                                 using (SQLiteConnection con = new SQLiteConnection(Path))
                                 {
 
-                                    string kwerendaSQL = @"DELETE FROM SL_TypeOfWarranty WHERE TypeOfWarranty = @value";
+                                    // As in DeleteType, later ids and the items that use them
+                                    // move down one.
+                                    string kwerendaSQL = @"DELETE FROM SL_TypeOfWarranty WHERE TypeOfWarranty = @value; UPDATE SL_TypeOfWarranty SET IdTypeOfWarranty = IdTypeOfWarranty - 1 WHERE IdTypeOfWarranty > @id; UPDATE TB_EquipmentModel SET TypeOfWarranty = TypeOfWarranty - 1 WHERE TypeOfWarranty > @id";
                                     using (SQLiteCommand command = new SQLiteCommand(kwerendaSQL, con))
                                     {
                                         command.Parameters.AddWithValue("@value", value);
+                                        command.Parameters.AddWithValue("@id", id);
                                         command.Connection.Open();
                                         command.ExecuteNonQuery();
                                         con.Close();

@@ -200,19 +200,20 @@ namespace PilnujGwarancji.Model
         public bool DeleteFirm(int idFirm)
         {
             // true means the DELETE ran, not that a row was removed, because the affected-row
-            // count is ignored. TB_EquipmentModel rows whose Firm holds this Id are left as they
-            // are. GetIdFirm can still return that Id afterwards, and GetFirm then finds nothing.
+            // count is ignored. TB_EquipmentModel rows whose Firm holds this Id get 0, no firm, so
+            // a firm added later with the same Id is not theirs.
             try
             {
                 using (SQLiteConnection con = new SQLiteConnection(//ustawienie ścieżki do bazy danych
                     Path))
                 {
                     //zapytanie do bazy
-                    string addCom = "DELETE FROM TB_Firm WHERE IdFirm = " + idFirm;
+                    string addCom = "DELETE FROM TB_Firm WHERE IdFirm = " + idFirm + "; UPDATE TB_EquipmentModel SET Firm = 0 WHERE Firm = @idFirm";
 
                     //podznaczenie zapytania i połączenia do komendy
                     using (SQLiteCommand comAdd = new SQLiteCommand(addCom, con))
                     {
+                        comAdd.Parameters.AddWithValue("@idFirm", idFirm);
                         comAdd.Connection.Open();      //otwarcie połączenia z bazą 
 
                         comAdd.ExecuteNonQuery();      //usunięcie danych

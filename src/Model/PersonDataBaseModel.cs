@@ -210,20 +210,20 @@ namespace PilnujGwarancji.Model
         public bool DeletePerson(int idPerson)
         {
             // true means the DELETE ran, not that a row was removed, because the affected-row
-            // count is ignored. TB_EquipmentModel rows whose Person holds this Id are left as they
-            // are. GetIdPerson can still return that Id afterwards, and GetPerson then finds
-            // nothing.
+            // count is ignored. TB_EquipmentModel rows whose Person holds this Id get 0, no
+            // person, so a person added later with the same Id is not theirs.
             try
             {
                 using (SQLiteConnection con = new SQLiteConnection(//ustawienie ścieżki do bazy danych
                     Path))
                 {
                     //zapytanie do bazy
-                    string addCom = "DELETE FROM TB_Person WHERE IdPerson = " + idPerson;
+                    string addCom = "DELETE FROM TB_Person WHERE IdPerson = " + idPerson + "; UPDATE TB_EquipmentModel SET Person = 0 WHERE Person = @idPerson";
 
                     //podznaczenie zapytania i połączenia do komendy
                     using (SQLiteCommand comAdd = new SQLiteCommand(addCom, con))
                     {
+                        comAdd.Parameters.AddWithValue("@idPerson", idPerson);
                         comAdd.Connection.Open();      //otwarcie połączenia z bazą 
 
                         comAdd.ExecuteNonQuery();      //usunięcie danych

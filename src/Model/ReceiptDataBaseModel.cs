@@ -377,9 +377,9 @@ namespace PilnujGwarancji.Model
             }
             else
             {
-                // A count of 1 during add or edit lets the receipt go. With any other count, or
-                // outside those flows, the receipt stays.
-                if (CountIdReceipt == 1 && (add || edit))
+                // A count of 1 lets the receipt go only in edit, when that one item is the item
+                // being edited. With any other count, or outside that, the receipt stays.
+                if (CountIdReceipt == 1 && edit)
                 {
                     try
                     {

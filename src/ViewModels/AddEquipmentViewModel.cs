@@ -379,7 +379,9 @@ namespace PilnujGwarancji.ViewModels
                         window.ShowDialog(messageBoxViewModel);
                         if (messageBoxViewModel.Decision == true)
                         {
-                            while (dataBaseModel.GetIdRepair(ID) > -1)
+                            // A stored item keeps its repairs; only those of an item never added
+                            // go.
+                            while (!added && dataBaseModel.GetIdRepair(ID) > -1)
                             {
                                 dataBaseModel.DeleteRepairs(dataBaseModel.GetIdRepair(ID));
                             }
@@ -406,7 +408,7 @@ namespace PilnujGwarancji.ViewModels
                     window.ShowDialog(messageBoxViewModel);
                     if (messageBoxViewModel.Decision == true)//gdy użytkownik potwierdzi zamknięcie okna
                     {
-                        while (dataBaseModel.GetIdRepair(ID) > -1)
+                        while (!added && dataBaseModel.GetIdRepair(ID) > -1)
                         {
                             dataBaseModel.DeleteRepairs(dataBaseModel.GetIdRepair(ID));
                         }
@@ -1955,8 +1957,9 @@ namespace PilnujGwarancji.ViewModels
             if(Receipt!=null)
             {
                 // Both branches clear the form in the same way, so the receipt is removed from the
-                // form whether or not the delete reports success.
-                if (receiptDataBaseModel.DeleteReceipt(receiptDataBaseModel.GetIDReceipt(Receipt), true, false) == true)
+                // form whether or not the delete reports success. A receipt another item uses
+                // stays; the stored item's own one, still unchanged, may go.
+                if (receiptDataBaseModel.DeleteReceipt(receiptDataBaseModel.GetIDReceipt(Receipt), true, added && Receipt == _receiptNotEdited) == true)
                 {
                     Receipt = null;
                     ReceiptThumbnail = null;

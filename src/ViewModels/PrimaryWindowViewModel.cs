@@ -1340,15 +1340,19 @@ namespace PilnujGwarancji.ViewModels
 
             try
             {
-                // IndexOf above 0 needs at least one character before the dot. Text without a dot
-                // leaves _IdPerson unchanged, and so does a prefix Convert cannot parse, which is
-                // logged as C018. GetPerson then runs with whichever id is current.
+                // IndexOf above 0 needs at least one character before the dot. Text without a dot,
+                // such as the emptied box, means no person; a prefix Convert cannot parse leaves
+                // _IdPerson unchanged and is logged as C018. GetPerson then runs with that id.
                 int indexGetId = value.IndexOf(".");
 
                 if (indexGetId > 0)
                 {
                     value = value.Substring(0, indexGetId);
                     _IdPerson = Convert.ToInt32(value);
+                }
+                else
+                {
+                    _IdPerson = 0;
                 }
             }
             catch (Exception e)
@@ -1373,14 +1377,17 @@ namespace PilnujGwarancji.ViewModels
 
             try
             {
-                // Same parsing rule as the person handler. An unparsed value keeps the previous
-                // _IdFirm.
+                // Same parsing rule as the person handler: text without a dot means no firm.
                 int indexGetId = value.IndexOf(".");
 
                 if (indexGetId > 0)
                 {
                     value = value.Substring(0, indexGetId);
                     _IdFirm = Convert.ToInt32(value);
+                }
+                else
+                {
+                    _IdFirm = 0;
                 }
 
             }

@@ -48,6 +48,21 @@ namespace PilnujGwarancji.Tests
         }
 
         [Fact]
+        public void ARepairNameTypedWithASpaceIsRefusedAsTheSame()
+        {
+            AddEquipmentViewModel form = new AddEquipmentViewModel();
+            form.NameRepairs = "Ekran";
+            form.WhyItWasUnderRepairs = "Pęknięty";
+            form.ApplyNewRepairs();
+
+            form.NameRepairs = "Ekran ";
+            // The refusal is a message, which needs the desktop runtime.
+            Assert.Throws<System.IO.FileNotFoundException>(() => form.ApplyNewRepairs());
+
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM TB_Repairs"));
+        }
+
+        [Fact]
         public void ChangingThePeriodAnnouncesTheShownEnd()
         {
             AddEquipmentViewModel form = new AddEquipmentViewModel();

@@ -13,6 +13,8 @@ namespace PilnujGwarancji.Tests
         [Fact]
         public void PersonIsAddedEditedAndDeletedAndARefusedPostalCodeKeepsTheField()
         {
+            AddItem(1, "Laptop", System.DateTime.Today, 24);
+            Scalar("UPDATE TB_EquipmentModel SET Person = 1");
             PersonWindowViewModel persons = new PersonWindowViewModel();
             persons.AddNewPerson();
             persons.NamePerson = "Jan";
@@ -32,6 +34,8 @@ namespace PilnujGwarancji.Tests
             persons.PersonListSelectedChanged("1. Jan Nowak");
             persons.DeletePerson();
             Assert.Empty(persons.PersonList);
+            // The item that had the deleted person has none, not the next one given its id.
+            Assert.Equal(0, System.Convert.ToInt32(Scalar("SELECT Person FROM TB_EquipmentModel")));
         }
 
         [Fact]

@@ -78,6 +78,9 @@ namespace PilnujGwarancji.Tests
 
             Assert.False(primary.InconveniencesVisibility);
             Assert.True(primary.GeneratePatternIsEnabled);
+            // The firm box emptied, as for an item without a firm.
+            primary.FirmListPatternsSelectedChanged(null);
+            Assert.False(primary.GeneratePatternIsEnabled);
         }
     }
 }

@@ -30,6 +30,23 @@ namespace PilnujGwarancji.Tests
         }
 
         [Fact]
+        public void RemovingAReceiptChosenInTheFormKeepsItForTheItemThatUsesIt()
+        {
+            ReceiptDataBaseModel receipts = new ReceiptDataBaseModel(Db);
+            byte[] image = Image(800, 600);
+            receipts.AddReceipt("Paragon", image, new ChangeImageSize().ChangeImage(image, 400));
+            AddItem(1, "Laptop", System.DateTime.Today, 24, receipt: 1);
+            AddEquipmentViewModel form = new AddEquipmentViewModel();
+            // As "Wybierz z zapisanych" loads it.
+            form.Receipt = receipts.GetReceipt(1);
+
+            form.DeleteButtonClick();
+
+            Assert.Null(form.Receipt);
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM TB_Receipt"));
+        }
+
+        [Fact]
         public void ReceiptsAreRenamedReplacedAndDeletedUnlessUsed()
         {
             ReceiptDataBaseModel receipts = new ReceiptDataBaseModel(Db);
