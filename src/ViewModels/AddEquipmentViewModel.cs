@@ -3161,9 +3161,11 @@ namespace PilnujGwarancji.ViewModels
             int idRepairs = dataBaseModel.GetLastIdRepairs();
             // Accepted when the name is new and differs from the repair being edited (a new repair
             // or a rename), or when it is unchanged for the repair being edited. Renaming onto
-            // another stored repair's name is rejected.
-            if ((dataBaseModel.ItIsANameRepair(NameRepairs, ID) == false && NameRepairs != _oldname)
-                ||(dataBaseModel.ItIsANameRepair(NameRepairs, ID)==true && NameRepairs == _oldname))
+            // another stored repair's name is rejected. Names compare in the form AddNewRepairs
+            // stores.
+            string name = NameRepairs?.Trim().Replace("'", "ʻ");
+            if ((dataBaseModel.ItIsANameRepair(NameRepairs, ID) == false && name != _oldname)
+                ||(dataBaseModel.ItIsANameRepair(NameRepairs, ID)==true && name == _oldname))
             {//dodanie nowego serwisu pierwszego lub aktualizacja tego, tylko gdy nazwa serwisu jest unikatowa
                 // An empty _oldname means no stored repair is loaded, so a new row is added;
                 // otherwise the row found by the old name is updated.
