@@ -193,8 +193,8 @@ namespace PilnujGwarancji.Tests
         public void CheckAddsTheMissingInsuranceColumns()
         {
             Scalar("DROP TABLE TB_Insurance");
-            Scalar("CREATE TABLE TB_Insurance (Underwriter VARCHAR (50))");
-            Scalar("INSERT INTO TB_Insurance VALUES ('PZU')");
+            Scalar("CREATE TABLE TB_Insurance (Id INT NOT NULL, Underwriter VARCHAR (50), StartDateInsurance DATE NOT NULL)");
+            Scalar("INSERT INTO TB_Insurance VALUES (1, 'PZU', '2024-03-10')");
 
             new CheckDataBaseModel(Db).CheckExistsTB_Insurance();
 

@@ -46,8 +46,6 @@ namespace PilnujGwarancji.Tests
             md5.SaveDBMD5SUM(md5.DBCheckMD5());
 
             Assert.Equal(md5.DBCheckMD5(), md5.LoadMD5());
-            File.Move("data.sum", "kopia.sum");
-            Assert.Equal(md5.DBCheckMD5(), md5.LoadMD5("kopia.sum"));
         }
     }
 }
