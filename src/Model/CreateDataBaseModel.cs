@@ -1348,65 +1348,65 @@ namespace PilnujGwarancji.Model
                     var command = new SQLiteCommand(sql, conn);
                     command.ExecuteNonQuery();
 
-                    const string addRecord = "DROP TABLE IF EXISTS SL_Type";
+                    const string dropType = "DROP TABLE IF EXISTS SL_Type";
 
-                    command = new SQLiteCommand(addRecord, conn);
+                    command = new SQLiteCommand(dropType, conn);
                     command.ExecuteNonQuery();
 
-                    const string addRecord1 = "DROP TABLE IF EXISTS SL_TypeOfWarranty";
+                    const string dropTypeOfWarranty = "DROP TABLE IF EXISTS SL_TypeOfWarranty";
 
-                    command = new SQLiteCommand(addRecord1, conn);
+                    command = new SQLiteCommand(dropTypeOfWarranty, conn);
                     command.ExecuteNonQuery();
 
-                    const string addRecord2 = "DROP TABLE IF EXISTS SL_Filter";
+                    const string dropFilter = "DROP TABLE IF EXISTS SL_Filter";
 
-                    command = new SQLiteCommand(addRecord2, conn);
+                    command = new SQLiteCommand(dropFilter, conn);
                     command.ExecuteNonQuery();
 
-                    const string addRecord3 = "DROP TABLE IF EXISTS TB_Version";
+                    const string dropVersion = "DROP TABLE IF EXISTS TB_Version";
 
-                    command = new SQLiteCommand(addRecord3, conn);
+                    command = new SQLiteCommand(dropVersion, conn);
                     command.ExecuteNonQuery();
 
-                    const string addRecord4 = "DROP TABLE IF EXISTS TB_Insurance";
+                    const string dropInsurance = "DROP TABLE IF EXISTS TB_Insurance";
 
-                    command = new SQLiteCommand(addRecord4, conn);
+                    command = new SQLiteCommand(dropInsurance, conn);
                     command.ExecuteNonQuery();
 
 
-                    const string addRecord5 = "DROP TABLE IF EXISTS TB_Repairs";
+                    const string dropRepairs = "DROP TABLE IF EXISTS TB_Repairs";
 
-                    command = new SQLiteCommand(addRecord5, conn);
+                    command = new SQLiteCommand(dropRepairs, conn);
                     command.ExecuteNonQuery();
 
-                    const string addRecord6 = "DROP TABLE IF EXISTS TB_Receipt";
+                    const string dropReceipt = "DROP TABLE IF EXISTS TB_Receipt";
 
-                    command = new SQLiteCommand(addRecord6, conn);
+                    command = new SQLiteCommand(dropReceipt, conn);
                     command.ExecuteNonQuery();
 
-                    const string addRecord7 = "DROP TABLE IF EXISTS SL_Status";
+                    const string dropStatus = "DROP TABLE IF EXISTS SL_Status";
 
-                    command = new SQLiteCommand(addRecord7, conn);
+                    command = new SQLiteCommand(dropStatus, conn);
                     command.ExecuteNonQuery();
 
-                    const string addRecord8 = "DROP TABLE IF EXISTS TB_Person";
+                    const string dropPerson = "DROP TABLE IF EXISTS TB_Person";
 
-                    command = new SQLiteCommand(addRecord8, conn);
+                    command = new SQLiteCommand(dropPerson, conn);
                     command.ExecuteNonQuery();
 
-                    const string addRecord9 = "DROP TABLE IF EXISTS TB_Maintenance";
+                    const string dropMaintenance = "DROP TABLE IF EXISTS TB_Maintenance";
 
-                    command = new SQLiteCommand(addRecord9, conn);
+                    command = new SQLiteCommand(dropMaintenance, conn);
                     command.ExecuteNonQuery();
 
-                    const string addRecord10 = "DROP TABLE IF EXISTS TB_Firm";
+                    const string dropFirm = "DROP TABLE IF EXISTS TB_Firm";
 
-                    command = new SQLiteCommand(addRecord10, conn);
+                    command = new SQLiteCommand(dropFirm, conn);
                     command.ExecuteNonQuery();
 
-                    const string addRecord11 = "DROP TABLE IF EXISTS SL_Interval";
+                    const string dropInterval = "DROP TABLE IF EXISTS SL_Interval";
 
-                    command = new SQLiteCommand(addRecord11, conn);
+                    command = new SQLiteCommand(dropInterval, conn);
                     command.ExecuteNonQuery();
                 }
             }
