@@ -271,7 +271,7 @@ namespace PilnujGwarancji.Model
         /// Metoda pobiera wartość z tabeli TB_Version 
         /// </summary>
         /// <returns>Wartość z tabeli TB_Version w postaci tekstowej</returns>
-        public string GetMD5()
+        public string GetDBVersion()
         {
             // Returns the DBVersion of the first row the query yields. There is no ORDER BY, so
             // when TB_Version holds several rows, which one is read is up to SQLite. An empty
