@@ -3208,7 +3208,7 @@ namespace PilnujGwarancji.Model
                                 using (SQLiteDataReader dr = command.ExecuteReader(CommandBehavior.CloseConnection))
                                 {
                                     dr.Read();
-                                    Name = Convert.ToString(dr["Name"].ToString());
+                                    Name = dr["Name"].ToString();
 
                                     dr.Close();
                                 }
@@ -3339,7 +3339,7 @@ namespace PilnujGwarancji.Model
                                 using (SQLiteDataReader dr = command.ExecuteReader(CommandBehavior.CloseConnection))
                                 {
                                     dr.Read();
-                                    Name = Convert.ToString(dr["Name"].ToString());
+                                    Name = dr["Name"].ToString();
 
                                     dr.Close();
                                 }
