@@ -496,7 +496,7 @@ namespace PilnujGwarancji.Model
                                     }
                                     else if (drc.GetInt32(0) > 1)
                                     {
-                                        string kwerendaSQL1 = "";
+                                        string names = "";
                                         if (Convert.ToDateTime(dr["EndOfWarranty"].ToString()) == System.DateTime.Today)
                                         {
                                             // dr already sits on the first row. Each pass appends
@@ -505,14 +505,14 @@ namespace PilnujGwarancji.Model
                                             for (int i = 0; i < drc.GetInt32(0); i++)
                                             {
 
-                                                kwerendaSQL1 += dr["Name"];
+                                                names += dr["Name"];
                                                 if (i < drc.GetInt32(0) - 1)
                                                 {
-                                                    kwerendaSQL1 += ", ";
+                                                    names += ", ";
                                                 }
                                                 dr.Read();
                                             }
-                                            return kwerendaSQL1 + " utracą dziś gwarancję.";
+                                            return names + " utracą dziś gwarancję.";
                                         }
                                         else if (Convert.ToDateTime(dr["EndOfWarranty"].ToString()) > System.DateTime.Today)
                                         {
@@ -521,14 +521,14 @@ namespace PilnujGwarancji.Model
                                             int days = (Convert.ToDateTime(dr["EndOfWarranty"].ToString()) - System.DateTime.Today.Date).Days;
                                             for (int i = 0; i < drc.GetInt32(0); i++)
                                             {
-                                                kwerendaSQL1 += dr["Name"];
+                                                names += dr["Name"];
                                                 if (i < drc.GetInt32(0) - 1)
                                                 {
-                                                    kwerendaSQL1 += ", ";
+                                                    names += ", ";
                                                 }
                                                 dr.Read();
                                             }
-                                            return kwerendaSQL1 + " utracą gwarancję za " + days + " dni.";
+                                            return names + " utracą gwarancję za " + days + " dni.";
                                         }
                                         else
                                         {
