@@ -903,7 +903,7 @@ namespace PilnujGwarancji.Model
         //Czy istnieje paragon związany z danym ID
         public bool HaveReceipt(int ID)
         {
-            bool NamesOfRec = false;
+            bool hasReceipt = false;
             try
             {
                 using (SQLiteConnection con = new SQLiteConnection(Path))
@@ -917,7 +917,7 @@ namespace PilnujGwarancji.Model
                             dr.Read();
                             if (Convert.ToInt32(dr["Receipt"].ToString()) != 0)
                             {
-                                NamesOfRec = true;
+                                hasReceipt = true;
                             }
                             dr.Close();
 
@@ -925,13 +925,13 @@ namespace PilnujGwarancji.Model
                         command.Connection?.Close();
                     }
                 }
-                return NamesOfRec;
+                return hasReceipt;
             }
             catch (Exception e)
             {
                 TryProblems tp = new TryProblems(e, "B342");
                 tp.Save();
-                return NamesOfRec;
+                return hasReceipt;
             }
         }
 
