@@ -1292,10 +1292,10 @@ namespace PilnujGwarancji.Model
                 int day = startDateInsurance.Day;
                 int month = startDateInsurance.Month;
                 int year = startDateInsurance.Year;
-                DateTime PurchDate = new DateTime(year, month, day);
+                DateTime startDate = new DateTime(year, month, day);
                 // The end date goes to its current-culture short form and back, which also drops
                 // any time part before the yyyy-MM-dd formatting.
-                startDateIns = PurchDate.ToString("yyyy-MM-dd");
+                startDateIns = startDate.ToString("yyyy-MM-dd");
                 endIns = Convert.ToDateTime(endIns).ToString("yyyy-MM-dd");
             }
             catch (Exception e)
@@ -1388,8 +1388,8 @@ namespace PilnujGwarancji.Model
                 int day = startDateInsurance.Day;
                 int month = startDateInsurance.Month;
                 int year = startDateInsurance.Year;
-                DateTime PurchDate = new DateTime(year, month, day);
-                startDateIns = PurchDate.ToString("yyyy-MM-dd");
+                DateTime startDate = new DateTime(year, month, day);
+                startDateIns = startDate.ToString("yyyy-MM-dd");
                 endIns = Convert.ToDateTime(endIns).ToString("yyyy-MM-dd");
             }
             catch (Exception e)
@@ -1579,8 +1579,8 @@ namespace PilnujGwarancji.Model
                 int day = StartDateInsurance.Day;
                 int month = StartDateInsurance.Month;
                 int year = StartDateInsurance.Year;
-                DateTime PurchDate = new DateTime(year, month, day);
-                startDateIns = PurchDate.ToString("yyyy-MM-dd");
+                DateTime startDate = new DateTime(year, month, day);
+                startDateIns = startDate.ToString("yyyy-MM-dd");
                 // EndOfInsurance holds the stored text, and parsing then reformatting keeps it as
                 // yyyy-MM-dd.
                 endIns = Convert.ToDateTime(endIns).ToString("yyyy-MM-dd");
@@ -1759,8 +1759,8 @@ namespace PilnujGwarancji.Model
                 int day = dateDispatchToGuarantor.Day;
                 int month = dateDispatchToGuarantor.Month;
                 int year = dateDispatchToGuarantor.Year;
-                DateTime PurchDate = new DateTime(year, month, day);
-                dateDispatch = PurchDate.ToString("yyyy-MM-dd");
+                DateTime dispatchDate = new DateTime(year, month, day);
+                dateDispatch = dispatchDate.ToString("yyyy-MM-dd");
                 dateRepairsOwn = Convert.ToDateTime(dateRepairsOwn).ToString("yyyy-MM-dd");
             }
             catch (Exception e)
@@ -1865,8 +1865,8 @@ namespace PilnujGwarancji.Model
                 int day = dateDispatchToGuarantor.Day;
                 int month = dateDispatchToGuarantor.Month;
                 int year = dateDispatchToGuarantor.Year;
-                DateTime PurchDate = new DateTime(year, month, day);
-                dateDispatch = PurchDate.ToString("yyyy-MM-dd");
+                DateTime dispatchDate = new DateTime(year, month, day);
+                dateDispatch = dispatchDate.ToString("yyyy-MM-dd");
                 dateRepairsOwn = Convert.ToDateTime(dateRepairsOwn).ToString("yyyy-MM-dd");
             }
             catch (Exception e)
