@@ -116,7 +116,7 @@ namespace PilnujGwarancji.Model
                     }
                     conn.Close();
                 }
-                return equipmentModel; ;
+                return equipmentModel;
             }
             catch (Exception ex)
             {
