@@ -74,9 +74,9 @@ namespace PilnujGwarancji.Classes
                         // drawn. Characters outside that code page cannot be shown with this font.
                         BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
                         Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
-                        // Despite its name, timesNormal is the bold variant, and it is used only
+                        // The bold variant of the same font, used only
                         // for the heading.
-                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
+                        Font timesBold = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
 
                         doc.AddAuthor("PilnujGwarancji");
                         doc.AddCreator("Wygenerowano za pomocą programu PilnujGwarancji");
@@ -99,7 +99,7 @@ namespace PilnujGwarancji.Classes
                         doc.Add(nextLines(3));
 
                         // Treść dokumentu
-                        Paragraph reklamacjaNagłówek = new Paragraph("Reklamacja\n", timesNormal);
+                        Paragraph reklamacjaNagłówek = new Paragraph("Reklamacja\n", timesBold);
                         reklamacjaNagłówek.Alignment = Element.ALIGN_CENTER;
                         doc.Add(reklamacjaNagłówek);
 
@@ -233,7 +233,7 @@ namespace PilnujGwarancji.Classes
 
                         BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
                         Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
-                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
+                        Font timesBold = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
 
                         doc.AddAuthor("PilnujGwarancji");
                         doc.AddCreator("Wygenerowano za pomocą programu PilnujGwarancji");
@@ -256,7 +256,7 @@ namespace PilnujGwarancji.Classes
                         doc.Add(nextLines(3));
 
                         // Treść dokumentu
-                        Paragraph reklamacjaNagłówek = new Paragraph("Reklamacja\n", timesNormal);
+                        Paragraph reklamacjaNagłówek = new Paragraph("Reklamacja\n", timesBold);
                         reklamacjaNagłówek.Alignment = Element.ALIGN_CENTER;
                         doc.Add(reklamacjaNagłówek);
 
@@ -358,7 +358,7 @@ namespace PilnujGwarancji.Classes
 
                         BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
                         Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
-                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
+                        Font timesBold = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
 
                         doc.AddAuthor("PilnujGwarancji");
                         doc.AddCreator("Wygenerowano za pomocą programu PilnujGwarancji");
@@ -382,7 +382,7 @@ namespace PilnujGwarancji.Classes
                         doc.Add(nextLines(3));
 
                         // Treść dokumentu
-                        Paragraph reklamacjaNagłówek = new Paragraph("Reklamacja\n", timesNormal);
+                        Paragraph reklamacjaNagłówek = new Paragraph("Reklamacja\n", timesBold);
                         reklamacjaNagłówek.Alignment = Element.ALIGN_CENTER;
                         doc.Add(reklamacjaNagłówek);
 
@@ -483,7 +483,7 @@ namespace PilnujGwarancji.Classes
 
                         BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
                         Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
-                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
+                        Font timesBold = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
 
                         doc.AddAuthor("PilnujGwarancji");
                         doc.AddCreator("Wygenerowano za pomocą programu PilnujGwarancji");
@@ -507,7 +507,7 @@ namespace PilnujGwarancji.Classes
                         doc.Add(nextLines(3));
 
                         // Treść dokumentu
-                        Paragraph reklamacjaNagłówek = new Paragraph("Reklamacja\n", timesNormal);
+                        Paragraph reklamacjaNagłówek = new Paragraph("Reklamacja\n", timesBold);
                         reklamacjaNagłówek.Alignment = Element.ALIGN_CENTER;
                         doc.Add(reklamacjaNagłówek);
 
@@ -610,7 +610,7 @@ namespace PilnujGwarancji.Classes
 
                         BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
                         Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
-                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
+                        Font timesBold = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
 
                         doc.AddAuthor("PilnujGwarancji");
                         doc.AddCreator("Wygenerowano za pomocą programu PilnujGwarancji");
@@ -634,7 +634,7 @@ namespace PilnujGwarancji.Classes
                         doc.Add(nextLines(3));
 
                         // Treść dokumentu
-                        Paragraph reklamacjaNagłówek = new Paragraph("Reklamacja\n", timesNormal);
+                        Paragraph reklamacjaNagłówek = new Paragraph("Reklamacja\n", timesBold);
                         reklamacjaNagłówek.Alignment = Element.ALIGN_CENTER;
                         doc.Add(reklamacjaNagłówek);
 
@@ -758,7 +758,7 @@ namespace PilnujGwarancji.Classes
 
                         BaseFont baseFont = BaseFont.CreateFont("Times-Roman", "iso-8859-2", false);
                         Font times = new Font(baseFont, 12, Font.NORMAL, BaseColor.Black);
-                        Font timesNormal = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
+                        Font timesBold = new Font(baseFont, 12, Font.BOLD, BaseColor.Black);
 
                         doc.AddAuthor("PilnujGwarancji");
                         doc.AddCreator("Wygenerowano za pomocą programu PilnujGwarancji");
@@ -780,7 +780,7 @@ namespace PilnujGwarancji.Classes
                         doc.Add(nextLines(3));
 
                         // Treść dokumentu
-                        Paragraph reklamacjaNagłówek = new Paragraph("Oświadczenie o obniżeniu ceny towaru\n", timesNormal);
+                        Paragraph reklamacjaNagłówek = new Paragraph("Oświadczenie o obniżeniu ceny towaru\n", timesBold);
                         reklamacjaNagłówek.Alignment = Element.ALIGN_CENTER;
                         doc.Add(reklamacjaNagłówek);
 
