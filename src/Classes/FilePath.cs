@@ -151,76 +151,76 @@ namespace PilnujGwarancji.Classes
                     // and BMP are told by the signature their first bytes carry.
                     if (compare.Contains("dc:format=\"image/jpeg\""))
                     {
-                        SaveFileDialog saveJpg = new SaveFileDialog();
-                        saveJpg.DefaultExt = ".jpg";
-                        saveJpg.Filter = "JPG Files (*.jpg)|*.jpg";
+                        SaveFileDialog saveFileDialog = new SaveFileDialog();
+                        saveFileDialog.DefaultExt = ".jpg";
+                        saveFileDialog.Filter = "JPG Files (*.jpg)|*.jpg";
 
-                        var resultSaveJpg = saveJpg.ShowDialog();
-                        if (resultSaveJpg == true)
+                        var result = saveFileDialog.ShowDialog();
+                        if (result == true)
                         {
                             // An existing file at the chosen path is deleted and then written, so
                             // afterwards it holds only these bytes.
-                            if (!File.Exists(saveJpg.FileName))
-                                File.WriteAllBytes(saveJpg.FileName, imageByte);
+                            if (!File.Exists(saveFileDialog.FileName))
+                                File.WriteAllBytes(saveFileDialog.FileName, imageByte);
                             else
                             {
-                                File.Delete(saveJpg.FileName);
-                                File.WriteAllBytes(saveJpg.FileName, imageByte);
+                                File.Delete(saveFileDialog.FileName);
+                                File.WriteAllBytes(saveFileDialog.FileName, imageByte);
                             }
                         }
                     }
                     else if (HasSignature(imageByte, 0x89, 0x50, 0x4E, 0x47))
                     {
-                        SaveFileDialog saveJpg = new SaveFileDialog();
-                        saveJpg.DefaultExt = ".png";
-                        saveJpg.Filter = "PNG Files (*.png)|*.png";
+                        SaveFileDialog saveFileDialog = new SaveFileDialog();
+                        saveFileDialog.DefaultExt = ".png";
+                        saveFileDialog.Filter = "PNG Files (*.png)|*.png";
 
-                        var resultSaveJpg = saveJpg.ShowDialog();
-                        if (resultSaveJpg == true)
+                        var result = saveFileDialog.ShowDialog();
+                        if (result == true)
                         {
-                            if (!File.Exists(saveJpg.FileName))
-                                File.WriteAllBytes(saveJpg.FileName, imageByte);
+                            if (!File.Exists(saveFileDialog.FileName))
+                                File.WriteAllBytes(saveFileDialog.FileName, imageByte);
                             else
                             {
-                                File.Delete(saveJpg.FileName);
-                                File.WriteAllBytes(saveJpg.FileName, imageByte);
+                                File.Delete(saveFileDialog.FileName);
+                                File.WriteAllBytes(saveFileDialog.FileName, imageByte);
                             }
                         }
                     }
                     else if (HasSignature(imageByte, 0x47, 0x49, 0x46))
                     {
-                        SaveFileDialog saveJpg = new SaveFileDialog();
-                        saveJpg.DefaultExt = ".gif";
-                        saveJpg.Filter = "GIF Files (*.gif)|*.gif";
+                        SaveFileDialog saveFileDialog = new SaveFileDialog();
+                        saveFileDialog.DefaultExt = ".gif";
+                        saveFileDialog.Filter = "GIF Files (*.gif)|*.gif";
 
-                        var resultSaveJpg = saveJpg.ShowDialog();
-                        if (resultSaveJpg == true)
+                        var result = saveFileDialog.ShowDialog();
+                        if (result == true)
                         {
-                            if (!File.Exists(saveJpg.FileName))
-                                File.WriteAllBytes(saveJpg.FileName, imageByte);
+                            if (!File.Exists(saveFileDialog.FileName))
+                                File.WriteAllBytes(saveFileDialog.FileName, imageByte);
                             else
                             {
-                                File.Delete(saveJpg.FileName);
-                                File.WriteAllBytes(saveJpg.FileName, imageByte);
+                                File.Delete(saveFileDialog.FileName);
+                                File.WriteAllBytes(saveFileDialog.FileName, imageByte);
                             }
                         }
                     }
                     else if (HasSignature(imageByte, 0xFF, 0xD8, 0xFF))
                     {
                         // A JPEG without the dc:format tag, JFIF or Exif alike.
-                        SaveFileDialog saveJpg = new SaveFileDialog();
-                        saveJpg.DefaultExt = ".jpg";
-                        saveJpg.Filter = "JPG Files (*.jpg)|*.jpg";
+                        SaveFileDialog saveFileDialog = new SaveFileDialog();
+                        saveFileDialog.DefaultExt = ".jpg";
+                        saveFileDialog.Filter = "JPG Files (*.jpg)|*.jpg";
 
-                        var resultSaveJpg = saveJpg.ShowDialog();
-                        if (resultSaveJpg == true)
+                        var result = saveFileDialog.ShowDialog();
+                        if (result == true)
                         {
-                            if (!File.Exists(saveJpg.FileName))
-                                File.WriteAllBytes(saveJpg.FileName, imageByte);
+                            if (!File.Exists(saveFileDialog.FileName))
+                                File.WriteAllBytes(saveFileDialog.FileName, imageByte);
                             else
                             {
-                                File.Delete(saveJpg.FileName);
-                                File.WriteAllBytes(saveJpg.FileName, imageByte);
+                                File.Delete(saveFileDialog.FileName);
+                                File.WriteAllBytes(saveFileDialog.FileName, imageByte);
                             }
                         }
                     }
@@ -228,19 +228,19 @@ namespace PilnujGwarancji.Classes
                     {
                         // A bitmap starts with BM; content that matches nothing falls through to
                         // the message below.
-                        SaveFileDialog saveJpg = new SaveFileDialog();
-                        saveJpg.DefaultExt = ".bmp";
-                        saveJpg.Filter = "BMP Files (*.bmp)|*.bmp";
+                        SaveFileDialog saveFileDialog = new SaveFileDialog();
+                        saveFileDialog.DefaultExt = ".bmp";
+                        saveFileDialog.Filter = "BMP Files (*.bmp)|*.bmp";
 
-                        var resultSaveJpg = saveJpg.ShowDialog();
-                        if (resultSaveJpg == true)
+                        var result = saveFileDialog.ShowDialog();
+                        if (result == true)
                         {
-                            if (!File.Exists(saveJpg.FileName))
-                                File.WriteAllBytes(saveJpg.FileName, imageByte);
+                            if (!File.Exists(saveFileDialog.FileName))
+                                File.WriteAllBytes(saveFileDialog.FileName, imageByte);
                             else
                             {
-                                File.Delete(saveJpg.FileName);
-                                File.WriteAllBytes(saveJpg.FileName, imageByte);
+                                File.Delete(saveFileDialog.FileName);
+                                File.WriteAllBytes(saveFileDialog.FileName, imageByte);
                             }
                         }
                     }else
@@ -294,109 +294,109 @@ namespace PilnujGwarancji.Classes
                     if (compare.Contains("%PDF-1"))
                     {
                         // A PDF is recognised only by the %PDF-1 header text.
-                        SaveFileDialog saveJpg = new SaveFileDialog();
-                        saveJpg.DefaultExt = ".pdf";
-                        saveJpg.Filter = "PDF Files (*.pdf)|*.pdf";
+                        SaveFileDialog saveFileDialog = new SaveFileDialog();
+                        saveFileDialog.DefaultExt = ".pdf";
+                        saveFileDialog.Filter = "PDF Files (*.pdf)|*.pdf";
 
-                        var result = saveJpg.ShowDialog();
+                        var result = saveFileDialog.ShowDialog();
                         if (result == true)
                         {
-                            if (!File.Exists(saveJpg.FileName))
-                                File.WriteAllBytes(saveJpg.FileName, document);
+                            if (!File.Exists(saveFileDialog.FileName))
+                                File.WriteAllBytes(saveFileDialog.FileName, document);
                             else
                             {
-                                File.Delete(saveJpg.FileName);
-                                File.WriteAllBytes(saveJpg.FileName, document);
+                                File.Delete(saveFileDialog.FileName);
+                                File.WriteAllBytes(saveFileDialog.FileName, document);
                             }
                         }
                     }
                     else if (compare.Contains("dc:format=\"image/jpeg\""))
                     {
-                        SaveFileDialog saveJpg = new SaveFileDialog();
-                        saveJpg.DefaultExt = ".jpg";
-                        saveJpg.Filter = "JPG Files (*.jpg)|*.jpg";
+                        SaveFileDialog saveFileDialog = new SaveFileDialog();
+                        saveFileDialog.DefaultExt = ".jpg";
+                        saveFileDialog.Filter = "JPG Files (*.jpg)|*.jpg";
 
-                        var result = saveJpg.ShowDialog();
+                        var result = saveFileDialog.ShowDialog();
                         if (result == true)
                         {
-                            if (!File.Exists(saveJpg.FileName))
-                                File.WriteAllBytes(saveJpg.FileName, document);
+                            if (!File.Exists(saveFileDialog.FileName))
+                                File.WriteAllBytes(saveFileDialog.FileName, document);
                             else
                             {
-                                File.Delete(saveJpg.FileName);
-                                File.WriteAllBytes(saveJpg.FileName, document);
+                                File.Delete(saveFileDialog.FileName);
+                                File.WriteAllBytes(saveFileDialog.FileName, document);
                             }
                         }
                     }
                     else if (HasSignature(document, 0x89, 0x50, 0x4E, 0x47))
                     {
-                        SaveFileDialog saveJpg = new SaveFileDialog();
-                        saveJpg.DefaultExt = ".png";
-                        saveJpg.Filter = "PNG Files (*.png)|*.png";
+                        SaveFileDialog saveFileDialog = new SaveFileDialog();
+                        saveFileDialog.DefaultExt = ".png";
+                        saveFileDialog.Filter = "PNG Files (*.png)|*.png";
 
-                        var result = saveJpg.ShowDialog();
+                        var result = saveFileDialog.ShowDialog();
                         if (result == true)
                         {
-                            if (!File.Exists(saveJpg.FileName))
-                                File.WriteAllBytes(saveJpg.FileName, document);
+                            if (!File.Exists(saveFileDialog.FileName))
+                                File.WriteAllBytes(saveFileDialog.FileName, document);
                             else
                             {
-                                File.Delete(saveJpg.FileName);
-                                File.WriteAllBytes(saveJpg.FileName, document);
+                                File.Delete(saveFileDialog.FileName);
+                                File.WriteAllBytes(saveFileDialog.FileName, document);
                             }
                         }
                     }
                     else if (HasSignature(document, 0x47, 0x49, 0x46))
                     {
-                        SaveFileDialog saveJpg = new SaveFileDialog();
-                        saveJpg.DefaultExt = ".gif";
-                        saveJpg.Filter = "GIF Files (*.gif)|*.gif";
+                        SaveFileDialog saveFileDialog = new SaveFileDialog();
+                        saveFileDialog.DefaultExt = ".gif";
+                        saveFileDialog.Filter = "GIF Files (*.gif)|*.gif";
 
-                        var result = saveJpg.ShowDialog();
+                        var result = saveFileDialog.ShowDialog();
                         if (result == true)
                         {
-                            if (!File.Exists(saveJpg.FileName))
-                                File.WriteAllBytes(saveJpg.FileName, document);
+                            if (!File.Exists(saveFileDialog.FileName))
+                                File.WriteAllBytes(saveFileDialog.FileName, document);
                             else
                             {
-                                File.Delete(saveJpg.FileName);
-                                File.WriteAllBytes(saveJpg.FileName, document);
+                                File.Delete(saveFileDialog.FileName);
+                                File.WriteAllBytes(saveFileDialog.FileName, document);
                             }
                         }
                     }
                     else if (HasSignature(document, 0xFF, 0xD8, 0xFF))
                     {
-                        SaveFileDialog saveJpg = new SaveFileDialog();
-                        saveJpg.DefaultExt = ".jpg";
-                        saveJpg.Filter = "JPG Files (*.jpg)|*.jpg";
+                        SaveFileDialog saveFileDialog = new SaveFileDialog();
+                        saveFileDialog.DefaultExt = ".jpg";
+                        saveFileDialog.Filter = "JPG Files (*.jpg)|*.jpg";
 
-                        var result = saveJpg.ShowDialog();
+                        var result = saveFileDialog.ShowDialog();
                         if (result == true)
                         {
-                            if (!File.Exists(saveJpg.FileName))
-                                File.WriteAllBytes(saveJpg.FileName, document);
+                            if (!File.Exists(saveFileDialog.FileName))
+                                File.WriteAllBytes(saveFileDialog.FileName, document);
                             else
                             {
-                                File.Delete(saveJpg.FileName);
-                                File.WriteAllBytes(saveJpg.FileName, document);
+                                File.Delete(saveFileDialog.FileName);
+                                File.WriteAllBytes(saveFileDialog.FileName, document);
                             }
                         }
                     }
                     else if (HasSignature(document, 0x42, 0x4D))
                     {
-                        SaveFileDialog saveJpg = new SaveFileDialog();
-                        saveJpg.DefaultExt = ".bmp";
-                        saveJpg.Filter = "BMP Files (*.bmp)|*.bmp";
+                        SaveFileDialog saveFileDialog = new SaveFileDialog();
+                        saveFileDialog.DefaultExt = ".bmp";
+                        saveFileDialog.Filter = "BMP Files (*.bmp)|*.bmp";
 
-                        var result = saveJpg.ShowDialog();
+                        var result = saveFileDialog.ShowDialog();
                         if (result == true)
                         {
-                            if (!File.Exists(saveJpg.FileName))
-                                File.WriteAllBytes(saveJpg.FileName, document);
+                            if (!File.Exists(saveFileDialog.FileName))
+                                File.WriteAllBytes(saveFileDialog.FileName, document);
                             else
                             {
-                                File.Delete(saveJpg.FileName);
-                                File.WriteAllBytes(saveJpg.FileName, document);
+                                File.Delete(saveFileDialog.FileName);
+                                File.WriteAllBytes(saveFileDialog.FileName, document);
                             }
                         }
                     }
