@@ -426,14 +426,14 @@ namespace PilnujGwarancji.Classes
             try
             {
                 // Patch do folderu roboczego systemu windows.
-                string tempFileName = Path.GetTempPath();
+                string tempPath = Path.GetTempPath();
                 // GetRandomFileName already yields a name with an extension, for example
                 // k3x9q2ab.r4t. The real extension is appended after it, giving k3x9q2ab.r4t.pdf,
                 // and only the last part decides which viewer opens.
                 string pathfileName = Path.GetRandomFileName();
                 // GetTempPath ends with a directory separator, so plain concatenation gives a
                 // valid path.
-                pathfileName = tempFileName + pathfileName;
+                pathfileName = tempPath + pathfileName;
                 bool isPresent = false;
 
                 // Odczyt zawartości bajtów i jeśli jest coś wypisanego to znaczy że mamy dokument.
@@ -453,7 +453,7 @@ namespace PilnujGwarancji.Classes
                             }
                             else
                             {
-                                pathfileName = tempFileName + Path.GetRandomFileName();
+                                pathfileName = tempPath + Path.GetRandomFileName();
                                 pathfileName += ".pdf";
                                 File.WriteAllBytes(pathfileName, document);
                             }
@@ -470,7 +470,7 @@ namespace PilnujGwarancji.Classes
                             }
                             else
                             {
-                                pathfileName = tempFileName + Path.GetRandomFileName();
+                                pathfileName = tempPath + Path.GetRandomFileName();
                                 pathfileName += ".jpg";
                                 File.WriteAllBytes(pathfileName, document);
                             }
@@ -485,7 +485,7 @@ namespace PilnujGwarancji.Classes
                             }
                             else
                             {
-                                pathfileName = tempFileName + Path.GetRandomFileName();
+                                pathfileName = tempPath + Path.GetRandomFileName();
                                 pathfileName += ".png";
                                 File.WriteAllBytes(pathfileName, document);
                             }
@@ -500,7 +500,7 @@ namespace PilnujGwarancji.Classes
                             }
                             else
                             {
-                                pathfileName = tempFileName + Path.GetRandomFileName();
+                                pathfileName = tempPath + Path.GetRandomFileName();
                                 pathfileName += ".gif";
                                 File.WriteAllBytes(pathfileName, document);
                             }
@@ -515,7 +515,7 @@ namespace PilnujGwarancji.Classes
                             }
                             else
                             {
-                                pathfileName = tempFileName + Path.GetRandomFileName();
+                                pathfileName = tempPath + Path.GetRandomFileName();
                                 pathfileName += ".jpg";
                                 File.WriteAllBytes(pathfileName, document);
                             }
@@ -530,7 +530,7 @@ namespace PilnujGwarancji.Classes
                             }
                             else
                             {
-                                pathfileName = tempFileName + Path.GetRandomFileName();
+                                pathfileName = tempPath + Path.GetRandomFileName();
                                 pathfileName += ".bmp";
                                 File.WriteAllBytes(pathfileName, document);
                             }
