@@ -284,7 +284,7 @@ namespace PilnujGwarancji.Classes
             string compare = Encoding.UTF8.GetString(document);
 
             // An empty array decodes to an empty string, skips every branch and returns true.
-            if (!string.IsNullOrEmpty(compare.ToString()))
+            if (!string.IsNullOrEmpty(compare))
             {
                 try
                 {
@@ -439,7 +439,7 @@ namespace PilnujGwarancji.Classes
                 // Odczyt zawartości bajtów i jeśli jest coś wypisanego to znaczy że mamy dokument.
                 string compare = Encoding.UTF8.GetString(document);
 
-                if (!string.IsNullOrEmpty(compare.ToString()))
+                if (!string.IsNullOrEmpty(compare))
                 {
                     try
                     {
