@@ -10,20 +10,20 @@ namespace PilnujGwarancji.ViewModels
     {
         public BindableCollection<ReceiptModel> Receipt { get; set; } = new BindableCollection<ReceiptModel>();
 
-        private AddEquipmentViewModel Obj;
-        private EditEquipmentViewModel Ob;
+        private AddEquipmentViewModel addEquipment;
+        private EditEquipmentViewModel editEquipment;
         private string _DataBase = "Data Source=Data.db; Version=3;pooling=true;";
 
         /// <summary>
-        /// Each constructor sets only its own caller field, so exactly one of Obj and Ob is
-        /// non-null.
+        /// Each constructor sets only its own caller field, so exactly one of addEquipment and
+        /// editEquipment is non-null.
         /// </summary>
         public SelectReceiptViewModel(AddEquipmentViewModel obj)
         {
             ReceiptDataBaseModel model = new ReceiptDataBaseModel(_DataBase);
             Receipt = model.GetReceiptThumbnailList();
 
-            Obj = obj;
+            addEquipment = obj;
         }
 
         public SelectReceiptViewModel(EditEquipmentViewModel obj)
@@ -31,7 +31,7 @@ namespace PilnujGwarancji.ViewModels
             ReceiptDataBaseModel model = new ReceiptDataBaseModel(_DataBase);
             Receipt = model.GetReceiptThumbnailList();
 
-            Ob = obj;
+            editEquipment = obj;
         }
 
         /// <summary>
@@ -40,14 +40,14 @@ namespace PilnujGwarancji.ViewModels
         /// </summary>
         public void ReceiptDoubleClick(int id)
         {
-            if (Ob != null)
+            if (editEquipment != null)
             {
-                Ob.SelectedReceipt = id;
+                editEquipment.SelectedReceipt = id;
                 TryClose();
             }
-            else if (Obj != null)
+            else if (addEquipment != null)
             {
-                Obj.SelectedReceipt = id;
+                addEquipment.SelectedReceipt = id;
                 TryClose();
             }
         }
