@@ -9,7 +9,7 @@ namespace PilnujGwarancji.ViewModels
 {
     internal class EditNameWindowViewModel : Screen
     {
-        private int selecteditem;
+        private int receiptId;
         private byte[] receipt = null;
         private string _nameReceipt;
         private string _nameFileReceipt;
@@ -44,7 +44,7 @@ namespace PilnujGwarancji.ViewModels
             // Both names start equal, so saving without edits writes back the same name.
             NameReceipt = OldNameReceipt;
             // This id is the one used by the save in AddReceiptButtonClick.
-            selecteditem = selected;
+            receiptId = selected;
         }
 
         public string OldNameReceipt
@@ -79,7 +79,7 @@ namespace PilnujGwarancji.ViewModels
         public void AddReceiptButtonClick()
         {
             var receipt = new ReceiptDataBaseModel("Data Source=Data.db; Version=3;pooling=true;");
-            receipt.UpdateReceipt(selecteditem, NameReceipt, null);
+            receipt.UpdateReceipt(receiptId, NameReceipt, null);
             TryClose();
         }
 }

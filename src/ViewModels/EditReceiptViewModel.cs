@@ -12,7 +12,7 @@ namespace PilnujGwarancji.ViewModels
     /// </summary>
     internal class EditReceiptViewModel : Screen
     {
-        private int selecteditem;
+        private int receiptId;
         private byte[] receipt = null;
         private string _nameReceipt;
         private string _nameFileReceipt;
@@ -46,7 +46,7 @@ namespace PilnujGwarancji.ViewModels
             OldNameReceipt = receipt.GetNameReceipt(selected);
             // Both names start equal, so saving without edits writes back the same name.
             NameReceipt = OldNameReceipt;
-            selecteditem = selected;
+            receiptId = selected;
         }
 
         public string OldNameReceipt
@@ -95,12 +95,12 @@ namespace PilnujGwarancji.ViewModels
             if (receipt != null)
             {
                 var receiptDataBase = new ReceiptDataBaseModel("Data Source=Data.db; Version=3;pooling=true;");
-                receiptDataBase.UpdateReceipt(selecteditem, NameReceipt, receipt);
+                receiptDataBase.UpdateReceipt(receiptId, NameReceipt, receipt);
                 TryClose();
             }else
             {
                 var receiptDataBase = new ReceiptDataBaseModel("Data Source=Data.db; Version=3;pooling=true;");
-                receiptDataBase.UpdateReceipt(selecteditem, NameReceipt, null);
+                receiptDataBase.UpdateReceipt(receiptId, NameReceipt, null);
                 TryClose();
             }
         }
