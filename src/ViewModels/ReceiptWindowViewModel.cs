@@ -13,7 +13,7 @@ namespace PilnujGwarancji.ViewModels
         public BindableCollection<ReceiptModel> Receipt { get; set; } = new BindableCollection<ReceiptModel>();
 
         private string _DataBase = "Data Source=Data.db; Version=3;pooling=true;";
-        private int selectionChanged = -1;
+        private int selectedReceiptId = -1;
         private bool _scanReceiptListHide = false;
         private bool _scanReceiptMediumIconsHide = false;
         
@@ -70,11 +70,11 @@ namespace PilnujGwarancji.ViewModels
             get
             {
                 string message = "";
-                if (selectionChanged > 0)
+                if (selectedReceiptId > 0)
                 {
                     List<string> nameOfReceipts = new List<string>();
                     DataBaseModel dataBase = new DataBaseModel(_DataBase);
-                    nameOfReceipts = dataBase.NameOfReceipts(selectionChanged);
+                    nameOfReceipts = dataBase.NameOfReceipts(selectedReceiptId);
 
                     // Each name becomes " name,", and the trailing comma is cut afterwards, so "A"
                     // and "B" give " A, B". An empty list leaves the message empty and falls
@@ -96,21 +96,21 @@ namespace PilnujGwarancji.ViewModels
 
         public void SaveButtonClick()
         {
-            if (selectionChanged > 0)
+            if (selectedReceiptId > 0)
             {
-                ReceiptDataBaseModel ReceiptModel = new ReceiptDataBaseModel(_DataBase);
+                ReceiptDataBaseModel receiptDataBase = new ReceiptDataBaseModel(_DataBase);
                 FilePath filePath = new FilePath();
 
-                filePath.SaveImageToDisk(ReceiptModel.GetReceipt(selectionChanged));
+                filePath.SaveImageToDisk(receiptDataBase.GetReceipt(selectedReceiptId));
 
                 // The selection is reset, so a repeated click saves nothing until a new receipt is
                 // selected.
-                selectionChanged = -1;
+                selectedReceiptId = -1;
             }
         }
         public void SelectionChanged(int value)
         {
-            selectionChanged = value;
+            selectedReceiptId = value;
             NotifyOfPropertyChange(() => NameSelectedReceipt);
         }
 
@@ -126,7 +126,7 @@ namespace PilnujGwarancji.ViewModels
             Receipt = model.GetReceiptList();
             NotifyOfPropertyChange(() => Receipt);
 
-            selectionChanged = -1;
+            selectedReceiptId = -1;
         }
 
         /// <summary>
@@ -160,7 +160,7 @@ namespace PilnujGwarancji.ViewModels
             DataBaseModel model2 = new DataBaseModel(_DataBase);
             model2.RebuildDataBase();
 
-            selectionChanged = -1;
+            selectedReceiptId = -1;
         }
 
         public void ReceiptDoubleClick(int value)
@@ -172,7 +172,7 @@ namespace PilnujGwarancji.ViewModels
             Receipt = model.GetReceiptList();
             NotifyOfPropertyChange(() => Receipt);
 
-            selectionChanged = -1;
+            selectedReceiptId = -1;
         }
 
         /// <summary>
@@ -184,7 +184,7 @@ namespace PilnujGwarancji.ViewModels
             ScanReceiptMediumIconsHide = false;
             ScanReceiptListHide = true;
 
-            selectionChanged = -1;
+            selectedReceiptId = -1;
         }
 
         public void ReceiptTileButton()
@@ -192,7 +192,7 @@ namespace PilnujGwarancji.ViewModels
             ScanReceiptMediumIconsHide = true;
             ScanReceiptListHide = false;
 
-            selectionChanged = -1;
+            selectedReceiptId = -1;
         }
     }
 
