@@ -134,8 +134,8 @@ namespace PilnujGwarancji.ViewModels
             catch (Exception e)
             {
                 // A non-numeric prefix is logged and the previous id is kept.
-                Classes.TryProblems firmButton = new Classes.TryProblems(e, "C019");
-                firmButton.Save();
+                Classes.TryProblems tryProblems = new Classes.TryProblems(e, "C019");
+                tryProblems.Save();
             }
 
             FirmDataBaseModel dataBase = new FirmDataBaseModel(_DataBase);

@@ -148,8 +148,8 @@ namespace PilnujGwarancji.ViewModels
             catch(Exception e)
             {
                 // A non-numeric prefix is logged and the previous id is kept.
-                Classes.TryProblems e2 = new Classes.TryProblems(e, "C017");
-                e2.Save();
+                Classes.TryProblems tryProblems = new Classes.TryProblems(e, "C017");
+                tryProblems.Save();
             }
 
             PersonDataBaseModel dataBase = new PersonDataBaseModel(_DataBase);
