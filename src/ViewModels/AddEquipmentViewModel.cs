@@ -3118,9 +3118,9 @@ namespace PilnujGwarancji.ViewModels
 
 
         //metody przygotowane w celu obudowania i ułatwienia konstruowania realizacji add i delete
-        private void clearReceipt()//czyszczenie isterfejsu
+        private void clearRepairs()//czyszczenie isterfejsu
         {
-            // Clears the repair section, not the receipt. Resetting _oldname and selectedIdRepairs
+            // Clears the repair section. Resetting _oldname and selectedIdRepairs
             // to empty and 0 makes the next ApplyNewRepairs insert a new row and makes
             // DeleteRepairs only clear the form.
             NameRepairs = "";
@@ -3150,7 +3150,7 @@ namespace PilnujGwarancji.ViewModels
             }
             else//drugie użycie przycisku dodaj serwis czyścimy wszelkie informacje i oczekujemy na nową nazwę
             {
-                clearReceipt();
+                clearRepairs();
                 //sortowanie pustości
                 SelectRepairsListSelectedIndex = -1;
             }
@@ -3184,7 +3184,7 @@ namespace PilnujGwarancji.ViewModels
                 }
                 //widoczność półek zamknięta i czyścimy dane
                 RepairsVisibility = false;
-                clearReceipt();
+                clearRepairs();
                 SelectRepairsListSelectedIndex = -1;
                 SelectRepairsIsEnable = true;
                 //aktualizacja listy rozwijanej
@@ -3224,12 +3224,12 @@ namespace PilnujGwarancji.ViewModels
             // 0 means no stored repair is selected, so only the form is cleared.
             if (selectedIdRepairs == 0)
             {
-                clearReceipt();
+                clearRepairs();
             }
             else
             {
                 dataBaseModel.DeleteRepairs(selectedIdRepairs);
-                clearReceipt();
+                clearRepairs();
                 //naliczanie terminu gwarancji po usunięciu serwisu
                 CalculateDate calculateDate = new CalculateDate();
                 EndOfWarranty = calculateDate.CalculateDateEndOfWarranty(StartWarrantyDate, ExtendedWarranty, _TimeExtendedWarrantyInt, _WarrantyPeriodInt, ID, _WarrantyPeriodYearInt, _WarrantyPeriodDayInt).ToShortDateString();
