@@ -137,9 +137,9 @@ namespace PilnujGwarancji.ViewModels
                                     }
                                     else
                                     {
-                                        string strWarrantyPeriod = "";
-                                        string wrranty1 = "";
-                                        string wrranty2 = "";
+                                        string years = "";
+                                        string months = "";
+                                        string days = "";
                                         // Polish plural forms for years: 1 gives " 1 Rok ", 2 to 4
                                         // give "3 lata ", and anything else gives "5 lat ". The
                                         // 22–24 rule used for months below is not applied here, so
@@ -148,15 +148,15 @@ namespace PilnujGwarancji.ViewModels
                                         {
                                             if (model.WarrantyPeriodYear == 1)
                                             {
-                                                strWarrantyPeriod = " 1 Rok ";
+                                                years = " 1 Rok ";
                                             }
                                             else if (model.WarrantyPeriodYear >= 2 && model.WarrantyPeriodYear < 5)
                                             {
-                                                strWarrantyPeriod = model.WarrantyPeriodYear + " lata ";
+                                                years = model.WarrantyPeriodYear + " lata ";
                                             }
                                             else
                                             {
-                                                strWarrantyPeriod = model.WarrantyPeriodYear + " lat ";
+                                                years = model.WarrantyPeriodYear + " lat ";
                                             }
                                         }
                                         // Polish plural forms for months: 1 gives "miesiąc", 2–4
@@ -167,19 +167,19 @@ namespace PilnujGwarancji.ViewModels
                                         {
                                             if (model.WarrantyPeriod == 1)
                                             {
-                                                wrranty1 = " 1 miesiąc ";
+                                                months = " 1 miesiąc ";
                                             }
                                             else if (model.WarrantyPeriod >= 2 && model.WarrantyPeriod < 5)
                                             {
-                                                wrranty1 = model.WarrantyPeriod + " miesiące ";
+                                                months = model.WarrantyPeriod + " miesiące ";
                                             }
                                             else if (model.WarrantyPeriod > 20 && (model.WarrantyPeriod % 10 == 2 || model.WarrantyPeriod % 10 == 3 || model.WarrantyPeriod % 10 == 4))
                                             {
-                                                wrranty1 = model.WarrantyPeriod + " miesiące ";
+                                                months = model.WarrantyPeriod + " miesiące ";
                                             }
                                             else
                                             {
-                                                wrranty1 = model.WarrantyPeriod + " miesięcy ";
+                                                months = model.WarrantyPeriod + " miesięcy ";
                                             }
                                         }
                                         if (model.WarrantyPeriodDay > 0)
@@ -189,18 +189,18 @@ namespace PilnujGwarancji.ViewModels
                                             // and 10 days gives " 1 Rok 6 miesięcy \n10 dni".
                                             if (model.WarrantyPeriodYear > 0 && model.WarrantyPeriod > 0)
                                             {
-                                                wrranty2 += "\n";
+                                                days += "\n";
                                             }
                                             if (model.WarrantyPeriodDay == 1)
                                             {
-                                                wrranty2 += " 1 dzień";
+                                                days += " 1 dzień";
                                             }
                                             else
                                             {
-                                                wrranty2 += model.WarrantyPeriodDay + " dni";
+                                                days += model.WarrantyPeriodDay + " dni";
                                             }
                                         }
-                                        table.AddCell(new Phrase(strWarrantyPeriod + wrranty1 + wrranty2, fontT));
+                                        table.AddCell(new Phrase(years + months + days, fontT));
                                     }
                                 }
                                 else // dożywotnia
@@ -369,41 +369,41 @@ namespace PilnujGwarancji.ViewModels
                                     }
                                     else
                                     {
-                                        string strWarrantyPeriod = "";
-                                        string wrranty1 = "";
-                                        string wrranty2 = "";
+                                        string years = "";
+                                        string months = "";
+                                        string days = "";
                                         if (model.WarrantyPeriodYear > 0)
                                         {
                                             if (model.WarrantyPeriodYear == 1)
                                             {
-                                                strWarrantyPeriod = " 1 Rok ";
+                                                years = " 1 Rok ";
                                             }
                                             else if (model.WarrantyPeriodYear >= 2 && model.WarrantyPeriodYear < 5)
                                             {
-                                                strWarrantyPeriod = model.WarrantyPeriodYear + " lata ";
+                                                years = model.WarrantyPeriodYear + " lata ";
                                             }
                                             else
                                             {
-                                                strWarrantyPeriod = model.WarrantyPeriodYear + " lat ";
+                                                years = model.WarrantyPeriodYear + " lat ";
                                             }
                                         }
                                         if (model.WarrantyPeriod > 0)
                                         {
                                             if (model.WarrantyPeriod == 1)
                                             {
-                                                wrranty1 = " 1 miesiąc ";
+                                                months = " 1 miesiąc ";
                                             }
                                             else if (model.WarrantyPeriod >= 2 && model.WarrantyPeriod < 5)
                                             {
-                                                wrranty1 = model.WarrantyPeriod + " miesiące ";
+                                                months = model.WarrantyPeriod + " miesiące ";
                                             }
                                             else if (model.WarrantyPeriod > 20 && (model.WarrantyPeriod % 10 == 2 || model.WarrantyPeriod % 10 == 3 || model.WarrantyPeriod % 10 == 4))
                                             {
-                                                wrranty1 = model.WarrantyPeriod + " miesiące ";
+                                                months = model.WarrantyPeriod + " miesiące ";
                                             }
                                             else
                                             {
-                                                wrranty1 = model.WarrantyPeriod + " miesięcy ";
+                                                months = model.WarrantyPeriod + " miesięcy ";
                                             }
                                         }
                                         // In this layout the days always stay on the same line.
@@ -413,15 +413,15 @@ namespace PilnujGwarancji.ViewModels
                                         {
                                             if (model.WarrantyPeriodDay == 1)
                                             {
-                                                wrranty2 = " 1 dzień";
+                                                days = " 1 dzień";
                                             }
                                             else
                                             {
-                                                wrranty2 = model.WarrantyPeriodDay + " dni";
+                                                days = model.WarrantyPeriodDay + " dni";
                                             }
                                         }
 
-                                        table.AddCell(addNewPdfPCell(strWarrantyPeriod + wrranty1 + wrranty2, fontT, false));
+                                        table.AddCell(addNewPdfPCell(years + months + days, fontT, false));
                                     }
                                 }
                                 else //dożywotnia
