@@ -71,8 +71,8 @@ namespace PilnujGwarancji.ViewModels
                         // The iso-8859-2 (Latin-2) encoding covers the Polish letters used in the
                         // labels and item data, such as "Dożywotnia".
                         BaseFont font = BaseFont.CreateFont(BaseFont.TIMES_ROMAN, "iso-8859-2", true);
-                        Font font1 = new Font(font, 10, Font.BOLD, BaseColor.Blue);
-                        Font font2 = new Font(font, 10, Font.BOLD, BaseColor.Blue);
+                        Font fontHeader = new Font(font, 10, Font.BOLD, BaseColor.Blue);
+                        Font fontFooter = new Font(font, 10, Font.BOLD, BaseColor.Blue);
                         Font fontH1 = new Font(font, 11, Font.BOLD, BaseColor.Red);
                         Font fontT = new Font(font, 9, Font.ITALIC, BaseColor.DarkGray);
 
@@ -89,16 +89,16 @@ namespace PilnujGwarancji.ViewModels
                         table.HorizontalAlignment = Element.ALIGN_CENTER;
                         table.AddCell(titleCell);
                         //Wiersz tabeli
-                        table.AddCell(new PdfPCell(new Phrase("Numer", font1)));
-                        table.AddCell(new PdfPCell(new Phrase("Nazwa", font1)));
-                        table.AddCell(new PdfPCell(new Phrase("Model", font1)));
-                        table.AddCell(new PdfPCell(new Phrase("Producent", font1)));
-                        table.AddCell(new PdfPCell(new Phrase("Okres obowiązywania gwarancji", font1)));
-                        table.AddCell(new PdfPCell(new Phrase("Czas gwarancji", font1)));
-                        table.AddCell(new PdfPCell(new Phrase("Typ gwarancji", font1)));
-                        table.AddCell(new PdfPCell(new Phrase("Cena", font1)));
-                        table.AddCell(new PdfPCell(new Phrase("Dodatki / Akcesoria", font1)));
-                        table.AddCell(new PdfPCell(new Phrase("Miejsce przechowywania dowodu zakupu", font1)));
+                        table.AddCell(new PdfPCell(new Phrase("Numer", fontHeader)));
+                        table.AddCell(new PdfPCell(new Phrase("Nazwa", fontHeader)));
+                        table.AddCell(new PdfPCell(new Phrase("Model", fontHeader)));
+                        table.AddCell(new PdfPCell(new Phrase("Producent", fontHeader)));
+                        table.AddCell(new PdfPCell(new Phrase("Okres obowiązywania gwarancji", fontHeader)));
+                        table.AddCell(new PdfPCell(new Phrase("Czas gwarancji", fontHeader)));
+                        table.AddCell(new PdfPCell(new Phrase("Typ gwarancji", fontHeader)));
+                        table.AddCell(new PdfPCell(new Phrase("Cena", fontHeader)));
+                        table.AddCell(new PdfPCell(new Phrase("Dodatki / Akcesoria", fontHeader)));
+                        table.AddCell(new PdfPCell(new Phrase("Miejsce przechowywania dowodu zakupu", fontHeader)));
                         //wyszukanie zaznaczonych i dodanie ich do tabeli
                         table.CompleteRow();
 
@@ -228,7 +228,7 @@ namespace PilnujGwarancji.ViewModels
                         // page.
                         PdfContentByte cb = writer.DirectContent;
                         cb.BeginText();
-                        cb.SetFontAndSize(font1.BaseFont, 9);
+                        cb.SetFontAndSize(fontHeader.BaseFont, 9);
                         // The text matrix places the baseline at x = 75, y = 35, measured from the
                         // page's lower-left corner. The second line below sits 10 pt lower.
                         cb.SetTextMatrix(75, 35);
@@ -237,7 +237,7 @@ namespace PilnujGwarancji.ViewModels
 
                         PdfContentByte cb1 = writer.DirectContent;
                         cb1.BeginText();
-                        cb1.SetFontAndSize(font2.BaseFont, 9);
+                        cb1.SetFontAndSize(fontFooter.BaseFont, 9);
                         cb1.SetColorFill(BaseColor.Blue);
                         cb1.SetTextMatrix(75, 25);
                         cb1.ShowText("za pomocą programu PilnujGwarancji");
@@ -302,7 +302,7 @@ namespace PilnujGwarancji.ViewModels
                         //definicja czcionek
                         BaseFont font = BaseFont.CreateFont(BaseFont.TIMES_ROMAN, "iso-8859-2", true);
                         iTextSharp.text.Font basicFont = new Font(font, 10, Font.NORMAL, BaseColor.Black);
-                        iTextSharp.text.Font basicFont1 = new Font(font, 10, Font.BOLD, BaseColor.Blue);
+                        iTextSharp.text.Font fontFooter = new Font(font, 10, Font.BOLD, BaseColor.Blue);
                         iTextSharp.text.Font fontH1 = new Font(font, 12, Font.ITALIC, BaseColor.Red);
                         iTextSharp.text.Font fontT = new Font(font, 9, Font.ITALIC, BaseColor.DarkGray);
                         //utworzenie dokumentu pdf
@@ -511,7 +511,7 @@ namespace PilnujGwarancji.ViewModels
 
                                 PdfContentByte cb1 = writer.DirectContent;
                                 cb1.BeginText();
-                                cb1.SetFontAndSize(basicFont1.BaseFont, 9);
+                                cb1.SetFontAndSize(fontFooter.BaseFont, 9);
                                 cb1.SetColorFill(BaseColor.Blue);
                                 cb1.SetTextMatrix(75, 25);
                                 cb1.ShowText("za pomocą programu PilnujGwarancji");
