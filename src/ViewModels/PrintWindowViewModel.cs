@@ -475,9 +475,9 @@ namespace PilnujGwarancji.ViewModels
                                 table.AddCell(addNewPdfPCell(model.WhereIsReceipt, fontT, true));
                                 
                                 //wstawianie kopi dowodu zakupu
-                                PdfPCell canCell = new PdfPCell(new Phrase("Kopia dowodu zakupu", basicFont));
-                                canCell.VerticalAlignment = Element.ALIGN_MIDDLE;
-                                table.AddCell(canCell);
+                                PdfPCell labelReceiptCell = new PdfPCell(new Phrase("Kopia dowodu zakupu", basicFont));
+                                labelReceiptCell.VerticalAlignment = Element.ALIGN_MIDDLE;
+                                table.AddCell(labelReceiptCell);
                                 // Only a positive Receipt id has a stored copy.
                                 if(model.Receipt > 0)
                                 {
