@@ -2522,16 +2522,16 @@ namespace PilnujGwarancji.ViewModels
                                         streamWriter.Write(";");
                                     }
                                     // The repair count and the id list are queried again on every
-                                    // pass. listSum[j] requires the id list to have at least as
+                                    // pass. repairIds[j] requires the id list to have at least as
                                     // many entries as HowManyTimesBeenUnderRepairs returns.
                                     for (int j = 0; j < dataBaseModel.HowManyTimesBeenUnderRepairs(item.Id); j++)
                                     {
-                                        BindingList<int> listSum = new BindingList<int>();
-                                        listSum = dataBaseModel.GetListIdOfRepairs(item.Id);
+                                        BindingList<int> repairIds = new BindingList<int>();
+                                        repairIds = dataBaseModel.GetListIdOfRepairs(item.Id);
                                         // The remaining five fields are read from dataBaseModel
                                         // after GetRepairs for this repair id, so keep that call
                                         // first.
-                                        streamWriter.Write(dataBaseModel.GetRepairs(listSum[j]));
+                                        streamWriter.Write(dataBaseModel.GetRepairs(repairIds[j]));
                                         if (PipeRadioButton == true)
                                         {
                                             streamWriter.Write("|");
@@ -3229,17 +3229,17 @@ namespace PilnujGwarancji.ViewModels
                                 DataBaseModel dataBaseModel2 = new DataBaseModel("Data Source=Data.db; Version=3;pooling=true;");
                                 if (dataBaseModel2.ItWasServicing(item.Id) == true)
                                 {
-                                    BindingList<int> listSum = new BindingList<int>();
-                                    listSum = dataBaseModel2.GetListIdOfRepairs(item.Id);
+                                    BindingList<int> repairIds = new BindingList<int>();
+                                    repairIds = dataBaseModel2.GetListIdOfRepairs(item.Id);
                                     // Only this item's own repairs are written. For items with
                                     // fewer repairs, the cells of later groups stay empty.
-                                    for (int i = 0; i < listSum.Count; i++)
+                                    for (int i = 0; i < repairIds.Count; i++)
                                     {
                                         // The five fields after the name are read from
                                         // dataBaseModel after GetRepairs for this id, so keep that
                                         // call first. Dates are written as text in the current
                                         // culture's short date form.
-                                        workSheet.Cells[alphabet[count].Alphabet.ToString() + howManyRow].Value = dataBaseModel.GetRepairs(listSum[i]);
+                                        workSheet.Cells[alphabet[count].Alphabet.ToString() + howManyRow].Value = dataBaseModel.GetRepairs(repairIds[i]);
                                         count++;
                                         workSheet.Cells[alphabet[count].Alphabet.ToString() + howManyRow].Value = dataBaseModel.WhyItWasUnderRepair;
                                         count++;
